@@ -15,12 +15,12 @@ using Zalrilia.Apis.Data;
 using Zalrilia.IO;
 using Zalrilia.Diagnostics;
 using System.Runtime.InteropServices;
-using FileLog = Zalrilia.Diagnostics.AddinConsole.FileLog;
 
 namespace Zalrilia.Apis.Cache
 {
     public static class CacheManager
     {
+        private static FileLog FileLog { get { return AddinConsole.FileLog; } }
         private const string FileExtensionName = ".dat";
 
         public static event EventHandler<CacheProgressEventArgs> ProgressChanged;
@@ -1396,9 +1396,9 @@ namespace Zalrilia.Apis.Cache
 
             DataRow row = null;
             DataTable goodsTable = null;
-            if (CommonControl.Caches.MemoryData.ContainsKey(MemoryCacheType.QuoteMessage))
+            if (CommonControl.Caches.MemoryData.ContainsKey(MemoryCacheType.Goods))
             {
-                goodsTable = CommonControl.Caches.MemoryData[MemoryCacheType.QuoteMessage];
+                goodsTable = CommonControl.Caches.MemoryData[MemoryCacheType.Goods];
                 goodsTable.AcceptChanges();
             }
             if (caches.ContainsKey(CacheType.DomesticWarrant))
@@ -1574,7 +1574,7 @@ namespace Zalrilia.Apis.Cache
                 }
             }
             // The rebuilt warrant table replaces the published one in full.
-            CommonControl.Caches.Add(MemoryCacheType.Warrent, warrentTable);
+            CommonControl.Caches.Add(MemoryCacheType.Warrant, warrentTable);
         }
 
         // 20140514 财务报表支援沪深香港
@@ -1588,9 +1588,9 @@ namespace Zalrilia.Apis.Cache
                 return;
             }
             DataTable tableInternal = null, tableFinancial = null;
-            if (CommonControl.Caches.MemoryData.ContainsKey(MemoryCacheType.QuoteMessage))
+            if (CommonControl.Caches.MemoryData.ContainsKey(MemoryCacheType.Goods))
             {
-                tableInternal = CommonControl.Caches.MemoryData[MemoryCacheType.QuoteMessage];
+                tableInternal = CommonControl.Caches.MemoryData[MemoryCacheType.Goods];
                 tableInternal.AcceptChanges();
             }
 
@@ -1858,7 +1858,7 @@ namespace Zalrilia.Apis.Cache
                         "vercode='" + PremissionHelper.UserGroupCode + "'", "id");
                 StaticIndexCollection indexCollection = new StaticIndexCollection();
                 // This step relies on MemoryCacheGoods having already published QuoteMessage.
-                DataTable table = CommonControl.Caches.MemoryData[MemoryCacheType.QuoteMessage];
+                DataTable table = CommonControl.Caches.MemoryData[MemoryCacheType.Goods];
                 foreach (DataRow drTemp in drs)
                 {
                     // Only indexes that exist as quote goods are listed.
@@ -2248,7 +2248,7 @@ namespace Zalrilia.Apis.Cache
                 row["oneeur"] = drTemp["oneeur"];
                 oMemoryTable.Rows.Add(row);
             }
-            CommonControl.Caches.Add(MemoryCacheType.RmbRateTable, oMemoryTable);
+            CommonControl.Caches.Add(MemoryCacheType.RmbRate, oMemoryTable);
         }
 
         private static void MemoryCacheKeysWizard()
@@ -2571,14 +2571,14 @@ namespace Zalrilia.Apis.Cache
                 #endregion
                 #region 为名义点构建行情商品
                 // 名义牌的行情商品是在本地生成的
-                if (CommonControl.Caches.MemoryData.ContainsKey(MemoryCacheType.QuoteMessage) && QuoteCategoryManager.HasNominalQuote)
+                if (CommonControl.Caches.MemoryData.ContainsKey(MemoryCacheType.Goods) && QuoteCategoryManager.HasNominalQuote)
                 {
-                    DataRow[] rows = CommonControl.Caches.MemoryData[MemoryCacheType.QuoteMessage].Select("exchange='" + QuoteCategoryManager.NominalExchangeCode + "'");
+                    DataRow[] rows = CommonControl.Caches.MemoryData[MemoryCacheType.Goods].Select("exchange='" + QuoteCategoryManager.NominalExchangeCode + "'");
                     rows = new DataRow[rows.Length];
                     // Nominal goods are made locally, so they are copied from the existing quote
                     // table. ItemArray needs the old and new tables to share the same column
                     // order.
-                    foreach (DataRow item in CommonControl.Caches.MemoryData[MemoryCacheType.QuoteMessage].Rows)
+                    foreach (DataRow item in CommonControl.Caches.MemoryData[MemoryCacheType.Goods].Rows)
                     {
                         if (item["exchange"].ToString().Equals(QuoteCategoryManager.NominalExchangeCode))
                         {
@@ -2595,7 +2595,7 @@ namespace Zalrilia.Apis.Cache
                 }
                 #endregion
                 // The rebuilt table replaces QuoteMessage in full.
-                CommonControl.Caches.Add(MemoryCacheType.QuoteMessage, internalGoods);
+                CommonControl.Caches.Add(MemoryCacheType.Goods, internalGoods);
             }
         }
 

@@ -102,7 +102,6 @@ namespace Zalrilia.IO
             var output = new MemoryStream();
             Compress(input, output);
             input.Close();
-            output.Position = 0;
             // ToArray still works on a MemoryStream that Compress already closed. It copies the
             // whole buffer regardless of Position.
             var zipped = output.ToArray();

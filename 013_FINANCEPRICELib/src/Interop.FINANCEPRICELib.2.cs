@@ -14,7 +14,7 @@ namespace FINANCEPRICELib
 	[ComSourceInterfaces("FINANCEPRICELib._IPriceChartEvents\0\0")]
 	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
 	[Guid("6CB85918-2A3D-4C21-B4DF-ABFDB834F50C")]
-	public class PriceChartClass : IPriceChart, PriceChart, _IPriceChartEvents_Event
+	public partial class PriceChartClass : IPriceChart, PriceChart, _IPriceChartEvents_Event
 	{
 		/// <summary>
 		/// Window handles are declared as 32-bit int, so in a 64-bit process a handle must fit in

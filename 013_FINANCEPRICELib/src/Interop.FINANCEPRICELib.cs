@@ -292,12 +292,12 @@ namespace FINANCEPRICELib
 		}
 
 		/// <summary>
-		/// Runs the finalizer's cleanup directly, then suppresses finalization so that cleanup does
-		/// not run a second time.
+		/// Runs the finalizer's cleanup, then suppresses finalization so that cleanup does not run a
+		/// second time.
 		/// </summary>
 		public void Dispose()
 		{
-			this.Finalize();
+			this.ReleaseSinks();
 			global::System.GC.SuppressFinalize(this);
 		}
 	}
@@ -371,12 +371,11 @@ namespace FINANCEPRICELib
 		}
 
 		/// <summary>
-		/// Runs the finalizer's cleanup directly, then suppresses finalization so it does not run
-		/// twice.
+		/// Runs the finalizer's cleanup, then suppresses finalization so it does not run twice.
 		/// </summary>
 		public void Dispose()
 		{
-			this.Finalize();
+			this.ReleaseSinks();
 			global::System.GC.SuppressFinalize(this);
 		}
 	}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Zalrilia.Quote;
 
 namespace Zalrilia.Apis.Data
 {

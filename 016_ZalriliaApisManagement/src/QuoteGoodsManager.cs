@@ -14,7 +14,6 @@ using Zalrilia.Diagnostics;
 using System.Threading;
 using System.Collections.ObjectModel;
 using Zalrilia.Apis.ExportQuote;
-using FileLog = Zalrilia.Diagnostics.AddinConsole.FileLog;
 
 namespace Zalrilia.Apis.Management
 {
@@ -25,6 +24,7 @@ namespace Zalrilia.Apis.Management
     /// </summary>
     public static class QuoteGoodsManager
     {
+        private static FileLog FileLog { get { return AddinConsole.FileLog; } }
         #region 事件定义
 
         public static event EventHandler<QuoteGoodsEventArgs> QuoteGoodsClose;
@@ -197,7 +197,7 @@ namespace Zalrilia.Apis.Management
                                 // The lookup key is the goods' exchange code plus its relevance
                                 // code. The row supplies the linked goods' exchange and its code,
                                 // trimmed.
-                                DataRow row = Caches.Find(MemoryCacheType.RelevanceGoods, new object[] { goods.ExchangeCode, goods.RelevanceCode });
+                                DataRow row = Caches.Find(MemoryCacheType.Goods, new object[] { goods.ExchangeCode, goods.RelevanceCode });
                                 if (row != null)
                                 {
                                     string ex = row["Exchange"].ToString();

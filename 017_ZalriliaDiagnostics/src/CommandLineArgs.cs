@@ -29,9 +29,9 @@ namespace Zalrilia.Diagnostics
 				if (args[i].Contains(chrEq.ToString()))
 				{
 					string[] temp = args[i].Split(new char[]{chrEq},StringSplitOptions.None);
-					// The stored value starts at the first '=' and keeps it, so "Mode=a=b" gives
-					// key "Mode" and value "=a=b".
-					baseCollection.Add(temp[0].Trim(),args[i].Remove(0,args[i].IndexOf(chrEq)));
+					// The stored value starts after the first '=', so "Mode=a=b" gives key "Mode"
+					// and value "a=b".
+					baseCollection.Add(temp[0].Trim(),args[i].Remove(0,args[i].IndexOf(chrEq)+1));
 				}
 				else
 				{

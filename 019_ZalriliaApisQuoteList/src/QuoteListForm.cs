@@ -14,7 +14,7 @@ using Zalrilia.Apis.ExportQuote;
 using Zalrilia.Apis.Management;
 using Zalrilia.Apis.QuoteList.Properties;
 using Zalrilia.Apis.Users;
-using Zalrilia.Diagnostics.AddinConsole;
+using static Zalrilia.Diagnostics.AddinConsole;
 
 namespace Zalrilia.Apis.QuoteList
 {

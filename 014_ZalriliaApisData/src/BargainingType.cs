@@ -1,0 +1,4 @@
+namespace Zalrilia.Apis.Data
+{
+    public enum BargainingType { Price, Scale, Buy, Sell, Both }
+}

@@ -1,0 +1,4 @@
+namespace Zalrilia.Apis.Data
+{
+    public enum ExerciseWay { }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Zalrilia.Apis.Data
+{
+    /// <summary>一条新闻标题</summary>
+    public class QuoteNewsLine
+    {
+        public int Id { get; set; }
+        public int Kind { get; set; }
+        public string Title { get; set; }
+        public DateTime Time { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Zalrilia.Diagnostics
+{
+	/// <summary>
+	/// 日志条目类型
+	/// </summary>
+	public enum EntryType
+	{
+		Information,
+		ACTION,
+		Warning,
+		ERROR
+	}
+}
