@@ -1,0 +1,5 @@
+namespace Zalrilia.Proxy
+{
+    /// <summary>SOCKS protocol version spoken to the proxy.</summary>
+    public enum ProxyType { Socks4, Socks5 }
+}
