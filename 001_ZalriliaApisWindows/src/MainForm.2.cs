@@ -583,7 +583,7 @@ namespace Zalrilia.Apis.Windows
                 string strExpression = CommBiz.LinkerManager.GetExpressionByServerType(ServerType.NominalQuote);
                 if (!string.IsNullOrEmpty(strExpression))
                 {
-                    dataRows = Caches.Select(MemoryCacheType.ApisClient, strExpression, "seccode asc");
+                    dataRows = Caches.Select(MemoryCacheType.Goods, strExpression, "seccode asc");
                     if (dataRows.Length <= 0)
                     {
                         dataRows = QuoteCategoryManager.SelectGoodsRow(PremissionHelper.FirstOpenExpression, true);
@@ -619,7 +619,7 @@ namespace Zalrilia.Apis.Windows
             QuoteGoods selectedGoods;
             // The first cached goods with Sort=1 in seccode order becomes the main goods. Nothing
             // changes when the cache has none.
-            DataRow[] datarow = Caches.Select(MemoryCacheType.ApisClient, "Sort=1", "seccode asc");
+            DataRow[] datarow = Caches.Select(MemoryCacheType.Goods, "Sort=1", "seccode asc");
             if (datarow.Length > 0)
             {
                 selectedGoods = QuoteCategoryManager.FindGoods(datarow[0].ItemArray[0].ToString(), datarow[0].ItemArray[1].ToString());

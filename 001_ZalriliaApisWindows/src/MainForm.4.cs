@@ -349,7 +349,7 @@ namespace Zalrilia.Apis.Windows
             // FindGoods may find no goods for the cached row. In that case no panel is opened.
             if (quote != null)
             {
-                ShowMdi(TradeDetailManager.OpenTradeDetail(quote, TradeDetailType.Detail));
+                ShowMdi(TradeDetailManager.OpenTradeDetail(quote, TradeDetailType.GoodsChange));
             }
         }
 

@@ -499,7 +499,7 @@ namespace Zalrilia.Apis.Windows
         private QuoteGoods GetQuoteGoodsByCaches()
         {
             QuoteGoods goods = null;
-            DataRow[] rows = CommonControl.Caches.Select(CommonControl.MemoryCacheType.QuoteGoods, "Sort=1", "seccode asc");
+            DataRow[] rows = CommonControl.Caches.Select(CommonControl.MemoryCacheType.Goods, "Sort=1", "seccode asc");
             if (rows != null)
             {
                 if (rows.Length > 0)
@@ -508,7 +508,7 @@ namespace Zalrilia.Apis.Windows
                 }
                 else
                 {
-                    rows = CommonControl.Caches.Select(CommonControl.MemoryCacheType.QuoteGoods, "Exchange=" + "81", "seccode asc");
+                    rows = CommonControl.Caches.Select(CommonControl.MemoryCacheType.Goods, "Exchange=" + "81", "seccode asc");
                     if (rows != null)
                     {
                         if (rows.Length > 0)
@@ -520,7 +520,7 @@ namespace Zalrilia.Apis.Windows
             }
             else
             {
-                rows = CommonControl.Caches.Select(CommonControl.MemoryCacheType.QuoteGoods, "Exchange=" + "81", "seccode asc");
+                rows = CommonControl.Caches.Select(CommonControl.MemoryCacheType.Goods, "Exchange=" + "81", "seccode asc");
                 if (rows != null)
                 {
                     if (rows.Length > 0)
@@ -540,7 +540,7 @@ namespace Zalrilia.Apis.Windows
             // The result always has 40 slots, or is null when the cache has no goods rows. With 25
             // rows, slots 25 to 39 stay null. With 100 rows, only the first 40 are kept.
             DataRow[] dataRow = new DataRow[40];
-            DataRow[] rows = CommonControl.Caches.Select(CommonControl.MemoryCacheType.QuoteGoods, "");
+            DataRow[] rows = CommonControl.Caches.Select(CommonControl.MemoryCacheType.Goods, "");
             if (rows.Length > 0)
             {
                 for (int i = 0; i < 40 && i < rows.Length; i++)
@@ -715,7 +715,7 @@ namespace Zalrilia.Apis.Windows
                 QuoteGoods goods = qvw.MainGoods;
                 // DataSource holds a different type for each detail type, so the cast has to match
                 // DetailType or it throws. Other detail types export nothing.
-                if (qvw.DetailType == TradeDetailType.HisSearch)
+                if (qvw.DetailType == TradeDetailType.GoodsChange)
                 {
                     List<GoodsChangeDetail> datasource = (List<GoodsChangeDetail>)qvw.DataSource;
                     // A null data source ends the export without a message.
@@ -728,7 +728,7 @@ namespace Zalrilia.Apis.Windows
                     exportQuoteFrom.Close();
                     return;
                 }
-                if (qvw.DetailType == TradeDetailType.PriceVolume)
+                if (qvw.DetailType == TradeDetailType.GoodsPriceVolume)
                 {
                     PriceVolumeRate datasource = (PriceVolumeRate)qvw.DataSource;
                     if (datasource == null)

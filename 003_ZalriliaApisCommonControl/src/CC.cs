@@ -290,7 +290,7 @@ namespace Zalrilia.Apis.CommonControl
         /// </summary>
         None = 0,
         Alt = 1,
-        Ctrl = 2,
+        Control = 2,
         Shift = 4,
         WindowsKey = 8
     }
@@ -306,7 +306,15 @@ namespace Zalrilia.Apis.CommonControl
         /// <summary>
         /// 底部
         /// </summary>
-        Bottom = 0
+        Bottom = 0,
+        /// <summary>
+        /// 自动：下方放不下时放上方
+        /// </summary>
+        Auto = 1,
+        /// <summary>
+        /// 未指定：就在给定位置
+        /// </summary>
+        Undeifned = 2
     }
    
     /// <summary>
@@ -319,7 +327,7 @@ namespace Zalrilia.Apis.CommonControl
         Goods = 0,
         Financial = 1,
         Warrant = 2,
-        KeyGhost = 3,
+        KeysWizardData = 3,
         IndexComponent=99,
         RmbRate=26
     }
@@ -331,11 +339,11 @@ namespace Zalrilia.Apis.CommonControl
         /// <summary>
         /// 隐藏
         /// </summary>
-        Hided = 0,
+        Hide = 0,
         /// <summary>
         /// 禁用
         /// </summary>
-        Disabled = 1,
+        Disable = 1,
         /// <summary>
         /// 启用
         /// </summary>
@@ -369,7 +377,7 @@ namespace Zalrilia.Apis.CommonControl
         /// <summary>
         /// 启用 导航首页
         /// </summary>
-        NavigatePage = 0,
+        Nagetive = 0,
         /// <summary>
         /// 报价 首页
         /// </summary>
@@ -418,13 +426,21 @@ namespace Zalrilia.Apis.CommonControl
     public enum QuoteViewOpenMode
     {
         /// <summary>
-        /// 新建自身
+        /// 仅使用一个窗口
         /// </summary>
-        Self,
+        SubForm,
         /// <summary>
-        /// 打开软件其他窗体
+        /// 总是使用新窗口
         /// </summary>
-        OtherInstance
+        NewForm,
+        /// <summary>
+        /// 以主窗体的标签页打开
+        /// </summary>
+        TabPage,
+        /// <summary>
+        /// 另开一个新标签页
+        /// </summary>
+        OpenInNewTab
     }
 
     [Flags]
@@ -446,6 +462,7 @@ namespace Zalrilia.Apis.CommonControl
     public enum TradeDetailType
     {
         GoodsChange,
-        GoodsPriceVolume
+        GoodsPriceVolume,
+        Quote
     }
 }

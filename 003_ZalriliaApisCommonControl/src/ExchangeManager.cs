@@ -1,6 +1,5 @@
 using Zalrilia.Apis.Data;
 using System.Windows.Forms;
-using Zalrilia.Apis.Data.Message.Common;
 namespace Zalrilia.Apis.CommonControl
 {
     public static class ExchangeManager

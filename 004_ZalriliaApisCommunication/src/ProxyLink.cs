@@ -1,8 +1,4 @@
-using Zalrilia.Quote.Tcp;
-using Zalrilia.Quote.Core;
-using Zalrilia.Quote.Messages;
 using Zalrilia.Apis.CommonControl;
-using Zalrilia.Proxy.CoreNet;
 using Zalrilia.Proxy;
 
 

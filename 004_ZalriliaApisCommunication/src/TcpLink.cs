@@ -517,7 +517,7 @@ namespace Zalrilia.Apis.Communication
                                 //新建代理
                                 Zalrilia.Proxy.Proxy proxy1 = new Zalrilia.Proxy.Proxy();
                                 //设置SOCKS代理服务器
-                                proxy1.ProxyType = ApplicationParamater.ServerList.Proxy.Protocol == ProxyProtocol.SOCKS5 ? ProxyType.Socks5 : ProxyType.Socks4;
+                                proxy1.ProxyType = ApplicationParamater.ServerList.Proxy.Protocol == ProxyProtocol.Sock5 ? ProxyType.Socks5 : ProxyType.Socks4;
                                 proxy1.ProxyAddress = ApplicationParamater.ServerList.Proxy.Address;
                                 proxy1.ProxyPort    =(ushort)ApplicationParamater.ServerList.Proxy.Port;
                                 proxy1.UserName = ApplicationParamater.ServerList.Proxy.UserName;
@@ -791,7 +791,7 @@ namespace Zalrilia.Apis.Communication
                     //新建代理
                     Zalrilia.Proxy.Proxy proxy1 = new Zalrilia.Proxy.Proxy();
                     //设置SOCKS代理服务器
-                    proxy1.ProxyType = proxyInfo.Protocol == ProxyProtocol.SOCKS5 ? ProxyType.Socks5 : ProxyType.Socks4;
+                    proxy1.ProxyType = proxyInfo.Protocol == ProxyProtocol.Sock5 ? ProxyType.Socks5 : ProxyType.Socks4;
                     proxy1.ProxyAddress = proxyInfo.Address;
                     proxy1.ProxyPort = (ushort)proxyInfo.Port;
                     proxy1.UserName = proxyInfo.UserName;

@@ -1163,8 +1163,8 @@ namespace Zalrilia.Apis.ExportQuote
             // goods in place.
             if (char.IsLetterOrDigit(e.KeyChar))
             {
-                KeysWizardResult result = KeysWizard.ShowDialog(this, e, KeysWizardFilters.GoodsCode, PointToScreen(textBox1.Location), KeysWizardInputBoxDockStyle.AUTO);
-                if (result.HasResult && (result.Type == KeysWizardFilters.GoodsCode))
+                KeysWizardResult result = KeysWizard.ShowDialog(this, e, KeysWizardFilters.Goods, PointToScreen(textBox1.Location), KeysWizardInputBoxDockStyle.Auto);
+                if (result.HasResult && (result.Type == KeysWizardFilters.Goods))
                 {
                     QuoteGoods goods = QuoteCategoryManager.FindGoods(result.Value, result.Value2);
                     if (goods != null)

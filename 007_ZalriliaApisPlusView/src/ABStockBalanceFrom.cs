@@ -126,7 +126,7 @@ namespace Zalrilia.Apis.PlusView
             InitializeComponent();
             // The setter applies the style to advBandedGridView1, so this has to come after
             // InitializeComponent.
-            FontStyle = QuoteGridFontStyle.默认;
+            FontStyle = QuoteGridFontStyle.Normal;
             // LoadAHStock assigns list before RegisterEvent subscribes. The GetIndex overloads
             // read list.Count and would fail on a null list.
             LoadAHStock();
@@ -244,7 +244,7 @@ namespace Zalrilia.Apis.PlusView
             {
                 return;
             }
-            DataTable memoryCacheData = Zalrilia.Apis.CommonControl.Caches.MemoryData[MemoryCacheType.SysDict];
+            DataTable memoryCacheData = Zalrilia.Apis.CommonControl.Caches.MemoryData[MemoryCacheType.RmbRate];
             if(memoryCacheData != null && memoryCacheData.Rows.Count>0)
             {
                 decimal.TryParse(memoryCacheData.Rows[0]["onehkd"].ToString(),out rembToHK);
@@ -259,8 +259,8 @@ namespace Zalrilia.Apis.PlusView
                     string BCode = row["BCode"].ToString().Trim();
                     string A_filter = string.Format("SecCode='{0}' And Sort='1' ", ACode);
                     string B_filter = string.Format("SecCode='{0}' And Sort='2' ", BCode);
-                    DataRow[] arrrowA = Caches.Select(MemoryCacheType.Contract, A_filter);
-                    DataRow[] arrrowB = Caches.Select(MemoryCacheType.Contract, B_filter);
+                    DataRow[] arrrowA = Caches.Select(MemoryCacheType.Goods, A_filter);
+                    DataRow[] arrrowB = Caches.Select(MemoryCacheType.Goods, B_filter);
                     QuoteGoods Agoods = null;
                     QuoteGoods Bgoods = null;
                     if (arrrowA != null && arrrowA.Length > 0)
@@ -499,8 +499,8 @@ namespace Zalrilia.Apis.PlusView
             // the key wizard. The key is marked handled whatever the wizard returns.
             if (char.IsLetterOrDigit(e.KeyChar) && e.Handled == false)
             {
-                KeysWizardResult wizardResult = KeysWizard.ShowDialog(this, e, KeysWizardFilters.Quote_Instrument);
-                if (wizardResult.HasResult && wizardResult.Type == KeysWizardFilters.Quote_Instrument_Category)
+                KeysWizardResult wizardResult = KeysWizard.ShowDialog(this, e, KeysWizardFilters.Goods);
+                if (wizardResult.HasResult && wizardResult.Type == KeysWizardFilters.Goods)
                 {
                     QuoteGoods goods = QuoteCategoryManager.FindGoods(wizardResult.Value, wizardResult.Value2);
                     if (goods != null)

@@ -478,10 +478,10 @@ namespace Zalrilia.Apis.PlusView
             if (Char.IsLetterOrDigit(e.KeyChar) && !e.Handled)
             {
                 var i = KeysWizard.ShowDialog(this, e,
-                                              KeysWizardFilters.Stock |
+                                              KeysWizardFilters.Goods |
                                               KeysWizardFilters.Indicator);
 
-                if (i.HasResult && i.Type == KeysWizardFilters.Stock)
+                if (i.HasResult && i.Type == KeysWizardFilters.Goods)
                 {
                     var goods = QuoteCategoryManager.FindGoods(i.Value, i.Value2);
                     if (goods != null)

@@ -172,7 +172,7 @@ namespace Zalrilia.Apis.PlusView
         {
             this.list = new Collection<AHGoods>();
             DataTable dt = PlusManager.GetAHGoods;
-            DataTable dt2 = Caches.MemoryData[MemoryCacheType.AllCurrency];
+            DataTable dt2 = Caches.MemoryData[MemoryCacheType.RmbRate];
 
             if (dt == null)
             {
@@ -438,9 +438,9 @@ namespace Zalrilia.Apis.PlusView
             {
                 if (!e.Handled)
                 {
-                    KeysWizardResult result = KeysWizard.ShowDialog(this, e, KeysWizardFilters.AllQuotes);
+                    KeysWizardResult result = KeysWizard.ShowDialog(this, e, KeysWizardFilters.Goods);
 
-                    if (result.HasResult && result.Type == KeysWizardFilters.Stock)
+                    if (result.HasResult && result.Type == KeysWizardFilters.Goods)
                     {
                         QuoteGoods goods = QuoteCategoryManager.FindGoods(result.Value, result.Value2);
 

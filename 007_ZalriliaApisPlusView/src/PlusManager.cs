@@ -118,7 +118,7 @@ namespace Zalrilia.Apis.PlusView
         {
             Collection<AHGoods> goodslist = new Collection<AHGoods>();
             int index = 0;
-            DataTable onehkdTable = Caches.MemoryData[MemoryCacheType.CurrencyHKD];
+            DataTable onehkdTable = Caches.MemoryData[MemoryCacheType.RmbRate];
             // This reads the property, which may call Caches again if the cached table is null or
             // empty.
             if (GetAHGoods == null)
@@ -179,8 +179,8 @@ namespace Zalrilia.Apis.PlusView
                 // filter literal. Sort '1' is matched for the A code and '2' for the B code.
                 string apf = string.Format("SecCode='{0}' And Sort='1'", acode.Replace("'", "''"));
                 string bpf = string.Format("SecCode='{0}' And Sort='2'", bCode.Replace("'", "''"));
-                DataRow[] ads = Caches.Select(MemoryCacheType.Share,apf);
-                DataRow[] bds = Caches.Select(MemoryCacheType.Share, bpf);
+                DataRow[] ads = Caches.Select(MemoryCacheType.Goods,apf);
+                DataRow[] bds = Caches.Select(MemoryCacheType.Goods, bpf);
                 QuoteGoods ag = null;
                 QuoteGoods bg = null;
                 // When several rows match, only the first one is used to find the quote.

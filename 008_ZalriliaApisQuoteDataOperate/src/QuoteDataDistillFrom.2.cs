@@ -138,7 +138,7 @@ namespace Zalrilia.Apis.QuoteDataOperate {
                   sssHot[j].StockCode = drs[j]["stockcode"].ToString();
                   // The name comes from the quote cache. A stock missing there keeps a null
                   // StockName but is still returned.
-                  dr = Zalrilia.Apis.CommonControl.Caches.Find(MemoryCacheType.SHQData, sssHot[j].Exchange,
+                  dr = Zalrilia.Apis.CommonControl.Caches.Find(MemoryCacheType.Goods, sssHot[j].Exchange,
                                                                 sssHot[j].StockCode);
                   if (dr != null) {
                     sssHot[j].StockName = dr["Name"].ToString();
@@ -231,7 +231,7 @@ namespace Zalrilia.Apis.QuoteDataOperate {
             if (ss[1] == "2") {
               // Spaces are stripped from the index code before matching IndexCode in the assist
               // cache.
-              drs = Zalrilia.Apis.CommonControl.Caches.Select(MemoryCacheType.AssistSHQData, string.Format("IndexCode='{0}'", ss[2].Replace(" ", "")));
+              drs = Zalrilia.Apis.CommonControl.Caches.Select(MemoryCacheType.IndexComponent, string.Format("IndexCode='{0}'", ss[2].Replace(" ", "")));
 
               if (drs.Length > 0) {
                 var sssIndex = new StockSimpleInfo[drs.Length];
@@ -239,7 +239,7 @@ namespace Zalrilia.Apis.QuoteDataOperate {
                   sssIndex[j] = new StockSimpleInfo();
                   sssIndex[j].Exchange = drs[j]["Exchange"].ToString();
                   sssIndex[j].StockCode = drs[j]["GoodsCode"].ToString();
-                  dr = Zalrilia.Apis.CommonControl.Caches.Find(MemoryCacheType.SHQData, sssIndex[j].Exchange, sssIndex[j].StockCode);
+                  dr = Zalrilia.Apis.CommonControl.Caches.Find(MemoryCacheType.Goods, sssIndex[j].Exchange, sssIndex[j].StockCode);
                   if (dr != null) {
                     sssIndex[j].StockName = dr["Name"].ToString();
                   }
@@ -260,7 +260,7 @@ namespace Zalrilia.Apis.QuoteDataOperate {
                 // For this list the H-share side (HExchange/HCode) of each AH pair is used.
                 sssAHGoods[j].Exchange = drs[j]["HExchange"].ToString();
                 sssAHGoods[j].StockCode = drs[j]["HCode"].ToString();
-                DataRow DR = Zalrilia.Apis.CommonControl.Caches.Find(MemoryCacheType.SHQData, sssAHGoods[j].Exchange, sssAHGoods[j].StockCode);
+                DataRow DR = Zalrilia.Apis.CommonControl.Caches.Find(MemoryCacheType.Goods, sssAHGoods[j].Exchange, sssAHGoods[j].StockCode);
                 if (DR != null) {
                   sssAHGoods[j].StockName = DR["Name"].ToString();
                 }

@@ -736,7 +736,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
         private StockSimpleInfo[] GetStocksFromWareBasic(String strSQL)
         {
             DataRow[] rows = null;
-            rows = Zalrilia.Apis.CommonControl.Caches.Select(MemoryCacheType.WareBasic, strSQL);
+            rows = Zalrilia.Apis.CommonControl.Caches.Select(MemoryCacheType.Goods, strSQL);
             if (rows.Length > 0)
             {
                 StockSimpleInfo[] Stocks = new StockSimpleInfo[rows.Length];

@@ -125,7 +125,7 @@ namespace Zalrilia.Apis.QuoteRelevance
             this.m_MainGoods = quoteGoods;
             // The main grid always holds exactly one row: the latest tick cached under exchange
             // code and goods code.
-            this.quoteGridMain.GoodsRows = new DataRow[] { Caches.Find(MemoryCacheType.LatestTick, new object[] { quoteGoods.ExchangeCode, quoteGoods.GoodsCode }) };
+            this.quoteGridMain.GoodsRows = new DataRow[] { Caches.Find(MemoryCacheType.Goods, new object[] { quoteGoods.ExchangeCode, quoteGoods.GoodsCode }) };
             PriceSources.CreateField(this.quoteGridMain.Columns, quoteGoods.Category);
             if (this.quoteGridMain.VisibleGoods != null)
             {

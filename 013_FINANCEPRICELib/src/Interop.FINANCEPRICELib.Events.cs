@@ -80,11 +80,18 @@ namespace FINANCEPRICELib
 	}
 
 	/// <summary>
-	/// The ware (goods) object that the chart methods take; the interop names no member of it.
+	/// The ware (goods) object that the chart methods take; the interop names no member of it, so
+	/// these are the ones the program's QuoteChart fills: exchange, code, name, decimals and the
+	/// trade day (yyyyMMdd).
 	/// </summary>
 	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 	public interface WareAttribute
 	{
+		int ExchangeCode { get; set; }
+		string WareCode { get; set; }
+		string WareName { get; set; }
+		int DecimalPoint { get; set; }
+		string TradeDate { get; set; }
 	}
 
 	/// <summary>

@@ -153,7 +153,7 @@ namespace Zalrilia.Apis.Users
             if (plate != null)
             {
                 KeysWizardResult result = KeysWizard.ShowDialog(this, e,
-                    KeysWizardFilters.NameOrCode,
+                    KeysWizardFilters.Goods,
                     this.groupBox1.PointToScreen(txtAdd.Location));
                 // Marks the key handled so the lookup consumes the keystroke.
                 e.Handled = true;

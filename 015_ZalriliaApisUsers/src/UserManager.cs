@@ -170,7 +170,7 @@ namespace Zalrilia.Apis.Users
             FileInfo file = new FileInfo(Path.Combine(UserDirectoryName, useName + "/EULAgree.config"));
             try
             {
-                EULs = file.OpenText().ReadToEnd();
+                using (StreamReader reader = file.OpenText()) EULs = reader.ReadToEnd();
             }
             catch
             {

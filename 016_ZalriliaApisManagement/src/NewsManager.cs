@@ -191,7 +191,7 @@ namespace Zalrilia.Apis.Management
                     if (goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode &&
                         !string.IsNullOrEmpty(QuoteCategoryManager.NominalExchangeCode))
                     {
-                        DataRow row = Caches.Find(MemoryCacheType.GoodsCache, goods.ExchangeCode, goods.GoodsCode);
+                        DataRow row = Caches.Find(MemoryCacheType.Goods, goods.ExchangeCode, goods.GoodsCode);
                         if (row != null)
                         {
                             string sectorCode = row[CacheColumnType.SectorCode.ToString()] + string.Empty;
@@ -338,7 +338,7 @@ namespace Zalrilia.Apis.Management
                         if (qn.Goods.ExchangeCode == QuoteCategoryManager.NominalExchangeCode && QuoteCategoryManager.HasNominalQuote)
                         {
                             
-                            DataRow row = Caches.Find(MemoryCacheType.GoodsCache, qn.Goods.ExchangeCode, qn.Goods.GoodsCode);
+                            DataRow row = Caches.Find(MemoryCacheType.Goods, qn.Goods.ExchangeCode, qn.Goods.GoodsCode);
                             if (row != null)
                             {
                                 string sectorCode = row[CacheColumnType.SectorCode.ToString()] + string.Empty;

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Zalrilia.Quote;
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.CommonControl.Quote;
-using Zalrilia.Apis.CommBiz.DataModel;
 using Zalrilia.Apis.Data.CommResponse;
 using Zalrilia.Apis.CommBiz;
 using System.Text;
@@ -1875,7 +1873,8 @@ namespace Zalrilia.Apis.Management
                     exchangeStr = QuoteCategoryManager.NominalExchangeCode;
                 }
                 index = 8;
-                Goods goods = new Goods(exchangeStr, gcd);
+                // The snapshot only carries the key; QuoteGoods.UpdateLastTik repoints it at the live goods.
+                QuoteGoods goods = new QuoteGoods(exchangeStr, gcd, QuoteCategory.None);
                 row = new LastTikQuote(goods);
                 decimal lastTmp = (decimal)BitConverter.ToSingle(aryData, index + start);
                 row.Last = lastTmp;
@@ -2053,7 +2052,8 @@ namespace Zalrilia.Apis.Management
                 }
                 tmp = 0;
                 index = 9;
-                Goods goods = new Goods(exchangeStr, gcd);
+                // The snapshot only carries the key; QuoteGoods.UpdateLastTik repoints it at the live goods.
+                QuoteGoods goods = new QuoteGoods(exchangeStr, gcd, QuoteCategory.None);
                 row = new LastTikQuote(goods);
 
                 // Reads the 4 bytes at offset 9 and discards them. The value is overwritten before

@@ -6,7 +6,6 @@ using System.Timers;
 
 using Zalrilia.Apis.Data.CommResponse;
 using Zalrilia.Apis.Data;
-using Zalrilia.Apis.Common.Struct.Quote;
 using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.CommonControl.Quote;
@@ -33,7 +32,7 @@ namespace Zalrilia.Apis.Management
             if (collectionSequence == null)
                 collectionSequence = new List<QuoteSequence>();
             collectionSequence.Clear();
-            DataTable dtMemory = Caches.MemoryData[MemoryCacheType.ClassGoods];
+            DataTable dtMemory = Caches.MemoryData[MemoryCacheType.Goods];
             if (dtMemory.Columns.Contains(quoteSortInfo.Column.FieldName))
             {
                 QuoteSequence sequence;
@@ -141,14 +140,14 @@ namespace Zalrilia.Apis.Management
 
                 switch (quoteSortColumn)
                 {
-                    case QuoteSortColumn.UpDownRate://涨幅:最新，昨收
-                    case QuoteSortColumn.UpDown://涨跌:最新，昨收
-                        str += ((int)QuoteSortColumn.Last).ToString() + ',' + ((int)QuoteSortColumn.PreSettle).ToString();
+                    case QuoteSortColumn.ChangeRate://涨幅:最新，昨收
+                    case QuoteSortColumn.Change://涨跌:最新，昨收
+                        str += ((int)QuoteSortColumn.Last).ToString() + ',' + ((int)QuoteSortColumn.Preclose).ToString();
                         break;
                     case QuoteSortColumn.VolumePre://量比:量，量比，昨收
                         str += ((int)QuoteSortColumn.Volume).ToString()
                             + ',' + ((int)QuoteSortColumn.VolumeRatio).ToString()
-                            + ',' + ((int)QuoteSortColumn.PreSettle).ToString();
+                            + ',' + ((int)QuoteSortColumn.Preclose).ToString();
                         break;
                     default:// 其他默认取列
                         str += ((int)quoteSortColumn).ToString();
@@ -176,19 +175,19 @@ namespace Zalrilia.Apis.Management
                         QuoteSortColumn currentSortColumn = (QuoteSortColumn)Enum.Parse(typeof(QuoteSortColumn), current.Column.FieldName);
                         switch (currentSortColumn)
                         {
-                            case QuoteSortColumn.UpDownRate://涨幅:最新，昨收
-                            case QuoteSortColumn.UpDown://涨跌:最新，昨收
+                            case QuoteSortColumn.ChangeRate://涨幅:最新，昨收
+                            case QuoteSortColumn.Change://涨跌:最新，昨收
                                 {
                                     QuoteSortColumn quoteSortColumn1 = (QuoteSortColumn)bytes[1];
                                     QuoteSortColumn quoteSortColumn2 = (QuoteSortColumn)bytes[2];
                                     if (quoteSortColumn1 == QuoteSortColumn.Last
-                                        && quoteSortColumn2 == QuoteSortColumn.PreSettle)//最新价,昨收
+                                        && quoteSortColumn2 == QuoteSortColumn.Preclose)//最新价,昨收
                                     {
                                         collectionSequence.AddRange(BytesToCollectionUpDown(bytes, currentSortColumn));
                                         if (waitOnce == 0)
                                         {
                                             m_timerOut.Stop();
-                                            current.Sort(collectionSequence, Caches.MemoryData[MemoryCacheType.ClassGoods]);
+                                            current.Sort(collectionSequence, Caches.MemoryData[MemoryCacheType.Goods]);
                                             current.Sorting = false;
                                             current = null;
                                         }
@@ -203,13 +202,13 @@ namespace Zalrilia.Apis.Management
                                     QuoteSortColumn quoteSortColumn3 = (QuoteSortColumn)bytes[3];
                                     if (quoteSortColumn1 == QuoteSortColumn.Volume
                                         && quoteSortColumn2 == QuoteSortColumn.VolumeRatio
-                                        && quoteSortColumn3 == QuoteSortColumn.PreSettle)//量，量比,昨收
+                                        && quoteSortColumn3 == QuoteSortColumn.Preclose)//量，量比,昨收
                                     {
                                         collectionSequence.AddRange(BytesToCollection(bytes));
                                         if (waitOnce == 0)
                                         {
                                             m_timerOut.Stop();
-                                            current.Sort(collectionSequence, Caches.MemoryData[MemoryCacheType.ClassGoods]);
+                                            current.Sort(collectionSequence, Caches.MemoryData[MemoryCacheType.Goods]);
                                             current.Sorting = false;
                                             current = null;
                                         }
@@ -224,7 +223,7 @@ namespace Zalrilia.Apis.Management
                                     if (waitOnce == 0)
                                     {
                                         m_timerOut.Stop();
-                                        current.Sort(collectionSequence, Caches.MemoryData[MemoryCacheType.ClassGoods]);
+                                        current.Sort(collectionSequence, Caches.MemoryData[MemoryCacheType.Goods]);
                                         current.Sorting = false;
                                         current = null;
                                     }
@@ -315,7 +314,7 @@ namespace Zalrilia.Apis.Management
                 if ((i + 13) > lenghtTotal)
                     break;
                 code = System.Text.Encoding.ASCII.GetString(bytes, i + 6, 7).Replace("\0", "");
-                DataRow dr = Caches.Find(MemoryCacheType.ClassGoods, market, code);
+                DataRow dr = Caches.Find(MemoryCacheType.Goods, market, code);
                 if (dr != null)
                 {
                     QuoteSequence sequence = new QuoteSequence();
@@ -327,7 +326,7 @@ namespace Zalrilia.Apis.Management
                     if (last > 0 && preSettle > 0)
                     {
                         decimal basis = (decimal)(float)(last - preSettle);
-                        if (currentSortColumn == QuoteSortColumn.UpDownRate)
+                        if (currentSortColumn == QuoteSortColumn.ChangeRate)
                             basis /= (decimal)preSettle;
                         sequence.Basis = basis;
                         sequence.BasisCode = basis;
@@ -367,7 +366,7 @@ namespace Zalrilia.Apis.Management
                 if ((i + 13) > lenghtTotal)
                     break;
                 code = System.Text.Encoding.ASCII.GetString(bytes, i + 6, 7).Replace("\0", "");
-                DataRow dr = Caches.Find(MemoryCacheType.ClassGoods, market, code);
+                DataRow dr = Caches.Find(MemoryCacheType.Goods, market, code);
                 if (dr != null)
                 {
                     QuoteSequence sequence = new QuoteSequence();

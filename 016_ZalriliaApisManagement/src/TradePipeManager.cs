@@ -31,7 +31,8 @@ namespace Zalrilia.Apis.Management
         {
             if (started)
                 return;
-            thread = new Thread(StartInternal);
+            // A pipe failure (no kernel32 pipes, e.g. under Mono) is only logged; Start may then be tried again.
+            thread = new Thread(() => { try { StartInternal(); } catch (Exception ex) { AddinConsole.FileLog.Write(ex); started = false; } });
             started = true;
             thread.IsBackground = true;
             thread.Start();
@@ -134,11 +135,11 @@ namespace Zalrilia.Apis.Management
                                         case 1:
                                             if (!string.IsNullOrEmpty(QuoteCategoryManager.NominalExchangeCode))
                                             {
-                                                dr = Caches.Find(MemoryCacheType.ClassGoods, QuoteCategoryManager.NominalExchangeCode, code);
+                                                dr = Caches.Find(MemoryCacheType.Goods, QuoteCategoryManager.NominalExchangeCode, code);
                                             }
                                             break;
                                         default:
-                                            DataRow[] drs = Caches.Select(MemoryCacheType.ClassGoods, "SecCode='" + code.Replace("'", "''") + "'");
+                                            DataRow[] drs = Caches.Select(MemoryCacheType.Goods, "SecCode='" + code.Replace("'", "''") + "'");
                                             if (drs.Length > 0)
                                             {
                                                 dr = drs[0];

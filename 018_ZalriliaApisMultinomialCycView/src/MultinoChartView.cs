@@ -7,7 +7,7 @@ using Zalrilia.Apis.Management;
 using Zalrilia.Apis.CommonControl.Quote;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.Users;
-using Zalrilia.Apis.CommonControl.PriceSources;
+using static Zalrilia.Apis.CommonControl.PriceSources;
 using System.Drawing;
 
 namespace Zalrilia.Apis.MultinomialCycView

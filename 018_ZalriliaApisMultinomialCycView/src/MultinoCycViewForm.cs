@@ -217,8 +217,8 @@ namespace Zalrilia.Apis.MultinomialCycView
                 if (chart != null)
                 {
                     // Both sub-windows are hidden before the single indicator is added.
-                    chart.SetAreaVisible(ChartArea.SUBWINDOW1, false);
-                    chart.SetAreaVisible(ChartArea.SUBWINDOW2, false);
+                    chart.SetAreaVisible(ChartArea.First, false);
+                    chart.SetAreaVisible(ChartArea.Second, false);
 
                     chart.Dock = DockStyle.Fill;
 
@@ -240,7 +240,7 @@ namespace Zalrilia.Apis.MultinomialCycView
             if (args.Goods == null)
             {
                 QuoteGoods firstGoods = null;
-                System.Data.DataRow[] optionalGoods = Caches.Select(MemoryCacheType.OptionalGoods, "");
+                System.Data.DataRow[] optionalGoods = Caches.Select(MemoryCacheType.Goods, "");
 
                 if (optionalGoods.Length > 0)
                 {
@@ -340,8 +340,8 @@ namespace Zalrilia.Apis.MultinomialCycView
                 }
                 if (chart != null)
                 {
-                    chart.SetAreaVisible(ChartArea.SUBWINDOW1, false);
-                    chart.SetAreaVisible(ChartArea.SUBWINDOW2, false);
+                    chart.SetAreaVisible(ChartArea.First, false);
+                    chart.SetAreaVisible(ChartArea.Second, false);
 
                     chart.Dock = DockStyle.Fill;
 
@@ -376,16 +376,16 @@ namespace Zalrilia.Apis.MultinomialCycView
         {
             if (Char.IsLetterOrDigit(e.KeyChar) && !e.Handled)
             {
-                var r = KeysWizard.ShowDialog(this, e, KeysWizardFilters.Instrument | KeysWizardFilters.Alias | KeysWizardFilters.Technology);
+                var r = KeysWizard.ShowDialog(this, e, KeysWizardFilters.Goods | KeysWizardFilters.Alias | KeysWizardFilters.Indicator);
 
                 if (r.HasResult)
                 {
                     switch (r.Type)
                     {
-                        case KeysWizardFilters.Instrument:
+                        case KeysWizardFilters.Goods:
                             // Only goods found in the optional-goods cache can become the focused
                             // goods.
-                            var find = CommonControl.Caches.Find(MemoryCacheType.OptionalGoods, r.Value, r.Value2);
+                            var find = CommonControl.Caches.Find(MemoryCacheType.Goods, r.Value, r.Value2);
 
                             if (find != null)
                             {

@@ -568,10 +568,10 @@ namespace Zalrilia.Apis.QuoteList
         {
             if (char.IsLetterOrDigit(e.KeyChar) && e.Handled == false)
             {
-                KeysWizardResult result = KeysWizard.ShowDialog(this, e, KeysWizardFilters.Code | KeysWizardFilters.Plate);
+                KeysWizardResult result = KeysWizard.ShowDialog(this, e, KeysWizardFilters.Goods | KeysWizardFilters.Plate);
                 if (result.HasResult)
                 {
-                    if (result.Type == KeysWizardFilters.Code)
+                    if (result.Type == KeysWizardFilters.Goods)
                     {
                         QuoteGoods goods = QuoteCategoryManager.FindGoods(result.Value, result.Value2);
                         if (null != goods)

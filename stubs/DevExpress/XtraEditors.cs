@@ -191,5 +191,8 @@ namespace DevExpress.XtraEditors
     public class HScrollBar : System.Windows.Forms.HScrollBar { }
     public class VScrollBar : System.Windows.Forms.VScrollBar { }
 
-    public class XtraForm : Form { }
+    public class XtraForm : Form
+    {
+        public DevExpress.LookAndFeel.UserLookAndFeel LookAndFeel { get; } = new DevExpress.LookAndFeel.UserLookAndFeel();
+    }
 }

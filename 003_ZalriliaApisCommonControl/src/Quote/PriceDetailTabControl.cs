@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Zalrilia.Apis.CommonControl.MuchView;
 using Zalrilia.Apis.Data;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors;

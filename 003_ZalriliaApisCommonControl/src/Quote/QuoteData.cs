@@ -17,7 +17,16 @@ namespace Zalrilia.Apis.CommonControl.Quote
         BottomEdge = 4,	//横坐标
         TopEdge = 5,		//纵坐标顶端
         CycleTip = 6,		//周期切换提示
-        ToolBoxTip = 7
+        ToolBoxTip = 7,
+        // 副图窗口：第一至第四副图、资讯副图、ETF资讯副图、资金方向差副图、成交量区
+        First = 8,
+        Second = 9,
+        Third = 10,
+        Fourth = 11,
+        Fyi = 12,
+        FyiEtf = 13,
+        Zxfangdiff = 14,
+        Vol = 15
     }
 
     #endregion
@@ -209,7 +218,8 @@ namespace Zalrilia.Apis.CommonControl.Quote
         /// <summary>
         /// 无
         /// </summary>
-        None = 2
+        None = 2,
+        Min = 3
     }
 
     #region 行情菜单显示枚举
@@ -248,11 +258,11 @@ namespace Zalrilia.Apis.CommonControl.Quote
         /// <summary>
         /// 清空 报价面板数据
         /// </summary>
-        QuoteClear = 3, 
+        Clear = 3, 
         /// <summary>
         /// 开盘
         /// </summary>
-        QuoteOpen = 4,
+        Open = 4,
         /// <summary>
         /// 闭盘
         /// </summary>
@@ -261,6 +271,9 @@ namespace Zalrilia.Apis.CommonControl.Quote
         /// t+0 平仓
         /// </summary>
         BalancePrice = 11,
+        SetAvlValue = 12,
+        ResetCalc = 13,
+        UpdatPreferenceTime = 14,
     }
 
     /// <summary>
@@ -293,6 +306,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
         /// 单量
         /// </summary>
         Volume=15,
+        VolumeRatio=16,
         /// <summary>
         /// 开盘价;
         /// </summary>
@@ -324,7 +338,11 @@ namespace Zalrilia.Apis.CommonControl.Quote
         /// <summary>
         /// 卖
         /// </summary>
-        Ask=30
+        Ask=30,
+        BidQty=31,
+        OfferQty=32,
+        PositionQty=33,
+        VolumePre=34
     }
     /// <summary>
     /// 行情表格样式
@@ -337,7 +355,9 @@ namespace Zalrilia.Apis.CommonControl.Quote
         /// </summary>
         Small=-1,
         Normal=0,
-        Big=1
+        Big=1,
+        FontItalic=2,
+        Grid=3
     }
     #endregion
 
@@ -366,15 +386,15 @@ namespace Zalrilia.Apis.CommonControl.Quote
         /// <summary>
         /// 快车
         /// </summary>
-        Express,
+        Category,
         /// <summary>
         /// 板块
         /// </summary>
-        UserPlate,
+        CustomPlate,
         /// <summary>
         /// 指数
         /// </summary>
-        IndexCode
+        Plate
     }
 
     public enum AddPlace

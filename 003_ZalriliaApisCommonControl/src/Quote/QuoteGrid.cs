@@ -541,14 +541,15 @@ namespace Zalrilia.Apis.CommonControl.Quote
 					Events[focusedRowMouseClick].DynamicInvoke(this, e);
 				}
 
-				// Double-clicking a header opens the clear-sort menu just below the header row.
-				if (hit.HitTest == DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitTest.Column)
+				// Double-clicking the corner button opens the clear-sort menu just below the header row;
+				// double-clicking a column header sorts by that column (below).
+				if (hit.HitTest == DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitTest.ColumnButton)
 				{
 					Point location = new Point(0, gridView1.ColumnPanelRowHeight);
 					contextMenuStrip1.Show(gridControl1, location, ToolStripDropDownDirection.BelowRight);
 				}
 
-				if (hit.HitTest == GridHitTest.ColumnButton && Events[columnSort] != null)
+				if (hit.HitTest == GridHitTest.Column && Events[columnSort] != null)
 				{
 					QuoteSortInfo sortInfo = new QuoteSortInfo(this);
 					// While a host sort is running, header clicks are ignored. Sorting is set at
@@ -972,7 +973,6 @@ namespace Zalrilia.Apis.CommonControl.Quote
 		private void InitializeComponent()
 		{
 			components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Zalrilia.Apis.CommonControl.Quote.QuoteGrid));
 			imageList1 = new System.Windows.Forms.ImageList(components);
 			contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(components);
 			miClearSort = new System.Windows.Forms.ToolStripMenuItem();
@@ -985,9 +985,9 @@ namespace Zalrilia.Apis.CommonControl.Quote
 			// 
 			// imageList1
 			// 
-			imageList1.ImageStream = (System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream"));
 			imageList1.TransparentColor = System.Drawing.Color.Transparent;
-			imageList1.Images.SetKeyName(0, "Max.png");
+			// The image list ships no resource stream; a blank placeholder stands for "Max.png".
+			imageList1.Images.Add("Max.png", new System.Drawing.Bitmap(16, 16));
 			// 
 			// contextMenuStrip1
 			// 

@@ -1,0 +1,388 @@
+// Stand-in for the central and quote servers' XML functions: cache tables, exchange dates, a past day's trading
+// times, goods value data, warrant data, news, notices, factors and the data-extraction catalogue, each computed
+// from MarketData.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Xml.Linq;
+using Zalrilia.Communication;
+using Zalrilia.Messages;
+using Fn = Zalrilia.Apis.CommBiz.AppFunction;
+
+namespace Zalrilia.Stubs.QuoteServer
+{
+    /// <summary>
+    /// Requests come as Tag Login, Tag2 = CacheType or CommBiz AppFunction code, with the row of the layout named at
+    /// each handler; replies have the same tags and the tables "Head" (one row) and "Data" (or "News").
+    /// </summary>
+    static class InfoHandlers
+    {
+        static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+        const string TimeFormat = "yyyy-MM-dd HH:mm:ss.fff";
+
+        public static void Register(QuoteServer server)
+        {
+            foreach (int code in server.Market.Tables.Keys)
+                server.On(PrimaryFunction.Login, code, Cache);
+            server.On(PrimaryFunction.Login, (int)Fn.ExchangeDate, ExchangeDate);
+            server.On(PrimaryFunction.Login, (int)Fn.HisOpenClose, HisOpenClose);
+            server.On(PrimaryFunction.Login, (int)Fn.BoardExtendInfoReqResponse, ExtendInfo);
+            server.On(PrimaryFunction.Login, (int)Fn.WarrantProductExtendRes, Warrant);
+            foreach (Fn f in new[] { Fn.GetLatestNews, Fn.GetStoreLatestNews, Fn.GetPeriodicLatestNews, Fn.GetQuoteNewsBar })
+                server.On(PrimaryFunction.Login, (int)f, News);
+            server.On(PrimaryFunction.Login, (int)Fn.GetNoticeByGroupCode, Notices);
+            server.On(PrimaryFunction.Login, (int)Fn.QuoteServerGetFactorsList, FactorList);
+            server.On(PrimaryFunction.Login, (int)Fn.QuoteServerGetIndexConfig, IndexConfig);
+            server.On(PrimaryFunction.Login, (int)Fn.QuoteServerLoadFactorValue, FactorValues);
+            server.On(PrimaryFunction.Login, (int)Fn.QuoteServerGetExtractionCatalog, Catalog);
+            server.On(PrimaryFunction.Login, (int)Fn.QuoteServerGetExtractionContent, Extraction);
+        }
+
+        #region helpers
+        static XmlDataRow Request(Datagram d, string table = null)
+        {
+            XmlDataSet ds = MessageDataResolver.ToXmlDataSet(d);
+            XmlDataTable t = table == null ? ds.FirstOrDefault() : ds.FirstOrDefault(x => x.Name == table);
+            return t != null && t.Count > 0 ? t[0] : new XmlDataRow();
+        }
+
+        static XmlDataRow Row(params object[] nameValues)
+        {
+            XmlDataRow r = new XmlDataRow();
+            for (int i = 0; i + 1 < nameValues.Length; i += 2)
+                r.Add(new XmlFieldValue((string)nameValues[i], FieldValueType.String, Text(nameValues[i + 1])));
+            return r;
+        }
+
+        static XmlDataRow Row(XElement e, params string[] skip)
+        {
+            XmlDataRow r = new XmlDataRow();
+            foreach (XAttribute a in e.Attributes().Where(a => !skip.Contains(a.Name.LocalName)))
+                r.Add(new XmlFieldValue(a.Name.LocalName, FieldValueType.String, a.Value));
+            return r;
+        }
+
+        static string Text(object v)
+        {
+            if (v is DateTime) return ((DateTime)v).ToString(TimeFormat, Inv);
+            if (v is double) return ((double)v).ToString("0.######", Inv);
+            return Convert.ToString(v, Inv);
+        }
+
+        static void Reply(Session s, Datagram request, XmlDataRow head, string name, IEnumerable<XmlDataRow> rows)
+        {
+            XmlDataSet ds = new XmlDataSet();
+            XmlDataTable h = new XmlDataTable("Head");
+            if (head != null) h.Add(head);
+            ds.Add(h);
+            XmlDataTable t = new XmlDataTable(name);
+            t.AddRange(rows);
+            ds.Add(t);
+            s.Reply(request, ds);
+        }
+
+        static DateTime Time(string s, DateTime def)
+        {
+            DateTime t;
+            return DateTime.TryParse(s, Inv, DateTimeStyles.None, out t) ? t : def;
+        }
+
+        static DateTime MDate(XElement e)
+        {
+            return Time((string)e.Attribute("MDate"), DateTime.MinValue);
+        }
+
+        static bool LoggedOn(Session s, Datagram request)
+        {
+            if (s.UserId != null) return true;
+            QuoteHandlers.Error(s, request, "UserNotLogOn");
+            return false;
+        }
+
+        static HashSet<string> Names(string s, char after = ';')
+        {
+            if (s == null) return null;
+            int i = s.IndexOf(after);
+            return new HashSet<string>((i >= 0 ? s.Substring(i + 1) : s).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+        #endregion
+
+        /// <summary>
+        /// FinanceData layout: MDATE = since, MDATE1 = "since;Exchange_Sort,.." (goods, financial and warrant tables), MDATE2 =
+        /// ";Exchange_Sort,.." newly granted. Rows changed after MDATE (all rows of newly granted groups); CacheTime is
+        /// the table's latest change.
+        /// </summary>
+        static void Cache(Session s, Datagram request)
+        {
+            if (!LoggedOn(s, request)) return;
+            XmlDataRow r = Request(request);
+            XElement table = s.Server.Market.Tables[request.Tag2];
+            DateTime since = Time(r["MDATE"], DateTime.MinValue);
+            HashSet<string> held = string.IsNullOrEmpty(r["MDATE1"]) ? null : Names(r["MDATE1"]), added = Names(r["MDATE2"]) ?? new HashSet<string>();
+            List<XmlDataRow> rows = new List<XmlDataRow>();
+            foreach (XElement e in table.Elements("Row"))
+            {
+                // The group is the row's Sort (WrtSort for warrants), else the Sort of its goods (financial data).
+                GoodsData g = s.Server.Market.Find((string)e.Attribute("Exchange"), (string)e.Attribute("SecCode"));
+                string key = (string)e.Attribute("Exchange") + "_" + ((string)e.Attribute("WrtSort") ?? (string)e.Attribute("Sort") ?? (g == null ? "" : g.Sort.ToString()));
+                bool fresh = MDate(e) > since;
+                if (held != null && !(fresh && held.Contains(key)) && !added.Contains(key)) continue;
+                if (held == null && !fresh) continue;
+                rows.Add(Row(e, "MDate"));
+            }
+            DateTime cacheTime = table.Elements("Row").Select(MDate).DefaultIfEmpty(since).Max();
+            QuoteServer.Log(s, "cache " + table.Attribute("Name").Value + " since " + r["MDATE"] + ": " + rows.Count + " rows");
+            Reply(s, request, Row("CacheTime", cacheTime), "Data", rows);
+        }
+
+        /// <summary>Each exchange's trade date: the day of its goods' latest ticks; IsValid 0 marks a removed exchange.</summary>
+        static void ExchangeDate(Session s, Datagram request)
+        {
+            if (!LoggedOn(s, request)) return;
+            MarketData m = s.Server.Market;
+            Reply(s, request, null, "Data", m.Table("Exchange").Elements("Row").Select(e =>
+            {
+                string code = (string)e.Attribute("Code");
+                DateTime date = m.Goods.Values.Where(g => g.Exchange == code).Select(g => g.TradeDate).DefaultIfEmpty(DateTime.Today).Max();
+                return Row("Exchange", code, "TradeDate", date.ToString("yyyy-MM-dd"), "IsValid", (string)e.Attribute("IsValid") ?? "1");
+            }));
+        }
+
+        /// <summary>
+        /// Xxdl layout (Exchange, SecCode, Start = day, End = sort): the group's trading times that day as HistoryMark
+        /// "clear,open1,close1,open2,close2" (HHmm), from the Exchange table; an error when the goods did not trade.
+        /// </summary>
+        static void HisOpenClose(Session s, Datagram request)
+        {
+            XmlDataRow r = Request(request);
+            GoodsData g = QuoteHandlers.Allowed(s, request, r["Exchange"], r["SecCode"]);
+            if (g == null) return;
+            DateTime day = Time(r["Start"], DateTime.MinValue).Date;
+            if (!g.Days.Any(d => d.Time == day)) { QuoteHandlers.Error(s, request, "NoTradeDay " + r["Start"]); return; }
+            XElement ex = s.Server.Market.Table("Exchange").Elements("Row").First(e => (string)e.Attribute("Code") == g.Exchange);
+            string mark = string.Join(",", new[] { "Cleartime", "OpenTime1", "CloseTime1", "OpenTime2", "CloseTime2" }
+                .Select(a => ((string)ex.Attribute(a) ?? "").Replace(":", "")));
+            Reply(s, request, null, "Data", new[] { Row("Exchange", g.Exchange, "Sort", g.Sort, "HistoryMark", mark) });
+        }
+
+        static IEnumerable<GoodsData> Codes(Session s, Datagram request, XmlDataRow r)
+        {
+            foreach (string code in (r["WrtCodes"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                GoodsData g = QuoteHandlers.Allowed(s, request, r["Exchange"], code);
+                if (g != null) yield return g;
+            }
+        }
+
+        static double TotalVolume(GoodsData g) { return g.Ticks.Sum(t => (double)t.Volume); }
+        static double Last(GoodsData g) { return g.Ticks.Count > 0 ? g.Ticks.Last().Price : g.PreClose; }
+
+        /// <summary>
+        /// ByExchangeWrtCodes layout: a year's high/low of the daily bars, the average volume per trading minute of the
+        /// five days before, market value (last x total shares of the financial tables) and volume ratio.
+        /// </summary>
+        static void ExtendInfo(Session s, Datagram request)
+        {
+            MarketData m = s.Server.Market;
+            List<XmlDataRow> rows = new List<XmlDataRow>();
+            foreach (GoodsData g in Codes(s, request, Request(request)))
+            {
+                List<Bar> year = g.Days.Where(d => d.Time > g.TradeDate.AddYears(-1)).ToList();
+                List<Bar> five = g.Days.Where(d => d.Time < g.TradeDate).Reverse().Take(5).ToList();
+                double minutes = Math.Max(1, g.Ticks.Select(t => new DateTime(t.Time.Year, t.Time.Month, t.Time.Day, t.Time.Hour, t.Time.Minute, 0)).Distinct().Count());
+                double avgMinute = five.Count > 0 ? five.Average(d => d.Volume) / minutes : 0;
+                double shares = m.Tables.Values.Where(t => ((string)t.Attribute("Name")).EndsWith("FinancialData")).SelectMany(t => t.Elements("Row"))
+                    .Where(e => (string)e.Attribute("Exchange") == g.Exchange && (string)e.Attribute("SecCode") == g.Code)
+                    .Select(e => (double?)e.Attribute("TShares") ?? 0).FirstOrDefault();
+                rows.Add(Row("Exchange", g.Exchange, "SecCode", g.Code, "YearHigh", year.Select(d => d.High).DefaultIfEmpty(0).Max(),
+                    "YearLow", year.Select(d => d.Low).DefaultIfEmpty(0).Min(), "AvpmPer5Day", Math.Round(avgMinute, 2),
+                    "MarketValue", Math.Round(Last(g) * shares, 2), "VolumeRatio", avgMinute > 0 ? Math.Round(TotalVolume(g) / minutes / avgMinute, 2) : 0));
+            }
+            if (rows.Count > 0) Reply(s, request, null, "Data", rows);
+        }
+
+        /// <summary>
+        /// Warrant figures from the HKWarrant row (Underlying, Strike, Ratio, CallPrice, Issued, expirydate): the
+        /// underlying's 20-day historical volatility stands for the implied one; the outstanding quantity is the issue
+        /// less what the issuer still holds after the day's trades (buys at the ask reduce it).
+        /// </summary>
+        static void Warrant(Session s, Datagram request)
+        {
+            MarketData m = s.Server.Market;
+            List<XmlDataRow> rows = new List<XmlDataRow>();
+            foreach (GoodsData g in Codes(s, request, Request(request)))
+            {
+                XElement w = m.Table("HKWarrant").Elements("Row").FirstOrDefault(e => (string)e.Attribute("WrtCode") == g.Code);
+                if (w == null) { QuoteHandlers.Error(s, request, "NotWarrant " + g.Key); continue; }
+                GoodsData under = m.Find(g.Exchange, (string)w.Attribute("Underlying"));
+                List<double> closes = under == null ? new List<double>() : under.Days.Select(d => d.Close).Reverse().Take(21).Reverse().ToList();
+                List<double> ret = closes.Skip(1).Select((c, i) => Math.Log(c / closes[i])).ToList();
+                double vol = ret.Count > 1 ? Math.Sqrt(ret.Select(x => x * x).Average() - Math.Pow(ret.Average(), 2)) * Math.Sqrt(250) : 0;
+                long issued = (long)w.Attribute("Issued");
+                long bought = g.Ticks.Where(t => t.Dir == 'B').Sum(t => (long)t.Volume), sold = g.Ticks.Where(t => t.Dir == 'S').Sum(t => (long)t.Volume);
+                long outstanding = Math.Min(issued, issued / 10 + bought - sold);
+                List<Tick> bids = g.Ticks.Where(t => t.Dir == 'S').ToList(), asks = g.Ticks.Where(t => t.Dir == 'B').ToList();
+                DateTime expiry = Time((string)w.Attribute("expirydate"), g.TradeDate);
+                rows.Add(Row("Exchange", g.Exchange, "SecCode", g.Code, "ImpliedVolatility", Math.Round(vol * 100, 2), "EntitlementRatio", (string)w.Attribute("Ratio"),
+                    "ExercisePrice", (string)w.Attribute("Strike"), "OutRate", Math.Round(100.0 * outstanding / issued, 2), "TotalQuantity", issued,
+                    "CallPrice", (string)w.Attribute("CallPrice") ?? "0", "OutstandingQuantity", outstanding,
+                    "OutBidVolume", bids.Sum(t => t.Volume), "OutBidAverage", bids.Count > 0 ? Math.Round(bids.Average(t => t.Price), 3) : 0,
+                    "OutAskVolume", asks.Sum(t => t.Volume), "OutAskAverage", asks.Count > 0 ? Math.Round(asks.Average(t => t.Price), 3) : 0,
+                    "LastTradeDate", expiry.AddDays(-4).ToString("yyyy-MM-dd"), "MaturityDays", (int)(expiry - g.TradeDate).TotalDays));
+            }
+            if (rows.Count > 0) Reply(s, request, null, "Data", rows);
+        }
+
+        /// <summary>
+        /// News layout (Exchange, SecCode, DataLen) or, for the chart's marks, Xxdl (Exchange, SecCode, Start, End):
+        /// the goods' items of the kind the code names, newest first, of the categories in the user's NewsPremission.
+        /// GetQuoteNewsBar without a goods is the rolling bar: "Rolling" items after LastTime.
+        /// </summary>
+        static void News(Session s, Datagram request)
+        {
+            if (!LoggedOn(s, request)) return;
+            XmlDataRow r = Request(request);
+            Fn code = (Fn)request.Tag2;
+            string kind = code == Fn.GetStoreLatestNews ? "StoreNews" : code == Fn.GetPeriodicLatestNews ? "PeriodicNews" : code == Fn.GetLatestNews ? "Normal" : "Good";
+            bool rolling = code == Fn.GetQuoteNewsBar && string.IsNullOrEmpty(r["SecCode"]);
+            if (!rolling && QuoteHandlers.Allowed(s, request, r["Exchange"], r["SecCode"]) == null) return;
+            HashSet<string> allowed = Names(s.Server.Users.Premission(s.UserId, "NewsPremission"), '\0');
+            IEnumerable<XElement> items = s.Server.Market.News.Elements("Item").Where(e => allowed.Contains((string)e.Attribute("Category")));
+            if (rolling)
+                items = items.Where(e => (string)e.Attribute("Kind") == "Rolling" && MDate(e) > Time(r["LastTime"], DateTime.MinValue));
+            else
+                items = items.Where(e => (string)e.Attribute("Kind") == kind && (string)e.Attribute("Exchange") == r["Exchange"] && (string)e.Attribute("SecCode") == r["SecCode"]);
+            if (r["Start"] != null)
+                items = items.Where(e => MDate(e) >= Time(r["Start"], DateTime.MinValue) && MDate(e) <= Time(r["End"], DateTime.MaxValue));
+            List<XElement> list = items.OrderByDescending(MDate).ToList();
+            int len;
+            if (int.TryParse(r["DataLen"], out len) && len > 0) list = list.Take(len).ToList();
+            IEnumerable<XmlDataRow> rows = list.Select(e => Row("Id", (string)e.Attribute("Id"), "Kind", (string)e.Attribute("Category"), "Title", (string)e.Attribute("Title"), "Time", MDate(e)));
+            XmlDataRow head = code == Fn.GetQuoteNewsBar
+                ? Row("ModifyDate", list.Select(MDate).DefaultIfEmpty(Time(r["LastTime"], DateTime.MinValue)).Max(), "Mark", rolling ? "" : r["Exchange"] + " " + r["SecCode"])
+                : Row("Exchange", r["Exchange"], "SecCode", r["SecCode"]);
+            Reply(s, request, head, "News", rows);
+        }
+
+        /// <summary>FinanceData layout (MDATE = since, MDATE1 = user group): every notice of the group, whatever its time.</summary>
+        static void Notices(Session s, Datagram request)
+        {
+            if (!LoggedOn(s, request)) return;
+            string group = Request(request)["MDATE1"];
+            Reply(s, request, null, "Data", s.Server.Market.Notices.Elements("Notice")
+                .Where(e => (string)e.Attribute("Group") == "*" || (string)e.Attribute("Group") == group)
+                .Select(e => Row("ID", (string)e.Attribute("ID"), "Title", (string)e.Attribute("Title"), "Content", e.Value.Trim(),
+                    "PublisherDate", (string)e.Attribute("PublisherDate"), "MDate", (string)e.Attribute("MDate"))));
+        }
+
+        /// <summary>CacheData layout: factor rows changed after MDATE (all when empty).</summary>
+        static void FactorList(Session s, Datagram request)
+        {
+            Changed(s, request, s.Server.Market.Factors.Elements("Factor"));
+        }
+
+        static void Catalog(Session s, Datagram request)
+        {
+            Changed(s, request, s.Server.Market.Catalog.Elements("Row"));
+        }
+
+        static void Changed(Session s, Datagram request, IEnumerable<XElement> all)
+        {
+            if (!LoggedOn(s, request)) return;
+            DateTime since = Time(Request(request)["MDATE"], DateTime.MinValue);
+            Reply(s, request, Row("CacheTime", all.Select(MDate).DefaultIfEmpty(since).Max()), "Data",
+                all.Where(e => MDate(e) > since).Select(e => Row(e, "MDate", "Source", "Exchange")));
+        }
+
+        /// <summary>The factor unit configuration (the Config element of factors.xml) as one XML text.</summary>
+        static void IndexConfig(Session s, Datagram request)
+        {
+            if (!LoggedOn(s, request)) return;
+            XElement config = s.Server.Market.Factors.Element("Config");
+            Reply(s, request, null, "Data", new[] { Row("Xml", config.Elements().First().ToString()) });
+        }
+
+        /// <summary>A factor's value for a goods, by the factor's Source.</summary>
+        static double Factor(GoodsData g, string source)
+        {
+            double last = Last(g), pre = g.PreClose;
+            switch (source)
+            {
+                case "Close": return last;
+                case "Change": return Math.Round(last - pre, 4);
+                case "ChangeRate": return pre > 0 ? Math.Round(100 * (last - pre) / pre, 2) : 0;
+                case "Volume": return TotalVolume(g);
+                case "Amount": return Math.Round(g.Ticks.Sum(t => t.Price * t.Volume), 2);
+                case "High": return g.Ticks.Select(t => t.Price).DefaultIfEmpty(last).Max();
+                case "Low": return g.Ticks.Select(t => t.Price).DefaultIfEmpty(last).Min();
+                case "MA5": return Math.Round(g.Days.Reverse<Bar>().Take(5).Select(d => d.Close).DefaultIfEmpty(last).Average(), 4);
+                default: return 0;
+            }
+        }
+
+        /// <summary>
+        /// Rows (Type, ID = factor, Compare, Value, Date): the goods of the factors' exchange that meet every condition
+        /// (Compare &gt;, &lt;, &gt;=, &lt;=, = against Value; none = all), answered as a head row with the exchange in
+        /// StockCode, then StockCode, ID, Value, Date per goods and factor.
+        /// </summary>
+        static void FactorValues(Session s, Datagram request)
+        {
+            if (!LoggedOn(s, request)) return;
+            MarketData m = s.Server.Market;
+            XmlDataTable conds = MessageDataResolver.ToXmlDataSet(request).FirstOrDefault(t => t.Name == "Rows") ?? new XmlDataTable("Rows");
+            List<XElement> factors = conds.Select(c => m.Factors.Elements("Factor").FirstOrDefault(f => (string)f.Attribute("ID") == c["ID"])).ToList();
+            if (factors.Count == 0 || factors.Any(f => f == null)) { QuoteHandlers.Error(s, request, "UnknownFactor"); return; }
+            string exchange = (string)factors[0].Attribute("Exchange");
+            string premission = "," + s.Server.Users.Premission(s.UserId, "QuotePremission");
+            List<XmlDataRow> rows = new List<XmlDataRow> { Row("StockCode", exchange, "ID", "", "Value", "", "Date", "") };
+            foreach (GoodsData g in m.Goods.Values.Where(g => g.Exchange == exchange && premission.Contains("," + g.Exchange + "_" + g.Sort + "_")).OrderBy(g => g.Code))
+            {
+                List<double> values = factors.Select(f => Factor(g, (string)f.Attribute("Source"))).ToList();
+                bool ok = true;
+                for (int i = 0; i < conds.Count; i++)
+                {
+                    double limit;
+                    if (!double.TryParse(conds[i]["Value"], NumberStyles.Any, Inv, out limit)) continue;
+                    switch ((conds[i]["Compare"] ?? "").Trim())
+                    {
+                        case ">": ok &= values[i] > limit; break;
+                        case "<": ok &= values[i] < limit; break;
+                        case ">=": ok &= values[i] >= limit; break;
+                        case "<=": ok &= values[i] <= limit; break;
+                        case "=": ok &= values[i] == limit; break;
+                    }
+                }
+                if (!ok) continue;
+                for (int i = 0; i < conds.Count; i++)
+                    rows.Add(Row("StockCode", g.Code, "ID", conds[i]["ID"], "Value", values[i], "Date", conds[i]["Date"]));
+            }
+            Reply(s, request, null, "Data", rows);
+        }
+
+        /// <summary>
+        /// Head (WrtCodes = goods "exchange code" comma-separated) and the catalogue rows asked: one row per goods with
+        /// StockCode, StockName and a column per asked FieldName, valued by the catalogue row's Source.
+        /// </summary>
+        static void Extraction(Session s, Datagram request)
+        {
+            if (!LoggedOn(s, request)) return;
+            MarketData m = s.Server.Market;
+            XmlDataSet ds = MessageDataResolver.ToXmlDataSet(request);
+            XmlDataTable asked = ds.FirstOrDefault(t => t.Name == "Rows") ?? new XmlDataTable("Rows");
+            List<XElement> fields = asked.Select(a => m.Catalog.Elements("Row").FirstOrDefault(e => (string)e.Attribute("ID") == a["ID"])).Where(e => e != null).ToList();
+            List<XmlDataRow> rows = new List<XmlDataRow>();
+            foreach (string id in (Request(request, "Head")["WrtCodes"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] p = id.Trim().Split(' ');
+                GoodsData g = p.Length == 2 ? QuoteHandlers.Allowed(s, request, p[0], p[1]) : null;
+                if (g == null) continue;
+                XmlDataRow row = Row("StockCode", g.Code, "StockName", g.Name);
+                foreach (XElement f in fields)
+                    row.Add(new XmlFieldValue((string)f.Attribute("FieldName"), FieldValueType.String, Text(Factor(g, (string)f.Attribute("Source")))));
+                rows.Add(row);
+            }
+            Reply(s, request, null, "Data", rows);
+        }
+    }
+}
