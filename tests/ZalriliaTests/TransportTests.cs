@@ -41,3 +41,70 @@ namespace ZalriliaTests
         }
     }
 }
+
+namespace ZalriliaTests
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Threading;
+    using Zalrilia.Apis.Communication;
+    using Zalrilia.Apis.Data;
+
+    public class TcpLinkLogOnTests
+    {
+        private static Datagram LogOnDatagram(string uid, string pwd)
+        {
+            var pack = new DatagramPack();
+            pack.SetFunctionTag((int)PrimaryFunction.Login);
+            pack.SetFunctionTag2((int)AppFunction.LogOn);
+            pack.SetDataRow(NetLinkerFunction.BuildRow(RequestItemsType.RequestLogOnItems, "4", uid, pwd, "1.0.0.0", "127.0.0.1", "0", "0"));
+            return pack.MakeDatagramByDataRow();
+        }
+
+        private static XmlDataRow Send(TcpLink link, Datagram request, List<Datagram> replies, AutoResetEvent arrived)
+        {
+            link.Send(request);
+            Assert.True(arrived.WaitOne(5000), "no reply");
+            lock (replies) return MessageDataResolver.ToXmlDataSet(replies[replies.Count - 1]).FirstRow;
+        }
+
+        [Fact]
+        public void LogOnThroughTcpLinkRotatesPastADeadHostAndTellsRefusalsApart()
+        {
+            using (var server = new TestServer())
+            {
+                var link = new TcpLink();
+                // The first host is a closed port: CreateConnect moves it to the end and connects to the second.
+                link.HostList.Add(new ServerInfo(ServerType.Center, "127.0.0.1", (short)(server.Port + 1), ServerLevel.Normal));
+                link.HostList.Add(new ServerInfo(ServerType.Center, "127.0.0.1", (short)server.Port, ServerLevel.Normal));
+                var replies = new List<Datagram>();
+                var arrived = new AutoResetEvent(false);
+                link.Response = (code, datagram) => { lock (replies) replies.Add(datagram); arrived.Set(); };
+                try
+                {
+                    Assert.True(link.CreateConnect());
+                    Assert.Equal(server.Port, link.Host.Port);
+                    Assert.Equal(server.Port + 1, link.HostList[link.HostList.Count - 1].Port);
+
+                    XmlDataRow reply = Send(link, LogOnDatagram("demo", "demo"), replies, arrived);
+                    Assert.Equal("Succeed", reply["State"]);
+                    Assert.Contains("81_6_1_1", reply["QuotePremission"]);
+                    Assert.False(string.IsNullOrEmpty(reply["ModulePremission"]));
+                    Assert.Equal("100", reply["UserGroupCode"]);
+
+                    reply = Send(link, LogOnDatagram("demo", "wrong"), replies, arrived);
+                    Assert.Equal("Refused", reply["State"]);
+                    Assert.Equal("WrongPassword", reply["Message"]);
+                    Assert.Null(reply["QuotePremission"]);
+
+                    reply = Send(link, LogOnDatagram("nobody", "demo"), replies, arrived);
+                    Assert.Equal("UnknownUser", reply["Message"]);
+                }
+                finally
+                {
+                    link.Dispose();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Net.Sockets;
+using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.Data;
+
+namespace ZalriliaTests
+{
+    /// <summary>
+    /// The stand-in quote server on a free loopback port (at most 32767, since ServerInfo keeps ports as
+    /// short), serving a copy of its data folder, with the program's server list pointed at it.
+    /// </summary>
+    internal sealed class TestServer : IDisposable
+    {
+        private static readonly Random random = new Random();
+
+        public TestServer()
+        {
+            DataDir = TestPaths.NewTempDir();
+            string source = Path.Combine(Path.GetDirectoryName(typeof(TestServer).Assembly.Location), "data");
+            foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(DataDir, file.Substring(source.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            for (int attempt = 0; ; attempt++)
+            {
+                Port = 20000 + random.Next(12700);
+                Server = new Zalrilia.Stubs.QuoteServer.QuoteServer(Port, DataDir);
+                try
+                {
+                    Server.Start();
+                    break;
+                }
+                catch (SocketException)
+                {
+                    if (attempt > 20) throw;
+                }
+            }
+            var list = new ServerList();
+            Host = new ServerInfo("127.0.0.1", (short)Port, ServerLevel.Normal) { Name = "test" };
+            list.Add(Host);
+            list.Selected = Host;
+            ApplicationParamater.ServerList = list;
+        }
+
+        public int Port { get; private set; }
+        public string DataDir { get; private set; }
+        public ServerInfo Host { get; private set; }
+        public Zalrilia.Stubs.QuoteServer.QuoteServer Server { get; private set; }
+
+        public void Dispose()
+        {
+            Server.Dispose();
+        }
+    }
+}
