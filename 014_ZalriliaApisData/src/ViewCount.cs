@@ -8,7 +8,7 @@ namespace Zalrilia.Apis.Data
         Four = 4,
         Six = 6,
         Nine = 9,
-        /// <summary>方格排列（按窗口大小定行列）</summary>
-        Quadrate = 0
+        /// <summary>方格排列: the default of the options, the 2 x 2 square of four views.</summary>
+        Quadrate = Four
     }
 }
