@@ -27,12 +27,7 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
 
-using Zalrilia.Data;
-using Zalrilia.Data.Utility;
-using Zalrilia.Data.CheckRange;
-using Zalrilia.Data.DateTimeExpression;
 using Zalrilia.Diagnostics;
-using Zalrilia.Security;
 
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.CommBiz;

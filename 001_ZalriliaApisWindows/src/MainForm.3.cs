@@ -24,12 +24,12 @@ namespace Zalrilia.Apis.Windows
         private void InitQuoteCategoryMenu()
         {
            
-            if (CacheManager.Caches[CacheType.T_JD_USERMENUGROUP] != null)
+            if (CacheManager.Caches[CacheType.MarketCollect] != null)
             {
-                CategoryMenuManager.dtMarketDetail = CacheManager.Caches[CacheType.T_JD_MODE];
+                CategoryMenuManager.dtMarketDetail = CacheManager.Caches[CacheType.MarketDetail];
                 CategoryMenuManager.lstCategoryMenuData.Clear();
-                DataRow[] drChildRows = ((DataTable)CacheManager.Caches[CacheType.T_JD_USERMENUGROUP]).Select("vercode='" + PremissionHelper.UserGroupCode + " ' And isvalid='1'");
-                if (!CacheManager.Caches.ContainsKey(CacheType.T_JD_MODE))
+                DataRow[] drChildRows = ((DataTable)CacheManager.Caches[CacheType.MarketCollect]).Select("vercode='" + PremissionHelper.UserGroupCode + " ' And isvalid='1'");
+                if (!CacheManager.Caches.ContainsKey(CacheType.MarketDetail))
                 {
                     return;
                 }
@@ -37,7 +37,7 @@ namespace Zalrilia.Apis.Windows
                 // used.
                 foreach (DataRow dr in drChildRows)
                 {
-                    DataRow[] drMarketDetail = ((DataTable)CacheManager.Caches[CacheType.T_JD_MODE]).Select("modecode='" + dr["modecode"] + "' and isvalid='1'");
+                    DataRow[] drMarketDetail = ((DataTable)CacheManager.Caches[CacheType.MarketDetail]).Select("modecode='" + dr["modecode"] + "' and isvalid='1'");
                     if (drMarketDetail.Length > 0)
                     {
                         //决定显示的菜单
@@ -53,7 +53,7 @@ namespace Zalrilia.Apis.Windows
                         //子菜单
                         if (categoryMenuData.strModeCode.Length <= 3)
                         {
-                            DataRow[] drMarketExtendDetail = ((DataTable)CacheManager.Caches[CacheType.T_JD_MODE]).Select("modecode like '" + dr["modecode"] + "%' and modecode <> '" + dr["modecode"] + "' and isvalid='1'");
+                            DataRow[] drMarketExtendDetail = ((DataTable)CacheManager.Caches[CacheType.MarketDetail]).Select("modecode like '" + dr["modecode"] + "%' and modecode <> '" + dr["modecode"] + "' and isvalid='1'");
                             if (drMarketExtendDetail.Length > 0)
                             {
 
@@ -86,11 +86,11 @@ namespace Zalrilia.Apis.Windows
 				return;
 			}
 
-            if (CacheManager.Caches.ContainsKey(CacheType.T_JD_MODE) && CacheManager.Caches[CacheType.T_JD_MODE] != null)
+            if (CacheManager.Caches.ContainsKey(CacheType.MarketDetail) && CacheManager.Caches[CacheType.MarketDetail] != null)
 			{
                 // Takes every valid mode whose code starts with moduleCode, excluding moduleCode
                 // itself. Rows are sorted by code, so the menu order follows modecode.
-                DataRow[] drChildRows = ((DataTable)CacheManager.Caches[CacheType.T_JD_MODE]).Select("modecode like '" + moduleCode + "%' And modecode <> '" + moduleCode + "'  And isvalid='1'", "modecode ASC");
+                DataRow[] drChildRows = ((DataTable)CacheManager.Caches[CacheType.MarketDetail]).Select("modecode like '" + moduleCode + "%' And modecode <> '" + moduleCode + "'  And isvalid='1'", "modecode ASC");
 				if (drChildRows.Length > 0)
 				{
 					string strExchange = "";

@@ -9,7 +9,6 @@ using Zalrilia.Apis.CommonControl.Quote;
 using Zalrilia.Apis.Data;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using Zalrilia.Apis.Diagnostics;
 using System.Diagnostics;
 using DevExpress.Utils.Drawing.Animation;
 using Zalrilia.Apis.Communication;

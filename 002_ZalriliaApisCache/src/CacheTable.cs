@@ -179,7 +179,11 @@ namespace Zalrilia.Apis.Cache
         /// <summary>
         /// 加载本地数据并补充数据
         /// </summary>
-        LoadLocalAndSupple = 3
+        LoadLocalAndSupple = 3,
+        /// <summary>
+        /// 在线补充数据 (the rows that the server supplies)
+        /// </summary>
+        Online = Supple
     }
 
     /// <summary>

@@ -110,7 +110,9 @@ namespace Zalrilia.Apis.CommonControl
             if (!CacheManager.Caches.TryGetValue(type, out source) || source == null) return null;
             lock (source)
             {
-                DataTable result = source.Clone();
+                // A plain table: CacheTable has no parameterless constructor, so DataTable.Clone() throws on it.
+                DataTable result = new DataTable(source.TableName);
+                foreach (DataColumn column in source.Columns) result.Columns.Add(column.ColumnName, column.DataType);
                 bool hasValid = source.Columns.Contains("IsValid");
                 foreach (DataRow row in source.Rows)
                 {

@@ -232,8 +232,8 @@ namespace Zalrilia.Apis.PlusView
         }
 
         /// <summary>
-        /// Builds one pair per row whose IsValid is "1". The A code is looked up with Sort '1' and
-        /// the B code with Sort '2', and a row is skipped unless both resolve. If no pair resolves,
+        /// Builds one pair per row whose IsValid is "1". The A code is looked up with Sort AStock and
+        /// the B code with Sort AB, and a row is skipped unless both resolve. If no pair resolves,
         /// VilisQuoteGoods stays null and the grid is left unbound.
         /// </summary>
         private void LoadAHStock()
@@ -257,8 +257,8 @@ namespace Zalrilia.Apis.PlusView
                 {
                     string ACode = row["ACode"].ToString().Trim();
                     string BCode = row["BCode"].ToString().Trim();
-                    string A_filter = string.Format("SecCode='{0}' And Sort='1' ", ACode);
-                    string B_filter = string.Format("SecCode='{0}' And Sort='2' ", BCode);
+                    string A_filter = string.Format("SecCode='{0}' And Sort='{1}' ", ACode, (int)GoodsType.AStock);
+                    string B_filter = string.Format("SecCode='{0}' And Sort='{1}' ", BCode, (int)GoodsType.AB);
                     DataRow[] arrrowA = Caches.Select(MemoryCacheType.Goods, A_filter);
                     DataRow[] arrrowB = Caches.Select(MemoryCacheType.Goods, B_filter);
                     QuoteGoods Agoods = null;

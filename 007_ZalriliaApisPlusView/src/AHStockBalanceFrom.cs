@@ -215,7 +215,7 @@ namespace Zalrilia.Apis.PlusView
                         }
 
                         if (goods.Count == 0)
-                            return;
+                            continue; // a row whose goods are not found must not end the load of the later rows
 
                         if (goods.Count > 0)
                             this.VilisQuoteGoods = new GoodsKeyedCollection(goods[0].Category);

@@ -176,9 +176,9 @@ namespace Zalrilia.Apis.PlusView
                 string acode = dr["ACode"].ToString().Trim();
                 string bCode = dr["BCode"].ToString().Trim();
                 // Single quotes are doubled so a code containing one stays a valid DataTable
-                // filter literal. Sort '1' is matched for the A code and '2' for the B code.
-                string apf = string.Format("SecCode='{0}' And Sort='1'", acode.Replace("'", "''"));
-                string bpf = string.Format("SecCode='{0}' And Sort='2'", bCode.Replace("'", "''"));
+                // filter literal. Sort AStock is matched for the A code and AB for the B code.
+                string apf = string.Format("SecCode='{0}' And Sort='{1}'", acode.Replace("'", "''"), (int)GoodsType.AStock);
+                string bpf = string.Format("SecCode='{0}' And Sort='{1}'", bCode.Replace("'", "''"), (int)GoodsType.AB);
                 DataRow[] ads = Caches.Select(MemoryCacheType.Goods,apf);
                 DataRow[] bds = Caches.Select(MemoryCacheType.Goods, bpf);
                 QuoteGoods ag = null;

@@ -113,6 +113,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
         #region 私有方法
         private static void RegisterEvent()
         {
+            LinkerManager.Response -= LinkerManager_Response;
             LinkerManager.Response += new EventHandler<ResponseEventArgs>(LinkerManager_Response);
         }
 
@@ -372,6 +373,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
             string FileName = Path.Combine("Data", fileName);
 
             FileName = Path.Combine(Application.StartupPath, FileName);
+            Directory.CreateDirectory(Path.GetDirectoryName(FileName));
             // FileMode.Create truncates the old cache before the new compressed XML is written.
             // The schema is included so ReadXml can rebuild the columns and primary key.
             using (FileStream stream = new FileStream(FileName, FileMode.Create, FileAccess.ReadWrite, FileShare.Read))

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
 
-using Zalrilia.Apis.CommAPI;
 
 namespace Zalrilia.Apis.QuoteDataOperate
 {

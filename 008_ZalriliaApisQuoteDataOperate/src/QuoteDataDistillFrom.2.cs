@@ -10,7 +10,6 @@ using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using Zalrilia.Apis.Data;
-using Zalrilia.Apis.CommonBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.Users;
 using DevExpress.XtraGrid.Views.Grid;

@@ -6,10 +6,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.ViewInfo;
 using System.Data.SqlClient;
 using Zalrilia.Apis.CommonControl;
-using Zalrilia.Apis.ApplicationControl;
-using Zalrilia.Apis.UserLicenseManage;
-using DataBaseOperate;
-using Zalrilia.Apis.QuoteDataDistill;
 using Zalrilia.Apis.Data;
 
 namespace Zalrilia.Apis.QuoteDataOperate

@@ -2,14 +2,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
 using DevExpress.XtraEditors.Controls;
-using Zalrilia.Apis.Comm;
 using DevExpress.XtraEditors;
-using Zalrilia.Apis.QuoteDataOperate.Classifier;
 using Zalrilia.Apis.Data;
-using Zalrilia.Apis.Data.Support;
 using DevExpress.XtraEditors.Repository;
-using Zalrilia.Apis.Comm.Data;
-using Zalrilia.Apis.Data.CommFunction;
 
 namespace Zalrilia.Apis.QuoteDataOperate
 {

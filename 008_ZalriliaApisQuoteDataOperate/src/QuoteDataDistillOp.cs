@@ -1,17 +1,9 @@
 using System.Windows.Forms;
 using System.Runtime.Remoting.Messaging;
 using Zalrilia.Apis.Data;
-using EnumData = Zalrilia.Apis.QuoteDataOperate.Data.CommFunData;
-using Zalrilia.Apis.Data.CommFunction;
-using Zalrilia.Apis.Data.Support;
-using Zalrilia.Apis.QuoteDataOperate.Classifier;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
-using Zalrilia.Apis.Comm.Data;
-using Zalrilia.Apis.Comm;
 using DevExpress.XtraEditors;
-using Zalrilia.Apis.QuoteDataOperate.Common;
-using Zalrilia.Apis.Comm.Data.ClientUtil;
 
 namespace Zalrilia.Apis.QuoteDataOperate
 {

@@ -1,4 +1,5 @@
 namespace Zalrilia.Apis.Data
 {
-    public enum TextAlign { Left, Center, Right }
+    // Values as UserManager.SaveInserstLogs writes them and LoadInvestLog casts them back: 0 left, 1 right, 2 center.
+    public enum TextAlign { Left, Right, Center }
 }

@@ -9,6 +9,7 @@ namespace Zalrilia.Apis.MultinomialCycView
         /// Zero is the default, so an unset view shows one stock across several periods.
         /// </summary>
         MultinoCycView = 0,
+        MultiihgStock = MultinoCycView,
         MultinoStock
 
     }

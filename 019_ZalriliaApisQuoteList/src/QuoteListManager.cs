@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Zalrilia.Apis.Diagnostics;
 using System.Data;
 using Zalrilia.Apis.CommonControl.Quote;
 using Zalrilia.Apis.Data;

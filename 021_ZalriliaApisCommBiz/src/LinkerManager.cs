@@ -49,6 +49,8 @@ namespace Zalrilia.Apis.CommBiz
         static Datagram m_LogOnDatagram;
         static XmlDataRow m_LogOnReply;
         static readonly AutoResetEvent m_LogOnArrived = new AutoResetEvent(false);
+        static XmlDataRow m_PasswordReply;
+        static readonly AutoResetEvent m_PasswordArrived = new AutoResetEvent(false);
 
         /// <summary>Quote links that dropped and have not come back.</summary>
         public static List<ServerInfo> OutTimeQuoteLinker
@@ -112,6 +114,31 @@ namespace Zalrilia.Apis.CommBiz
             }
             TcpLink.StartLinkRepair();
             return data;
+        }
+
+        /// <summary>
+        /// Asks the central server to change the logged-on user's password and waits for the answer:
+        /// true when changed; message is the server's (OK, WrongPassword, UserNotLogOn) or why there is none.
+        /// </summary>
+        public static bool ModifyPassword(string uid, string oldPwd, string newPwd, out string message)
+        {
+            TcpLink center = Link(ServerType.Center);
+            if (center == null)
+            {
+                message = "NotConnected";
+                return false;
+            }
+            XmlDataRow row = NetLinkerFunction.BuildRow(RequestItemsType.RequestModifyPassword, ((int)CommAppFunction.ModifyPassword).ToString(), uid, oldPwd, newPwd);
+            m_PasswordReply = null;
+            m_PasswordArrived.Reset();
+            center.Send(Pack(PrimaryFunction.Login, (int)CommAppFunction.ModifyPassword, row));
+            if (!m_PasswordArrived.WaitOne(15000) || m_PasswordReply == null)
+            {
+                message = "NoReply";
+                return false;
+            }
+            message = m_PasswordReply["Message"];
+            return Parse(m_PasswordReply["State"], LogOnState.Refused) == LogOnState.Succeed;
         }
 
         static TcpLink Open(ServerType type, List<ServerInfo> hosts)
@@ -514,6 +541,12 @@ namespace Zalrilia.Apis.CommBiz
                         m_LogOnReply = ds.FirstRow;
                         m_LogOnArrived.Set();
                     }
+                    return;
+                }
+                if (code == (int)CommAppFunction.ModifyPassword)
+                {
+                    m_PasswordReply = ds.FirstRow;
+                    m_PasswordArrived.Set();
                     return;
                 }
                 switch ((AppFunction)code)

@@ -66,7 +66,8 @@ namespace Zalrilia.Stubs.QuoteServer
             Add(row, "ModuleState", (string)user.Attribute("ModuleState") ?? "Enabled");
             Add(row, "FirstOpenExpression", (string)user.Attribute("FirstOpenExpression") ?? string.Empty);
             Add(row, "IsMultiLisence", (string)user.Attribute("IsMultiLisence") ?? "0");
-            Add(row, "PassWordService", users.Setting("PassWordService", string.Empty));
+            string pws = users.Setting("PassWordService", string.Empty); // empty: the stand-in's own web pages
+            Add(row, "PassWordService", pws.Length > 0 ? pws : s.Server.Web.Root);
             Add(row, "ServerTime", Now());
             s.Reply(request, Set("LogOn", row));
         }

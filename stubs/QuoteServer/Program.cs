@@ -20,7 +20,7 @@ namespace Zalrilia.Stubs.QuoteServer
             string data = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
             QuoteServer server = new QuoteServer(port, data);
             server.Start();
-            Console.WriteLine("QuoteServer listening on 127.0.0.1:" + port + ", data " + data);
+            Console.WriteLine("QuoteServer listening on 127.0.0.1:" + port + ", web pages " + server.Web.Root + ", data " + data);
             Thread.Sleep(Timeout.Infinite);
             return 0;
         }

@@ -1,6 +1,7 @@
 // Stand-in for the quote/central server: accepts the program's TcpPoint links on 127.0.0.1 and
 // answers each request through a handler picked by (Tag, function code): log-on (LogOnHandlers), quotes
-// (QuoteHandlers) and the XML functions (InfoHandlers), all from the files in data/.
+// (QuoteHandlers) and the XML functions (InfoHandlers), all from the files in data/; the web pages
+// on port + 1 (WebPages).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,12 +33,15 @@ namespace Zalrilia.Stubs.QuoteServer
             LogOnHandlers.Register(this);
             QuoteHandlers.Register(this);
             InfoHandlers.Register(this);
+            Web = new WebPages(port + 1, Market);
         }
 
         public int Port { get; private set; }
         public string DataDir { get; private set; }
         public UserStore Users { get; private set; }
         public MarketData Market { get; private set; }
+        /// <summary>The web pages on http://127.0.0.1:(Port + 1)/.</summary>
+        public WebPages Web { get; private set; }
 
         /// <summary>
         /// Adds the handler of a request kind: Tag = PrimaryFunction, code = Tag2 (the function code,
@@ -53,12 +57,15 @@ namespace Zalrilia.Stubs.QuoteServer
             m_Listener = new TcpListener(IPAddress.Loopback, Port);
             m_Listener.Start();
             new Thread(AcceptLoop) { IsBackground = true, Name = "QuoteServer accept" }.Start();
+            try { Web.Start(); }
+            catch (Exception ex) { Console.WriteLine("web pages on " + Web.Root + " not started: " + ex.Message); }
         }
 
         public void Dispose()
         {
             if (m_Listener != null)
                 m_Listener.Stop();
+            Web.Dispose();
             lock (m_Sessions)
                 foreach (Session s in m_Sessions.ToArray())
                     s.Close();

@@ -16,6 +16,7 @@ namespace ZalriliaTests
 
         public TestServer()
         {
+            Zalrilia.Diagnostics.AddinConsole.FileLog.FileName = Path.Combine(Path.GetTempPath(), "zalrilia-tests", "program.log");
             DataDir = TestPaths.NewTempDir();
             string source = Path.Combine(Path.GetDirectoryName(typeof(TestServer).Assembly.Location), "data");
             foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
@@ -43,6 +44,27 @@ namespace ZalriliaTests
             list.Add(Host);
             list.Selected = Host;
             ApplicationParamater.ServerList = list;
+        }
+
+        /// <summary>A loopback port that nothing listens on.</summary>
+        public static short ClosedPort()
+        {
+            while (true)
+            {
+                var listener = new TcpListener(System.Net.IPAddress.Loopback, 20000 + random.Next(12700));
+                try
+                {
+                    listener.Start();
+                    return (short)((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+                }
+                catch (SocketException)
+                {
+                }
+                finally
+                {
+                    listener.Stop();
+                }
+            }
         }
 
         public int Port { get; private set; }

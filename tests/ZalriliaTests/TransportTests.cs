@@ -75,7 +75,8 @@ namespace ZalriliaTests
             {
                 var link = new TcpLink();
                 // The first host is a closed port: CreateConnect moves it to the end and connects to the second.
-                link.HostList.Add(new ServerInfo(ServerType.Center, "127.0.0.1", (short)(server.Port + 1), ServerLevel.Normal));
+                short closed = TestServer.ClosedPort();
+                link.HostList.Add(new ServerInfo(ServerType.Center, "127.0.0.1", closed, ServerLevel.Normal));
                 link.HostList.Add(new ServerInfo(ServerType.Center, "127.0.0.1", (short)server.Port, ServerLevel.Normal));
                 var replies = new List<Datagram>();
                 var arrived = new AutoResetEvent(false);
@@ -84,7 +85,7 @@ namespace ZalriliaTests
                 {
                     Assert.True(link.CreateConnect());
                     Assert.Equal(server.Port, link.Host.Port);
-                    Assert.Equal(server.Port + 1, link.HostList[link.HostList.Count - 1].Port);
+                    Assert.Equal(closed, link.HostList[link.HostList.Count - 1].Port);
 
                     XmlDataRow reply = Send(link, LogOnDatagram("demo", "demo"), replies, arrived);
                     Assert.Equal("Succeed", reply["State"]);
