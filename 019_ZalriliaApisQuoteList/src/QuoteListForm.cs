@@ -204,7 +204,7 @@ namespace Zalrilia.Apis.QuoteList
             Filter = null;
             this.Text = string.Format(Resources.QuoteListFormText, title);
             //本位币特殊处理
-            if (QuoteCategoryManager.NominalExchangeAbbr.Equals(title) &&
+            if (string.Equals(QuoteCategoryManager.NominalExchangeAbbr, title) &&
                 !string.IsNullOrEmpty(ApplicationParamater.TradeGoodsString))
             {
                 List<DataRow> goodsRowList = new List<DataRow>();
@@ -244,7 +244,7 @@ namespace Zalrilia.Apis.QuoteList
                 if (null != quoteGrid1.VisibleGoods)
                 {
                     //本位币比较特别 其确定需要写死处理
-                    if (QuoteCategoryManager.NominalExchangeAbbr.Equals(title))
+                    if (string.Equals(QuoteCategoryManager.NominalExchangeAbbr, title))
                     {
                         quoteGrid1.VisibleGoods.QuoteCategory = QuoteCategory.Stock;
                         findCategory = true;

@@ -322,21 +322,27 @@ namespace Zalrilia.Stubs.QuoteServer
         }
 
         /// <summary>
-        /// Rows (Type, ID = factor, Compare, Value, Date): the goods of the factors' exchange that meet every condition
+        /// Rows (Type, ID = factor, Compare, Value, Date) after a head row (Type "", ID "0" with the quoted codes in
+        /// Compare, or "1" for the whole market): the goods of the factors' exchange that meet every condition
         /// (Compare &gt;, &lt;, &gt;=, &lt;=, = against Value; none = all), answered as a head row with the exchange in
-        /// StockCode, then StockCode, ID, Value, Date per goods and factor.
+        /// StockCode and the range's size in ID, then StockCode, ID, Value, Date per goods and factor.
         /// </summary>
         static void FactorValues(Session s, Datagram request)
         {
             if (!LoggedOn(s, request)) return;
             MarketData m = s.Server.Market;
-            XmlDataTable conds = MessageDataResolver.ToXmlDataSet(request).FirstOrDefault(t => t.Name == "Rows") ?? new XmlDataTable("Rows");
+            XmlDataTable rowsIn = MessageDataResolver.ToXmlDataSet(request).FirstOrDefault(t => t.Name == "Rows") ?? new XmlDataTable("Rows");
+            XmlDataRow range = rowsIn.FirstOrDefault(c => string.IsNullOrEmpty(c["Type"]));
+            List<XmlDataRow> conds = rowsIn.Where(c => c != range).ToList();
             List<XElement> factors = conds.Select(c => m.Factors.Elements("Factor").FirstOrDefault(f => (string)f.Attribute("ID") == c["ID"])).ToList();
             if (factors.Count == 0 || factors.Any(f => f == null)) { QuoteHandlers.Error(s, request, "UnknownFactor"); return; }
             string exchange = (string)factors[0].Attribute("Exchange");
             string premission = "," + s.Server.Users.Premission(s.UserId, "QuotePremission");
-            List<XmlDataRow> rows = new List<XmlDataRow> { Row("StockCode", exchange, "ID", "", "Value", "", "Date", "") };
-            foreach (GoodsData g in m.Goods.Values.Where(g => g.Exchange == exchange && premission.Contains("," + g.Exchange + "_" + g.Sort + "_")).OrderBy(g => g.Code))
+            string codes = range != null && range["ID"] == "0" ? range["Compare"] ?? "" : null;
+            List<GoodsData> goods = m.Goods.Values.Where(g => g.Exchange == exchange && premission.Contains("," + g.Exchange + "_" + g.Sort + "_")
+                && (codes == null || codes.Contains("'" + g.Code + "'"))).OrderBy(g => g.Code).ToList();
+            List<XmlDataRow> rows = new List<XmlDataRow> { Row("StockCode", exchange, "ID", goods.Count, "Value", "", "Date", "") };
+            foreach (GoodsData g in goods)
             {
                 List<double> values = factors.Select(f => Factor(g, (string)f.Attribute("Source"))).ToList();
                 bool ok = true;
@@ -346,11 +352,13 @@ namespace Zalrilia.Stubs.QuoteServer
                     if (!double.TryParse(conds[i]["Value"], NumberStyles.Any, Inv, out limit)) continue;
                     switch ((conds[i]["Compare"] ?? "").Trim())
                     {
-                        case ">": ok &= values[i] > limit; break;
-                        case "<": ok &= values[i] < limit; break;
-                        case ">=": ok &= values[i] >= limit; break;
-                        case "<=": ok &= values[i] <= limit; break;
-                        case "=": ok &= values[i] == limit; break;
+                        // The program sends codes: 1 >, 2 >=, 3 <, 4 <=, 5 =, 6 <> (9 = only shown).
+                        case "1": case ">": ok &= values[i] > limit; break;
+                        case "3": case "<": ok &= values[i] < limit; break;
+                        case "2": case ">=": ok &= values[i] >= limit; break;
+                        case "4": case "<=": ok &= values[i] <= limit; break;
+                        case "5": case "=": ok &= values[i] == limit; break;
+                        case "6": ok &= values[i] != limit; break;
                     }
                 }
                 if (!ok) continue;
