@@ -61,6 +61,7 @@ namespace Zalrilia.Apis.Windows
             buttons.Controls.Add(btnOK);
             buttons.Controls.Add(btnCancel);
             btnOK.ForeColor = btnCancel.ForeColor = SystemColors.ControlText;
+            btnOK.BackColor = btnCancel.BackColor = SystemColors.Control;
             panel.Controls.Add(buttons, 1, panel.RowCount++);
             Controls.Add(panel);
 

@@ -67,10 +67,11 @@ namespace Zalrilia.Apis.Windows
             return item;
         }
 
-        private BarCheckItem Chk(string name, string caption, ItemClickEventHandler checkedChanged, ItemClickEventHandler click = null, object tag = null, int group = 0)
+        private BarCheckItem Chk(string name, string caption, ItemClickEventHandler checkedChanged, ItemClickEventHandler click = null, object tag = null, int group = 0, bool isChecked = false)
         {
             BarCheckItem item = Item(new BarCheckItem(), name, caption, tag);
             item.GroupIndex = group;
+            item.Checked = isChecked;
             if (checkedChanged != null) item.CheckedChanged += checkedChanged;
             if (click != null) item.ItemClick += click;
             return item;
@@ -249,13 +250,10 @@ namespace Zalrilia.Apis.Windows
             this.barCheckItem20 = Chk("barCheckItem20", "标签页", null, this.barCheckItem20_ItemClick, null, 2);
             this.barckUserCustom = Chk("barckUserCustom", "自定义布局", null, this.barckUserCustom_ItemClick, null, 2);
             this.barckUserCustom.Visibility = BarItemVisibility.Never;
-            this.miNagvit = Chk("miNagvit", "首页布局", null);
-            this.miNagvit.Checked = true;
+            this.miNagvit = Chk("miNagvit", "首页布局", null, null, null, 0, true);
             this.miCloseMdiChild = Btn("miCloseMdiChild", "关闭当前窗口", this.CloseMdiChidForm);
-            this.chkTools = Chk("chkTools", "工具栏", this.chkTools_CheckedChanged);
-            this.chkTools.Checked = true;
-            this.chkStatusBar = Chk("chkStatusBar", "状态栏", this.chkStatusBar_CheckedChanged);
-            this.chkStatusBar.Checked = true;
+            this.chkTools = Chk("chkTools", "工具栏", this.chkTools_CheckedChanged, null, null, 0, true);
+            this.chkStatusBar = Chk("chkStatusBar", "状态栏", this.chkStatusBar_CheckedChanged, null, null, 0, true);
             this.miNewsBar = Chk("miNewsBar", "新闻条", this.miNewsBar_CheckedChanged);
             this.barNewsRolling = Chk("barNewsRolling", "滚动新闻", this.barNewsRolling_CheckedChanged);
             this.barToolTop = Btn("barToolTop", "顶部", this.barToolVisible_ItemClick, BarDockStyle.Top);

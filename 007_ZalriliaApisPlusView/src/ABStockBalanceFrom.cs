@@ -115,10 +115,15 @@ namespace Zalrilia.Apis.PlusView
 
         #endregion Events
         /// <summary>
-        /// Rate of 1 used for pairs whose A-side exchange code is neither "17" nor "18". Both
-        /// GetIndex overloads also pass this rate when a tick refreshes a row.
+        /// Rate of 1 used for pairs whose A-side exchange code is neither "17" nor "18".
         /// </summary>
         private decimal rmbRate = 1;
+
+        /// <summary>The same rate per pair as LoadAHStock uses: "17" US dollar, "18" Hong Kong dollar.</summary>
+        private decimal RateOf(AHGoods pair)
+        {
+            return pair.AGoods.ExchangeCode == "17" ? rembToUsd : pair.AGoods.ExchangeCode == "18" ? rembToHK : rmbRate;
+        }
         #region Constructors
 
         public ABStockBalanceFrom()
@@ -127,10 +132,10 @@ namespace Zalrilia.Apis.PlusView
             // The setter applies the style to advBandedGridView1, so this has to come after
             // InitializeComponent.
             FontStyle = QuoteGridFontStyle.Normal;
-            // LoadAHStock assigns list before RegisterEvent subscribes. The GetIndex overloads
-            // read list.Count and would fail on a null list.
-            LoadAHStock();
+            // Subscribes before LoadAHStock asks for the quotes, so a quick reply is not missed. The
+            // handlers return while VilisQuoteGoods is null, and LoadAHStock sets it after list.
             RegisterEvent();
+            LoadAHStock();
         }
 
         #endregion Constructors
@@ -202,7 +207,7 @@ namespace Zalrilia.Apis.PlusView
                         || list[i].HGoods.Equals(goods))
                     {
                         selectIndex = i;
-                        list[i].InitPremiumRateAndAHLastRate(rmbRate);
+                        list[i].InitPremiumRateAndAHLastRate(RateOf(list[i]));
                         break;
                     }
                 }
@@ -223,7 +228,7 @@ namespace Zalrilia.Apis.PlusView
                     if (list[i].AGoods.Id.Equals(GoodsId) || list[i].HGoods.Id.Equals(GoodsId))
                     {
                         selectIndex = i;
-                        list[i].InitPremiumRateAndAHLastRate(rmbRate);
+                        list[i].InitPremiumRateAndAHLastRate(RateOf(list[i]));
                         break;
                     }
                 }

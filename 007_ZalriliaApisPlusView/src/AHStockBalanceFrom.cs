@@ -51,8 +51,9 @@ namespace Zalrilia.Apis.PlusView
             this.index = 1;
             // Assigning through the property applies the font style to the grid at once.
             this.FontStyle = QuoteGridFontStyle.FontItalic;
-            LoadAHStock();
+            // Subscribed first so the reply to LoadAHStock's quote request is not missed.
             this.RegisterEvent();
+            LoadAHStock();
         }
 
         private void RegisterEvent()

@@ -40,7 +40,7 @@ namespace Zalrilia.Apis.QuoteList
             }
         }
 
-        private void Move(int delta)
+        private void MoveItem(int delta)
         {
             int i = lstColumns.SelectedIndex, j = i + delta;
             if (i < 0 || j < 0 || j >= lstColumns.Items.Count) return;
@@ -87,8 +87,8 @@ namespace Zalrilia.Apis.QuoteList
             Button btnDown = new Button { Text = "下移", Location = new System.Drawing.Point(224, 41), Size = new System.Drawing.Size(75, 23) };
             Button btnOk = new Button { Text = "确定", Location = new System.Drawing.Point(224, 260), Size = new System.Drawing.Size(75, 23) };
             Button btnCancel = new Button { Text = "取消", Location = new System.Drawing.Point(224, 289), Size = new System.Drawing.Size(75, 23), DialogResult = DialogResult.Cancel };
-            btnUp.Click += (s, e) => Move(-1);
-            btnDown.Click += (s, e) => Move(1);
+            btnUp.Click += (s, e) => MoveItem(-1);
+            btnDown.Click += (s, e) => MoveItem(1);
             btnOk.Click += btnOk_Click;
             Controls.AddRange(new Control[] { lstColumns, btnUp, btnDown, btnOk, btnCancel });
             AcceptButton = btnOk;

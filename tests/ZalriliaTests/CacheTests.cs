@@ -18,7 +18,7 @@ namespace ZalriliaTests
         /// Lets CacheManager's timer fire as it would once the server clock has moved on by half a day: it then
         /// loads the local files and asks the server for the rows changed since each table's time.
         /// </summary>
-        private static void Supply()
+        internal static void Supply()
         {
             var finished = new ManualResetEvent(false);
             EventHandler<CacheProgressEventArgs> progress = (s, e) => { if (e.CurrentCache == CacheType.Finished && e.Mode == CacheLoadMode.Online) finished.Set(); };

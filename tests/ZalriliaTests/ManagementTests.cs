@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Data;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Columns;
+using Xunit;
+using Zalrilia.Apis.Cache;
+using Zalrilia.Apis.CommBiz;
+using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.CommonControl.Quote;
+using Zalrilia.Apis.Data;
+using Zalrilia.Apis.Management;
+using Zalrilia.Stubs.QuoteServer;
+
+namespace ZalriliaTests
+{
+    /// <summary>The stand-in server, the demo user logged on, and the cache tables loaded as the start loads them.</summary>
+    public sealed class CachedServer : IDisposable
+    {
+        internal readonly TestServer Server = new TestServer();
+
+        public CachedServer()
+        {
+            Assert.Equal(LogOnState.Succeed, LinkerManager.LogOn("demo", "demo").State);
+            CacheManager.Load(TestPaths.NewTempDir());
+            CacheTests.Supply();
+            CacheManager.Hang();
+            if (!QuoteGoodsManager.Inited) QuoteGoodsManager.Init();
+        }
+
+        public void Dispose()
+        {
+            ApplicationParamater.ServerTimeNow = DateTime.Now;
+            LinkerManager.CloseAllLinker();
+            Server.Dispose();
+        }
+    }
+
+    public class ManagementTests : IClassFixture<CachedServer>
+    {
+        private readonly CachedServer fixture;
+
+        public ManagementTests(CachedServer fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        private static void WaitFor(Func<bool> condition, string what)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, what);
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        [Fact]
+        public void VisibleGoodsGetTheirSnapshotAndPushedTicksRaiseTikQuoteUpdate()
+        {
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "00939");
+            GoodsData data = fixture.Server.Server.Market.Goods["81 00939"];
+            var visible = new GoodsKeyedCollection(QuoteCategory.Stock);
+            visible.Add(goods);
+            QuoteGoodsManager.AddGoods(this, visible);
+            try
+            {
+                decimal dayLast = (decimal)data.Ticks.Last().Price;
+                WaitFor(() => goods.Last == dayLast, "the snapshot did not arrive");
+                Assert.Equal((decimal)data.PreClose, goods.Preclose);
+
+                var updates = new List<UpdateTikQuoteEventArgs>();
+                EventHandler<UpdateTikQuoteEventArgs> onUpdate = (s, e) => { lock (updates) updates.Add(e); };
+                QuoteGoodsManager.TikQuoteUpdate += onUpdate;
+                try
+                {
+                    Tick last = data.Ticks.Last();
+                    data.Ticks.Add(new Tick { Time = last.Time.AddSeconds(5), Price = last.Price + 0.5, Volume = 1000, Dir = 'B' });
+                    LinkerManager.RequestNotifyQuote(new Collection<QuoteGoods> { goods });
+                    WaitFor(() => { lock (updates) return updates.Any(u => u.Goods.Equals(goods)); }, "no TikQuoteUpdate");
+                    Assert.Equal(dayLast + 0.5m, goods.Last);
+                }
+                finally
+                {
+                    QuoteGoodsManager.TikQuoteUpdate -= onUpdate;
+                }
+            }
+            finally
+            {
+                QuoteGoodsManager.Remove(this);
+            }
+        }
+
+        [Fact]
+        public void GoodsNewsArriveForTheGoods()
+        {
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "00001");
+            QuoteNews received = null;
+            EventHandler<QuoteNewsEventArgs> onNews = (s, e) => received = e.News;
+            NewsManager.NewsResponse += onNews;
+            try
+            {
+                NewsManager.Add(this, goods, 2);
+                WaitFor(() => received != null, "no news");
+                Assert.True(received.Goods.Equals(goods));
+                Assert.InRange(received.List.Count, 1, 2);
+            }
+            finally
+            {
+                NewsManager.NewsResponse -= onNews;
+                NewsManager.Remove(this);
+            }
+        }
+
+        [Fact]
+        public void NoticesOfTheGroupAreShownInTheNoticeForm()
+        {
+            NoticeManager.NewModifyTime = DateTime.MinValue.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            NoticeManager.NoticePath = System.IO.Path.Combine(TestPaths.NewTempDir(), "NoticeInfo.dat");
+            var owner = new Form { ShowInTaskbar = false };
+            owner.Show();
+            string[] shown = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                NoticeForm form = NoticeManager.NoticeForm;
+                if (form == null) return;
+                ListView list = (ListView)typeof(NoticeForm).GetField("lvNotices", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                if (list.Items.Count < 2) return;
+                shown = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                timer.Stop();
+                form.Close();
+            };
+            timer.Start();
+            try
+            {
+                NoticeManager.ShowNoticeForm(owner);
+            }
+            finally
+            {
+                timer.Stop();
+                owner.Close();
+            }
+            Assert.Equal(new[] { "新增期货行情", "系统维护通知" }, shown);
+            Assert.Equal(2, NoticeManager.Notices.Count);
+        }
+
+        [Fact]
+        public void SortRequestOrdersTheGoodsByTheField()
+        {
+            DataRow[] rows = QuoteCategoryManager.SelectGoodsRow("Exchange='81' And Sort='6'", true);
+            Assert.True(rows.Length >= 2);
+            var grid = new QuoteGrid();
+            var info = new QuoteSortInfo(grid)
+            {
+                Rows = rows,
+                BaseRows = rows,
+                Column = new GridColumn { FieldName = "Last" },
+                Filter = "Exchange='81' And Sort='6'",
+                Order = DevExpress.Data.ColumnSortOrder.Descending,
+                Sorting = true
+            };
+            SortManager.Manage(info);
+            WaitFor(() => !info.Sorting, "the sort reply did not arrive");
+            // Goods that the server no longer quotes have no value and go last.
+            var market = fixture.Server.Server.Market.Goods;
+            Assert.Equal(rows.Length, info.Rows.Length);
+            decimal[] lasts = info.Rows.TakeWhile(r => market.ContainsKey("81 " + r["SecCode"])).Select(r => (decimal)market["81 " + r["SecCode"]].Ticks.Last().Price).ToArray();
+            Assert.True(lasts.Length >= 2);
+            Assert.Equal(lasts.OrderByDescending(l => l), lasts);
+        }
+    }
+}
