@@ -102,6 +102,9 @@ namespace Zalrilia.Apis.CommBiz
             ApplicationParamater.IsMultiLisence = r["IsMultiLisence"] == "1";
             Uri uri;
             if (Uri.TryCreate(r["PassWordService"], UriKind.Absolute, out uri)) ApplicationParamater.PassWordService = uri;
+            if (Uri.TryCreate(r["InformationRoot"], UriKind.Absolute, out uri)) ApplicationParamater.InformationRoot = uri;
+            if (Uri.TryCreate(r["MyInfromationRoot"], UriKind.Absolute, out uri)) ApplicationParamater.MyInfromationRoot = uri;
+            if (Uri.TryCreate(r["NewsAddressRoot"], UriKind.Absolute, out uri)) ApplicationParamater.NewsAddressRoot = uri;
             DateTime now;
             if (DateTime.TryParse(r["ServerTime"], out now)) ApplicationParamater.ServerTimeNow = now;
             m_LogOnDatagram = dtg;

@@ -68,6 +68,8 @@ namespace Zalrilia.Stubs.QuoteServer
             Add(row, "IsMultiLisence", (string)user.Attribute("IsMultiLisence") ?? "0");
             string pws = users.Setting("PassWordService", string.Empty); // empty: the stand-in's own web pages
             Add(row, "PassWordService", pws.Length > 0 ? pws : s.Server.Web.Root);
+            foreach (string root in new[] { "InformationRoot", "MyInfromationRoot", "NewsAddressRoot" })
+                Add(row, root, s.Server.Web.Root);
             Add(row, "ServerTime", Now());
             s.Reply(request, Set("LogOn", row));
         }
