@@ -6,7 +6,11 @@ using Zalrilia.Apis.Cache;
 using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.Data;
+using Zalrilia.Apis.Information;
 using Zalrilia.Apis.InformationNotify;
+using Zalrilia.Apis.Management;
+using Zalrilia.Apis.PlusView;
+using Zalrilia.Apis.QuoteView;
 using Zalrilia.Apis.QuoteScout;
 using Zalrilia.Apis.Users;
 
@@ -55,6 +59,9 @@ namespace Zalrilia.Apis.Windows
             CacheManager.ProgressChanged += CacheManager_Progress;
             UserManager.UserOptionsChanged += UserManager_UserOptionsChanged;
             LinkerManager.NetEvents += LinkerManager_NetEvents;
+            QuoteGoodsManager.GoodsOpen += QuoteGoodsManager_GoodsOpen;
+            QuoteGoodsManager.AHGoodsOpen += QuoteGoodsManager_AHGoodsOpen;
+            NewsManager.OpenUrl += NewsManager_OpenUrl;
         }
 
         private void UnregistEvents()
@@ -62,10 +69,34 @@ namespace Zalrilia.Apis.Windows
             CacheManager.ProgressChanged -= CacheManager_Progress;
             UserManager.UserOptionsChanged -= UserManager_UserOptionsChanged;
             LinkerManager.NetEvents -= LinkerManager_NetEvents;
+            QuoteGoodsManager.GoodsOpen -= QuoteGoodsManager_GoodsOpen;
+            QuoteGoodsManager.AHGoodsOpen -= QuoteGoodsManager_AHGoodsOpen;
+            NewsManager.OpenUrl -= NewsManager_OpenUrl;
             QuoteScoutOption.AlarmEvent -= QuoteScoutOption_AlarmEvent;
             QuoteScoutOption.PlayNotify -= QuoteScoutOption_PlayNotify;
             if (InfromTime != null) InfromTime.Dispose();
             if (InfromNotifyNew != null) InfromNotifyNew.Dispose();
+        }
+
+        // A goods, an AH pair or a news line opened anywhere (quote lists, the status bar, F3/F4/F7, the news
+        // lane) is shown here.
+        private void QuoteGoodsManager_GoodsOpen(object sender, QuoteGoodsEventArgs e)
+        {
+            ShowMdi(QuoteViewManager.Open(e.Goods, e.Cycle, e.GoodsList, e.GoodsIndex));
+        }
+
+        private void QuoteGoodsManager_AHGoodsOpen(object sender, AHQuoteGoodsEventArgs e)
+        {
+            // The AB balance form raises this too; its pairs hold a B share where the AH pairs hold an H share.
+            if (e.Goods.HGoods != null && e.Goods.HGoods.Sort == GoodsType.AB)
+                ShowMdi(PlusManager.OpenABQuoteView(e.Goods, e.GoodsList, e.GoodsIndex));
+            else
+                ShowMdi(PlusManager.OpenQuoteView(e.Goods, e.GoodsList, e.GoodsIndex));
+        }
+
+        private void NewsManager_OpenUrl(object sender, UriEventArgs e)
+        {
+            ShowMdi(InfoManager.OpenWebSite(e.Uri));
         }
 
         // The central link going down or up decides what hovering the status item offers.

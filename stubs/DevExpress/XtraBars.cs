@@ -254,7 +254,8 @@ namespace DevExpress.XtraBars
         {
             ToolStripDropDownItem v = inMenu ? (ToolStripDropDownItem)new ToolStripMenuItem() : new ToolStripDropDownButton();
             v.DropDownItems.Add(new ToolStripSeparator()); // a placeholder so the arrow and the opening event work
-            v.DropDownOpening += (s, e) => { Fill(v.DropDownItems, LinksPersistInfo, shown, Manager); Popup?.Invoke(this, EventArgs.Empty); };
+            // Pressing the sub item opens its drop-down: that raises ItemPress and ItemClick, then Popup.
+            v.DropDownOpening += (s, e) => { Fill(v.DropDownItems, LinksPersistInfo, shown, Manager); base.OnClick(link); Popup?.Invoke(this, EventArgs.Empty); };
             v.DropDownClosed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
             return v;
         }
