@@ -1225,7 +1225,7 @@ namespace Zalrilia.Apis.Cache
             table.PrimaryKey = new DataColumn[] { table.Columns["ID"] };
         }
 
-        private static void LoadTable(CacheType cacheType)
+        internal static void LoadTable(CacheType cacheType)
         {
             // A table already in memory is not reloaded. Load clears the dictionary first so that
             // a reload really reads from disk.

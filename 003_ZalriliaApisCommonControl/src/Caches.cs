@@ -107,6 +107,8 @@ namespace Zalrilia.Apis.CommonControl
         static DataTable ValidRows(CacheType type)
         {
             CacheTable source;
+            // The start hangs the cache up (Hang empties it): the table is then read back from the cache folder.
+            if (!CacheManager.Caches.ContainsKey(type) && !string.IsNullOrEmpty(CacheManager.Path)) CacheManager.LoadTable(type);
             if (!CacheManager.Caches.TryGetValue(type, out source) || source == null) return null;
             lock (source)
             {

@@ -51,7 +51,7 @@ namespace ZalriliaTests
             this.fixture = fixture;
         }
 
-        private static void WaitFor(Func<bool> condition, string what)
+        internal static void WaitFor(Func<bool> condition, string what)
         {
             DateTime end = DateTime.Now.AddSeconds(10);
             while (!condition())

@@ -14,12 +14,12 @@ namespace ZalriliaTests
 {
     public class UsersTests
     {
-        private static T Field<T>(object owner, string name)
+        internal static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
         }
 
-        private static Form Top<TForm>()
+        internal static Form Top<TForm>()
         {
             return Application.OpenForms.Cast<Form>().LastOrDefault(f => f is TForm && f.Visible);
         }
@@ -31,7 +31,7 @@ namespace ZalriliaTests
         }
 
         /// <summary>Runs the steps, one per timer tick, while the modal dialog that <paramref name="modal"/> opens is up.</summary>
-        private static void Drive(Action modal, params Func<bool>[] steps)
+        internal static void Drive(Action modal, params Func<bool>[] steps)
         {
             int done = 0;
             Exception failure = null;
@@ -58,7 +58,7 @@ namespace ZalriliaTests
         }
 
         /// <summary>A users file in a temp folder, with the user "demo" selected and an empty config directory.</summary>
-        private static string SelectDemo()
+        internal static string SelectDemo()
         {
             ApplicationParamater.NominalInfo = new Nominal { ShowEUL = "EUL-1" };
             string dir = TestPaths.NewTempDir();
