@@ -282,6 +282,8 @@ namespace Zalrilia.Apis.Cache
                     // below. A record that is found is overwritten in place.
                     if (dr == null)
                     {
+                        // A record the server marks invalid is not added either (it is a delete mark).
+                        if (isValid == 0) continue;
                         dr = caches[cacheType].NewRow();
                     }
                     else if (isValid == 0 && dr != null)
