@@ -105,6 +105,8 @@ namespace Zalrilia.Apis.QuoteScout
             QuoteScoutOption.SavePredictGoodsListToFile();
             // Comes after SaveVoiceConfig, so it runs once the new settings are written.
             QuoteScoutOption.LoadVoiceConfi();
+            // Saved: FormClosing must not ask again whether to save the changes.
+            IsSaveFile = true;
             this.Close();
         }
 

@@ -24,7 +24,7 @@ namespace ZalriliaTests
             return Application.OpenForms.Cast<Form>().LastOrDefault(f => f is TForm && f.Visible);
         }
 
-        private static void Click(Form form, string button)
+        internal static void Click(Form form, string button)
         {
             Button b = Field<Button>(form, button);
             form.BeginInvoke(new Action(() => b.PerformClick()));
