@@ -19,13 +19,13 @@ namespace ZalriliaTests
             form.Show();
             try
             {
-                UsersTests.Field<TextBox>(form, "txtCaption").Text = "买入计划";
-                UsersTests.Field<TextBox>(form, "txtContent").Text = "逢低买入\r\n第二行";
-                UsersTests.Field<ComboBox>(form, "cmbAlign").SelectedIndex = 1;
-                UsersTests.Field<Button>(form, "btnSave").PerformClick();
+                Ui.Field<TextBox>(form, "txtCaption").Text = "买入计划";
+                Ui.Field<TextBox>(form, "txtContent").Text = "逢低买入\r\n第二行";
+                Ui.Field<ComboBox>(form, "cmbAlign").SelectedIndex = 1;
+                Ui.Field<Button>(form, "btnSave").PerformClick();
                 // Saving again edits the entry that the save selected, rather than adding a second one.
-                UsersTests.Field<TextBox>(form, "txtCaption").Text = "买入计划(改)";
-                UsersTests.Field<Button>(form, "btnSave").PerformClick();
+                Ui.Field<TextBox>(form, "txtCaption").Text = "买入计划(改)";
+                Ui.Field<Button>(form, "btnSave").PerformClick();
             }
             finally
             {
@@ -42,7 +42,7 @@ namespace ZalriliaTests
             // The log form MainForm opens lists every entry.
             using (InvestLogFrom all = InvestManages.OpenInvestLogForm())
             {
-                ListViewItem item = Assert.Single(UsersTests.Field<ListView>(all, "lvLogs").Items.Cast<ListViewItem>());
+                ListViewItem item = Assert.Single(Ui.Field<ListView>(all, "lvLogs").Items.Cast<ListViewItem>());
                 Assert.Equal(new[] { "00001", "买入计划(改)" }, new[] { item.SubItems[1].Text, item.SubItems[3].Text });
             }
             using (BrowseInvestLog browse = InvestManages.OpenBrowseInvestLog(saved))

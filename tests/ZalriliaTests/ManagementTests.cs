@@ -17,6 +17,7 @@ using Zalrilia.Apis.CommonControl.Quote;
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.Management;
 using Zalrilia.Stubs.QuoteServer;
+using static ZalriliaTests.Ui;
 
 namespace ZalriliaTests
 {
@@ -49,17 +50,6 @@ namespace ZalriliaTests
         public ManagementTests(CachedServer fixture)
         {
             this.fixture = fixture;
-        }
-
-        internal static void WaitFor(Func<bool> condition, string what)
-        {
-            DateTime end = DateTime.Now.AddSeconds(10);
-            while (!condition())
-            {
-                Assert.True(DateTime.Now < end, what);
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
         }
 
         [Fact]

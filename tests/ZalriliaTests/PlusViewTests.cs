@@ -27,9 +27,9 @@ namespace ZalriliaTests
             form.Show();
             try
             {
-                var view = UsersTests.Field<AdvBandedGridView>(form, "advBandedGridView1");
+                var view = Ui.Field<AdvBandedGridView>(form, "advBandedGridView1");
                 decimal premium = decimal.Round((aLast - otherLast * rate) / aLast * 100, 2);
-                ManagementTests.WaitFor(() => view.RowCount == 1 && (decimal)view.GetRowCellValue(0, "ALast") == aLast
+                Ui.WaitFor(() => view.RowCount == 1 && (decimal)view.GetRowCellValue(0, "ALast") == aLast
                     && (decimal)view.GetRowCellValue(0, "HLast") == otherLast && (decimal)view.GetRowCellValue(0, "PremiumRate") == premium,
                     "the pair " + aCode + "/" + otherCode + " with its prices and premium is not shown");
                 Assert.Equal(aCode, view.GetRowCellValue(0, "ACode"));
@@ -58,11 +58,11 @@ namespace ZalriliaTests
             {
                 view.Show();
                 Assert.Equal("AH行情分时[华建银行]", view.Text);
-                var aCard = UsersTests.Field<Zalrilia.Apis.CommonControl.PriceCard>(view, "priceCard1");
-                var hCard = UsersTests.Field<Zalrilia.Apis.CommonControl.PriceCard>(view, "priceCard2");
+                var aCard = Ui.Field<Zalrilia.Apis.CommonControl.PriceCard>(view, "priceCard1");
+                var hCard = Ui.Field<Zalrilia.Apis.CommonControl.PriceCard>(view, "priceCard2");
                 Assert.Equal("601939", aCard.Goods.GoodsCode);
                 Assert.Equal("00939", hCard.Goods.GoodsCode);
-                ManagementTests.WaitFor(() => hCard.Goods.Last == ServerLast("81 00939"), "the H side gets no quote");
+                Ui.WaitFor(() => hCard.Goods.Last == ServerLast("81 00939"), "the H side gets no quote");
             }
             finally
             {

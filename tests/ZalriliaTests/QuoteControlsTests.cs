@@ -10,17 +10,13 @@ using Xunit;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.CommonControl.Quote;
 using Zalrilia.Apis.Data;
+using static ZalriliaTests.Ui;
 
 namespace ZalriliaTests
 {
     public class QuoteControlsTests
     {
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void SetLast(QuoteGoods goods, decimal last, decimal preclose)
+        internal static void SetLast(QuoteGoods goods, decimal last, decimal preclose)
         {
             var tik = new TikQuote { Goods = goods, Time = DateTime.Now, LocalTime = DateTime.Now };
             tik.TikValue[QuoteTikPart.Preclose] = preclose;

@@ -39,7 +39,7 @@ namespace ZalriliaTests
             ConditionVigilanceForm panel = null;
             try
             {
-                ManagementTests.WaitFor(() => goods.Last == dayLast, "the snapshot did not arrive");
+                Ui.WaitFor(() => goods.Last == dayLast, "the snapshot did not arrive");
 
                 // As MainForm opens the settings: a new alert starts on the main goods; its upper limit lies above the last price.
                 QuoteGoodsManager.MainGoods = goods;
@@ -50,7 +50,7 @@ namespace ZalriliaTests
                     {
                         Form add = UsersTests.Top<AddVigilanceItemForm>();
                         if (add == null) return false;
-                        UsersTests.Field<NumericUpDown>(add, "numUpLimit").Value = dayLast + 0.25m;
+                        Ui.Field<NumericUpDown>(add, "numUpLimit").Value = dayLast + 0.25m;
                         add.BeginInvoke(new Action(() => ((Button)add.AcceptButton).PerformClick()));
                         return true;
                     },
@@ -78,8 +78,8 @@ namespace ZalriliaTests
                 Tick last = data.Ticks.Last();
                 data.Ticks.Add(new Tick { Time = last.Time.AddSeconds(5), Price = last.Price + 0.5, Volume = 1000, Dir = 'B' });
                 LinkerManager.RequestNotifyQuote(new Collection<QuoteGoods> { goods });
-                ListView rows = UsersTests.Field<ListView>(panel, "listView1");
-                ManagementTests.WaitFor(() => rows.Items.Count > 0, "the alert did not fire");
+                ListView rows = Ui.Field<ListView>(panel, "listView1");
+                Ui.WaitFor(() => rows.Items.Count > 0, "the alert did not fire");
                 ConditionResponseType fired;
                 lock (alarms) fired = Assert.Single(alarms);
                 Assert.Equal("价位上破", fired.S_iterms_of_warning);
@@ -91,7 +91,7 @@ namespace ZalriliaTests
                 QuoteScoutOption.AlarmEvent -= onAlarm;
                 if (panel != null)
                 {
-                    if (QuoteScoutOption.IsStartAlarm) UsersTests.Field<Button>(panel, "btnClose").PerformClick();
+                    if (QuoteScoutOption.IsStartAlarm) Ui.Field<Button>(panel, "btnClose").PerformClick();
                     panel.Close();
                 }
                 QuoteScoutOption.ClearAll();

@@ -12,7 +12,7 @@ namespace ZalriliaTests
     {
         private static string[] Related(Form form)
         {
-            QuoteGrid grid = UsersTests.Field<QuoteGrid>(form, "quoteGrid1");
+            QuoteGrid grid = Ui.Field<QuoteGrid>(form, "quoteGrid1");
             return grid.VisibleGoods == null ? new string[0] : grid.VisibleGoods.Cast<QuoteGoods>().Select(g => g.GoodsCode).OrderBy(c => c).ToArray();
         }
 
@@ -25,7 +25,7 @@ namespace ZalriliaTests
             {
                 form.Show();
                 Assert.Contains(stock.Name, form.Text);
-                Assert.Equal(1, UsersTests.Field<QuoteGrid>(form, "quoteGridMain").RowCount);
+                Assert.Equal(1, Ui.Field<QuoteGrid>(form, "quoteGridMain").RowCount);
                 // The valid HK main-board goods; 00777 is no longer valid.
                 Assert.Equal(new[] { "00001", "00939" }, Related(form));
 
@@ -36,7 +36,7 @@ namespace ZalriliaTests
                 Assert.Same(form, RelevanceManager.Open(index, plate));
                 Assert.Contains(index.Name, form.Text);
                 Assert.Equal(new[] { "00001", "00939" }, Related(form));
-                Assert.Equal(plate.Code, ((RelevanceExpress)UsersTests.Field<DevExpress.XtraEditors.ComboBoxEdit>(form, "comboBox1").SelectedItem).Code);
+                Assert.Equal(plate.Code, ((RelevanceExpress)Ui.Field<DevExpress.XtraEditors.ComboBoxEdit>(form, "comboBox1").SelectedItem).Code);
             }
             finally
             {

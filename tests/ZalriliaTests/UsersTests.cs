@@ -9,16 +9,12 @@ using Xunit;
 using Zalrilia.Apis.CommonControl;
 using Zalrilia.Apis.Data;
 using Zalrilia.Apis.Users;
+using static ZalriliaTests.Ui;
 
 namespace ZalriliaTests
 {
     public class UsersTests
     {
-        internal static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
-        }
-
         internal static Form Top<TForm>()
         {
             return Application.OpenForms.Cast<Form>().LastOrDefault(f => f is TForm && f.Visible);
