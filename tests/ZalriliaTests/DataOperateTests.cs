@@ -1,0 +1,126 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using Zalrilia.Apis.QuoteDataOperate;
+using static ZalriliaTests.Ui;
+
+namespace ZalriliaTests
+{
+    /// <summary>008 QuoteDataOperate: the windows MainForm opens through DataOperateManager, answered by the stand-in server.</summary>
+    public class DataOperateTests : IClassFixture<CachedServer>
+    {
+        private readonly CachedServer fixture;
+
+        public DataOperateTests(CachedServer fixture)
+        {
+            this.fixture = fixture;
+            // The windows read the user's own files (custom factors, templates, plates).
+            UsersTests.SelectDemo();
+            Zalrilia.Apis.Users.UserManager.LoadUserConfig();
+        }
+
+        private double Last(string exchange, string code)
+        {
+            return fixture.Server.Server.Market.Goods[exchange + " " + code].Ticks.Last().Price;
+        }
+
+        [Fact]
+        public void ConditionSelectionListsTheGoodsThatMeetTheFactorCondition()
+        {
+            ConditionSelecedStockFrom form = DataOperateManager.OpenConditSelecedStock();
+            form.Show();
+            try
+            {
+                ListBox factors = Field<ListBox>(form, "lbcFList");
+                WaitFor(() => factors.Items.Count > 0, "the factor list did not arrive");
+                // 现价 of the HK market (factor 1), 大于 the middle of two goods' prices.
+                factors.SelectedIndex = factors.Items.Cast<comboboxitem>().ToList().FindIndex(i => i.value.StartsWith("1|"));
+                Call(form, "AddFactor");
+                double limit = (Last("81", "00001") + Last("81", "00939")) / 2;
+                SelecedIndex condition = Assert.Single(Field<Collection<SelecedIndex>>(form, "selecedIndexList"));
+                condition.M_operator = "大于";
+                condition.Value = limit.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                Field<Button>(form, "btnsbExecuteQuery").PerformClick();
+
+                WaitFor(() => { DataTable t = Field<DataTable>(form, "dtViewSource"); return t != null && t.Rows.Count > 0; }, "the selection did not come back");
+                DataTable shown = Field<DataTable>(form, "dtViewSource");
+                Assert.Contains(shown.Rows.Cast<DataRow>(), r => (string)r["StockCode"] == "00001" && (string)r["StockName"] == "港岛实业");
+                Assert.DoesNotContain(shown.Rows.Cast<DataRow>(), r => (string)r["StockCode"] == "00939");
+                Assert.All(shown.Rows.Cast<DataRow>(), r => Assert.True(Convert.ToDouble(r["0tmp1"]) > limit));
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        /// <summary>
+        /// HK and domestic extraction (MainForm's two menu items): goods of the form's market are added by code, the
+        /// factors double-clicked in the catalogue tree, the server's values land in each factor's column, and the
+        /// statistics rows are computed over them.
+        /// </summary>
+        [Theory]
+        [InlineData(true, "港股行情", "81", "00001", "00939", "17", "600602")]
+        [InlineData(false, "沪深行情", "17", "601939", "600602", "81", "00001")]
+        public void ExtractionFillsTheFactorColumnsOfTheChosenGoodsAndTheirStatistics(bool hk, string group, string exchange, string code1, string code2, string otherExchange, string otherCode)
+        {
+            QuoteDataDistillFrom form = hk ? DataOperateManager.OpenHKStockDataDistill() : DataOperateManager.OpenDomesticDataDistill();
+            form.Show();
+            try
+            {
+                TreeView tree = Field<TreeView>(form, "tvFactors");
+                WaitFor(() => tree.Nodes.Cast<TreeNode>().Any(n => n.Text == group), "the extraction catalogue did not arrive");
+                form.AppendWareCode(exchange, code1, "a");
+                form.AppendWareCode(exchange, code2, "b");
+                form.AppendWareCode(otherExchange, otherCode, "other market");
+                TreeNode node = tree.Nodes.Cast<TreeNode>().First(n => n.Text == group);
+                node.Expand();
+                TreeNode close = node.Nodes.Cast<TreeNode>().First(n => n.Text == "收盘价");
+                tree.SelectedNode = close;
+                Call(form, "tvFactors_MouseDoubleClick", tree, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+                string pid = (string)Assert.Single(Field<DataTable>(form, "dtSelectedFactors").Rows.Cast<DataRow>())["PID"];
+
+                Field<Button>(form, "btnDistillData").PerformClick();
+                WaitFor(() => Field<bool>(form, "bDataReturned"), "the extraction did not come back");
+                DataTable rows = Field<DataTable>(form, "dtTable");
+                Assert.Equal(new[] { code1, code2 }, rows.Rows.Cast<DataRow>().Select(r => (string)r["Code"]).ToArray());
+                decimal last1 = (decimal)Last(exchange, code1), last2 = (decimal)Last(exchange, code2);
+                Assert.Equal(new[] { last1, last2 }, rows.Rows.Cast<DataRow>().Select(r => (decimal)r[pid]).ToArray());
+
+                Field<Button>(form, "btnStatData").PerformClick();
+                Field<CheckBox>(form, "cbToTal").Checked = true;
+                Field<CheckBox>(form, "cbMax").Checked = true;
+                DataTable stat = Field<DataTable>(form, "dtStatTable");
+                string Text(decimal d) => ((double)d).ToString("0.00");
+                Assert.Equal(new[] { Text(last1 + last2), Text(Math.Max(last1, last2)) }, stat.Rows.Cast<DataRow>().Select(r => (string)r[pid]).ToArray());
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void DerivativesQueryOpensWithTheUnderlyingsOfTheWarrants()
+        {
+            QueryDerivativesStockFrom form = DataOperateManager.OpenQueryDerivativesStock();
+            form.Show();
+            try
+            {
+                // The warrant 12345 names 00001; the bull certificate 67890 on HSI is not a warrant.
+                ComboBox stocks = Field<ComboBox>(form, "cboStocks");
+                comboboxitem only = Assert.Single(stocks.Items.Cast<comboboxitem>());
+                Assert.Equal("81 00001", only.value);
+                Assert.Equal("00001 港岛实业", only.text);
+                Assert.Same(only, stocks.SelectedItem);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+    }
+}
