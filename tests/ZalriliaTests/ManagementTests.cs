@@ -118,12 +118,13 @@ namespace ZalriliaTests
             owner.Show();
             string[] shown = null;
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            DateTime deadline = DateTime.Now.AddSeconds(20);
             timer.Tick += (s, e) =>
             {
                 NoticeForm form = NoticeManager.NoticeForm;
                 if (form == null) return;
                 ListView list = (ListView)typeof(NoticeForm).GetField("lvNotices", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                if (list.Items.Count < 2) return;
+                if (list.Items.Count < 2 && DateTime.Now < deadline) return;
                 shown = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
                 timer.Stop();
                 form.Close();

@@ -26,23 +26,29 @@ namespace ZalriliaTests
             form.BeginInvoke(new Action(() => b.PerformClick()));
         }
 
-        /// <summary>Runs the steps, one per timer tick, while the modal dialog that <paramref name="modal"/> opens is up.</summary>
+        /// <summary>
+        /// Runs the steps, one per timer tick, while the modal dialog that <paramref name="modal"/> opens is up. A step
+        /// that does not come about, or a dialog still up after the last step, fails the test after 20 s.
+        /// </summary>
         internal static void Drive(Action modal, params Func<bool>[] steps)
         {
             int done = 0;
             Exception failure = null;
+            DateTime progress = DateTime.Now;
             var timer = new Timer { Interval = 150 };
             timer.Tick += (s, e) =>
             {
-                if (done >= steps.Length) { timer.Stop(); return; }
                 try
                 {
-                    if (steps[done]()) done++;
+                    if (DateTime.Now - progress > TimeSpan.FromSeconds(20))
+                        throw new TimeoutException(done < steps.Length ? "dialog step " + done + " did not come about" : "the dialog stayed open");
+                    if (done < steps.Length && steps[done]()) { done++; progress = DateTime.Now; }
                 }
                 catch (Exception ex)
                 {
                     failure = ex;
                     done = steps.Length;
+                    timer.Stop();
                     foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
                 }
             };
