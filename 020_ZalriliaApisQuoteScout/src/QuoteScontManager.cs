@@ -16,6 +16,7 @@ namespace Zalrilia.Apis.QuoteScout
         private static bool m_IsDisposedConditionVigilance;
         private static Form m_MainForm;
         private static ConditionVigilanceForm m_ConditionVigilanceForm;
+        private static bool m_Exiting;
         #endregion
 
         #region 公开方法
@@ -107,6 +108,10 @@ namespace Zalrilia.Apis.QuoteScout
         /// </summary>
         public static void ClearConditionVigilance()
         {
+            // Application.Exit below raises the main form's FormClosing again, which calls back here; .NET ignores
+            // the nested Exit, Mono nests without end, so the second call does nothing.
+            if (m_Exiting) return;
+            m_Exiting = true;
             // The owner is cleared before closing so that the close does not activate the main
             // form.
             ConditionVigilanceForm.Owner = null;

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Zalrilia.Apis.Windows;
 using Zalrilia.Diagnostics;
 
 namespace ZalriliaTests
@@ -22,8 +25,43 @@ namespace ZalriliaTests
                     return 0;
                 case "crash":
                     return Crash(args[1]);
+                case "mainform":
+                    return RunProgramAndClose();
             }
             return 1;
+        }
+
+        /// <summary>
+        /// Runs the program's own entry point (same command line: uid=.. pwd=.. server=..) and, once MainForm
+        /// shows its first page, prints the module-tagged menu items, then exits through the menu (系统 → 退出)
+        /// and answers the exit question with OK. Prints "exit N" with Main's return value.
+        /// </summary>
+        private static int RunProgramAndClose()
+        {
+            bool clicked = false;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    if (f.Text == "退出询问")
+                    {
+                        Console.WriteLine("asked " + f.Text);
+                        Button ok = f.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.OK || b.Text.Contains("OK") || b.Text.Contains("确定"));
+                        if (ok != null) ok.PerformClick(); else f.DialogResult = DialogResult.OK;
+                    }
+                MainForm main = Application.OpenForms.OfType<MainForm>().FirstOrDefault();
+                if (clicked || main == null || main.MdiChildren.Length == 0) return;
+                clicked = true;
+                BarManager bars = MainFormFixture.ManagerOf(main);
+                foreach (BarItem item in bars.Items.Where(i => i.Tag is string))
+                    Console.WriteLine("item " + item.Name + " " + item.Tag + " " + item.Enabled + " " + item.Visibility);
+                // Outside the tick: the exit question is modal, and the timer does not tick again while its tick runs.
+                main.BeginInvoke((MethodInvoker)(() => bars.Items.First(i => i.Name == "miClose").PerformClick()));
+            };
+            timer.Start();
+            object rc = typeof(MainForm).Assembly.EntryPoint.Invoke(null, null);
+            Console.WriteLine("exit " + rc);
+            return (int)rc;
         }
 
         /// <summary>

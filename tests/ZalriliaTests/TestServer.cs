@@ -14,7 +14,8 @@ namespace ZalriliaTests
     {
         private static readonly Random random = new Random();
 
-        public TestServer()
+        /// <param name="prepareData">edits the data copy (e.g. users.xml) before the server reads it</param>
+        public TestServer(Action<string> prepareData = null)
         {
             Zalrilia.Diagnostics.AddinConsole.FileLog.FileName = Path.Combine(Path.GetTempPath(), "zalrilia-tests", "program.log");
             DataDir = TestPaths.NewTempDir();
@@ -25,6 +26,7 @@ namespace ZalriliaTests
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target);
             }
+            prepareData?.Invoke(DataDir);
             for (int attempt = 0; ; attempt++)
             {
                 Port = 20000 + random.Next(12700);

@@ -1,0 +1,342 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using DevExpress.XtraBars;
+using Xunit;
+using Zalrilia.Apis.Cache;
+using Zalrilia.Apis.CommBiz;
+using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.CommonControl.Quote;
+using Zalrilia.Apis.Data;
+using Zalrilia.Apis.Management;
+using Zalrilia.Apis.Users;
+using Zalrilia.Apis.Windows;
+
+namespace ZalriliaTests
+{
+    /// <summary>
+    /// MainForm shown after the start steps of Program.Main, against the stand-in server. In the server's data copy
+    /// the demo user lacks module 030017 (HK data extraction) with ModuleState="Disable", and the market menu
+    /// "021" (HK) has one entry, 港股主板.
+    /// </summary>
+    public sealed class MainFormFixture : IDisposable
+    {
+        internal readonly TestServer Server;
+        public readonly MainForm Form;
+        public readonly BarManager Bars;
+
+        public MainFormFixture()
+        {
+            Server = new TestServer(dir =>
+            {
+                WithoutModule(dir, "030017", "Disable");
+                string market = Path.Combine(dir, "cache", "MarketDetail.xml");
+                XDocument doc = XDocument.Load(market);
+                doc.Root.Add(new XElement("Row", new XAttribute("MDate", "2026-01-05 08:00:00.000"), new XAttribute("id", "90"), new XAttribute("modecode", "021001"),
+                    new XAttribute("modename", "港股主板"), new XAttribute("sort", "6"), new XAttribute("sort2", ""), new XAttribute("cabbr3", "港股主板"),
+                    new XAttribute("conceptcode", ""), new XAttribute("exchange", "81"), new XAttribute("indexcode", ""), new XAttribute("isvalid", "1")));
+                doc.Save(market);
+            });
+            // Program.Main: Nominal, server list (TestServer), users, log-on, the user selected, the cache, MainForm.
+            var nominal = new Nominal();
+            nominal.Load(CommonControlTests.ShippedFile(@"Config\Nominal.config"));
+            ApplicationParamater.NominalInfo = nominal;
+            string usersFile = Path.Combine(TestPaths.NewTempDir(), "Users.config");
+            File.Copy(CommonControlTests.ShippedFile(@"Users\Users.config"), usersFile);
+            UserManager.LoadUsers(usersFile);
+            Assert.Null(Zalrilia.Apis.Windows.Program.LogOn("demo", "demo"));
+            UserInfo user = UserManager.Users.Cast<UserInfo>().FirstOrDefault(u => u.UserName == "demo");
+            if (user == null) UserManager.Users.Add(user = new UserInfo("demo", string.Empty, false, false));
+            UserManager.Users.Selected = user;
+            user.MaturityDate = Zalrilia.Apis.Windows.Program.LastResponse.MaturityDate;
+            // A fresh user's options (no saved file: the tool, status and news bars shown), whatever earlier tests left.
+            File.Delete(Path.Combine(UserManager.UserConfigDirectory, "Options.xml"));
+            ApplicationOptions.Default.ToolBarVisible = ApplicationOptions.Default.StatusBarVisible = ApplicationOptions.Default.NewsBarVisible = true;
+            CacheManager.Load(TestPaths.NewTempDir());
+            CacheTests.Supply();
+
+            Form = new MainForm();
+            bool ready = false;
+            Form.Ready += (s, e) => ready = true;
+            Bars = ManagerOf(Form);
+            // The system notice (a modal dialog four seconds after the start) is left out here; NoticeManager has its own test.
+            Item("bbiSystemNotice").Visibility = BarItemVisibility.Never;
+            Form.Show();
+            WaitFor(() => ready && Form.MdiChildren.Length > 0, "MainForm did not load its modules and first page");
+        }
+
+        /// <summary>In the server's data copy: the demo user without the module, with the given ModuleState.</summary>
+        internal static void WithoutModule(string dataDir, string module, string state)
+        {
+            string users = Path.Combine(dataDir, "users.xml");
+            XDocument doc = XDocument.Load(users);
+            XElement demo = doc.Root.Elements("User").First(u => (string)u.Attribute("UID") == "demo");
+            demo.SetAttributeValue("ModulePremission", ((string)demo.Attribute("ModulePremission")).Replace(module + ",", ""));
+            demo.SetAttributeValue("ModuleState", state);
+            doc.Save(users);
+        }
+
+        /// <summary>The bar manager of a form, reached through its bars' tool strips.</summary>
+        internal static BarManager ManagerOf(Form form)
+        {
+            return form.Controls.OfType<BarDockControl>().SelectMany(d => d.Controls.OfType<ToolStrip>()).Select(s => s.Tag).OfType<Bar>().First().Manager;
+        }
+
+        public BarItem Item(string name)
+        {
+            return Bars.Items.First(i => i.Name == name);
+        }
+
+        public Bar Bar(string name)
+        {
+            return Bars.Bars[name];
+        }
+
+        internal static void WaitFor(Func<bool> condition, string what)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, what);
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        public void Dispose()
+        {
+            // The children close as the user closes them (their FormClosed drops their goods from QuoteGoodsManager); a
+            // placeholder keeps each from being the last child, which MainForm does not let the user close. MainForm itself
+            // is disposed, not closed: its closing stops every link and chart of the process (see MainFormExitTests).
+            var placeholder = new Form { MdiParent = Form };
+            placeholder.Show();
+            foreach (Form child in Form.MdiChildren.Where(c => c != placeholder)) child.Close();
+            placeholder.Dispose();
+            Assert.Empty(Form.MdiChildren);
+            Form.Dispose();
+            ApplicationParamater.ServerTimeNow = DateTime.Now;
+            LinkerManager.CloseAllLinker();
+            Server.Dispose();
+        }
+    }
+
+    public class MainFormTests : IClassFixture<MainFormFixture>
+    {
+        private readonly MainFormFixture f;
+
+        public MainFormTests(MainFormFixture fixture)
+        {
+            f = fixture;
+        }
+
+        private Form Click(string item)
+        {
+            f.Item(item).PerformClick();
+            Application.DoEvents();
+            return f.Form.ActiveMdiChild;
+        }
+
+        private static void Close(Form child)
+        {
+            child.Close();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void AMarketMenuEntryOpensTheQuoteListOfThatMarket()
+        {
+            BarItem entry = ((BarSubItem)f.Item("miHCate")).LinksPersistInfo.Single().Item;
+            Assert.Equal("港股主板", entry.Caption);
+            entry.PerformClick();
+            Application.DoEvents();
+            var list = Assert.IsAssignableFrom<IQuoteListOperate>(f.Form.ActiveMdiChild);
+            Assert.Contains("港股主板", f.Form.ActiveMdiChild.Text);
+            Assert.NotEmpty(list.GoodsRow);
+            Assert.All(list.GoodsRow, r => Assert.Equal("81 6", r["Exchange"] + " " + r["Sort"]));
+        }
+
+        [Fact]
+        public void TheSelfSelectedItemOpensTheSelfSelectedPlate()
+        {
+            Plate plate = QuoteCategoryManager.CustomPlate["ZXG"];
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("17", "600602");
+            plate.GoodsList.Add(goods);
+            try
+            {
+                QuoteListManagerOpenOther();
+                var list = Assert.IsAssignableFrom<IQuoteListOperate>(Click("barButtonItem1"));
+                Assert.Contains(plate.Name, f.Form.ActiveMdiChild.Text);
+                Assert.Equal(new[] { "17 600602" }, list.GoodsRow.Select(r => r["Exchange"] + " " + r["SecCode"]).ToArray());
+            }
+            finally
+            {
+                plate.GoodsList.Remove(goods);
+            }
+        }
+
+        // Another list in the one quote list window, so that the self-selected plate has to be opened again.
+        private static void QuoteListManagerOpenOther()
+        {
+            Zalrilia.Apis.QuoteList.QuoteListManager.OpenQuoteList("other", "Exchange='81'");
+        }
+
+        [Fact]
+        public void TheDayKLineItemOpensTheChartOfTheMainGoodsWithTheChartToolBar()
+        {
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "00939");
+            QuoteGoodsManager.MainGoods = goods;
+            Form chart = Click("barButtonItem8");
+            try
+            {
+                var view = Assert.IsAssignableFrom<IQuoteViewOperate>(chart);
+                Assert.Same(goods, view.MainGoods);
+                Assert.Equal(CycleType.Day, view.CurrCycleType);
+                Assert.True(f.Bar("barQuoteView").Visible);
+                Assert.False(f.Bar("barQuoteListOperator").Visible);
+            }
+            finally
+            {
+                Close(chart);
+            }
+        }
+
+        [Fact]
+        public void TheLiveTradesItemOpensTheTradeDetailOfTheMainGoods()
+        {
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "00001");
+            QuoteGoodsManager.MainGoods = goods;
+            Form detail = Click("barButtonItem9");
+            try
+            {
+                var operate = Assert.IsAssignableFrom<IQuoteDetailOperate>(detail);
+                Assert.Same(goods, operate.MainGoods);
+                Assert.Equal(TradeDetailType.GoodsChange, operate.DetailType);
+            }
+            finally
+            {
+                Close(detail);
+            }
+        }
+
+        [Fact]
+        public void TheMultiCycleItemOpensTheMultiCycleViewOfTheMainGoods()
+        {
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("17", "600602");
+            QuoteGoodsManager.MainGoods = goods;
+            Form chart = Click("barButtonItem6");   // a chart in front: the view takes the main goods, not a list's
+            Form view = Click("barButtonItem11");
+            try
+            {
+                Assert.NotSame(chart, view);
+                Assert.Equal("多周期图[" + goods.Name + "]", view.Text);
+            }
+            finally
+            {
+                Close(view);
+                Close(chart);
+            }
+        }
+
+        [Fact]
+        public void ItemsOfAModuleTheUserLacksAreDisabled()
+        {
+            Assert.Equal(ModuleState.Disable, PremissionHelper.ModuleState);
+            Assert.False(f.Item("barHKStockDataDistll").Enabled);   // 030017, not held
+            Assert.True(f.Item("btnDomesticDistll").Enabled);       // 030016, held
+            Assert.Equal(BarItemVisibility.Always, f.Item("barHKStockDataDistll").Visibility);
+        }
+
+        [Fact]
+        public void TheToolBarStatusBarAndNewsBarItemsShowAndHideTheirBars()
+        {
+            ApplicationOptions options = ApplicationOptions.Default;
+            BarDockStyle mode = options.ToolBarMode;
+            try
+            {
+                Click("barButtonItem1");
+                Assert.True(f.Bar("barQuoteListOperator").Visible);
+                Click("chkTools");
+                Assert.False(f.Bar("barQuoteListOperator").Visible);
+                Assert.False(options.ToolBarVisible);
+                Click("chkTools");
+                Assert.True(f.Bar("barQuoteListOperator").Visible);
+                Assert.False(f.Bar("barQuoteView").Visible);
+
+                Click("barToolRight");
+                Assert.Equal(BarDockStyle.Right, f.Bar("barQuoteListOperator").DockStyle);
+                Assert.Equal(BarDockStyle.Right, options.ToolBarMode);
+
+                Click("chkStatusBar");
+                Assert.False(f.Bar("barStatus").Visible);
+                Assert.False(options.StatusBarVisible);
+                Click("chkStatusBar");
+                Assert.True(f.Bar("barStatus").Visible);
+
+                bool news = f.Bar("barNewsRect").Visible;
+                Click("barNewsRolling");
+                Assert.Equal(!news, f.Bar("barNewsRect").Visible);
+                Assert.Equal(!news, options.NewsBarVisible);
+                Click("barNewsRolling");
+                Assert.Equal(news, f.Bar("barNewsRect").Visible);
+            }
+            finally
+            {
+                f.Item(mode == BarDockStyle.Left ? "barToolLeft" : mode == BarDockStyle.Top ? "barToolTop" : mode == BarDockStyle.Bottom ? "barToolBottom" : "barToolRight").PerformClick();
+            }
+        }
+
+    }
+
+    /// <summary>
+    /// The program in a child process: its own start (uid=demo, demo lacking module 030017 with ModuleState="Hide"),
+    /// then 系统 → 退出 answered with OK (ZalriliaTests.Program.RunProgramAndClose). MainForm's closing stops every link
+    /// and chart and exits the application, so it cannot run in the test process.
+    /// </summary>
+    public sealed class ClosedProgram
+    {
+        public readonly string App = ProgramStartTests.AppCopy();
+        public readonly string Output;
+        public readonly int ExitCode;
+
+        public ClosedProgram()
+        {
+            using (var server = new TestServer(dir => MainFormFixture.WithoutModule(dir, "030017", "Hide")))
+            using (var child = new Child(App, "ZalriliaTests.exe", "mainform uid=demo pwd=demo server=127.0.0.1:" + server.Port))
+            {
+                ProgramStartTests.WaitFor(() => child.HasExited, child, "the program did not end");
+                ExitCode = child.ExitCode;
+                Output = child.Output;
+            }
+        }
+    }
+
+    public class MainFormExitTests : IClassFixture<ClosedProgram>
+    {
+        private readonly ClosedProgram run;
+
+        public MainFormExitTests(ClosedProgram run)
+        {
+            this.run = run;
+        }
+
+        [Fact]
+        public void ExitFromTheMenuAsksSavesTheUserAndEndsTheProgram()
+        {
+            Assert.Contains("asked 退出询问", run.Output);
+            Assert.Equal(0, run.ExitCode);
+            Assert.Contains("exit 0", run.Output);
+            // Written only by MainForm's closing (UserManager.SaveUserConfig).
+            Assert.True(File.Exists(Path.Combine(run.App, "Users", "demo", "Options.xml")), "the user's options were not saved");
+        }
+
+        [Fact]
+        public void ItemsOfAModuleTheUserLacksAreHiddenWhenTheStateIsHide()
+        {
+            Assert.Contains("item barHKStockDataDistll 030017 True Never", run.Output);
+            Assert.Contains("item btnDomesticDistll 030016 True Always", run.Output);
+        }
+    }
+}
