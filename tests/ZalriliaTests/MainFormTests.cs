@@ -19,8 +19,7 @@ namespace ZalriliaTests
 {
     /// <summary>
     /// MainForm shown after the start steps of Program.Main, against the stand-in server. In the server's data copy
-    /// the demo user lacks module 030017 (HK data extraction) with ModuleState="Disable", and the market menu
-    /// "021" (HK) has one entry, 港股主板.
+    /// the demo user lacks module 030017 (HK data extraction) with ModuleState="Disable".
     /// </summary>
     public sealed class MainFormFixture : IDisposable
     {
@@ -30,16 +29,7 @@ namespace ZalriliaTests
 
         public MainFormFixture()
         {
-            Server = new TestServer(dir =>
-            {
-                WithoutModule(dir, "030017", "Disable");
-                string market = Path.Combine(dir, "cache", "MarketDetail.xml");
-                XDocument doc = XDocument.Load(market);
-                doc.Root.Add(new XElement("Row", new XAttribute("MDate", "2026-01-05 08:00:00.000"), new XAttribute("id", "90"), new XAttribute("modecode", "021001"),
-                    new XAttribute("modename", "港股主板"), new XAttribute("sort", "6"), new XAttribute("sort2", ""), new XAttribute("cabbr3", "港股主板"),
-                    new XAttribute("conceptcode", ""), new XAttribute("exchange", "81"), new XAttribute("indexcode", ""), new XAttribute("isvalid", "1")));
-                doc.Save(market);
-            });
+            Server = new TestServer(dir => WithoutModule(dir, "030017", "Disable"));
             // Program.Main: Nominal, server list (TestServer), users, log-on, the user selected, the cache, MainForm.
             var nominal = new Nominal();
             nominal.Load(CommonControlTests.ShippedFile(@"Config\Nominal.config"));
@@ -150,8 +140,8 @@ namespace ZalriliaTests
         [Fact]
         public void AMarketMenuEntryOpensTheQuoteListOfThatMarket()
         {
-            BarItem entry = ((BarSubItem)f.Item("miHCate")).LinksPersistInfo.Single().Item;
-            Assert.Equal("港股主板", entry.Caption);
+            // The HK market menu ("021") lists the modes of the server's MarketDetail table that the user may see.
+            BarItem entry = ((BarSubItem)f.Item("miHCate")).LinksPersistInfo.Select(l => l.Item).Single(i => i.Caption == "港股主板");
             entry.PerformClick();
             Application.DoEvents();
             var list = Assert.IsAssignableFrom<IQuoteListOperate>(f.Form.ActiveMdiChild);

@@ -24,11 +24,14 @@ namespace ZalriliaTests
             {
                 Assert.Same(strip, RollingManager.MainUse);
                 strip.Show();
+                // Other goods that are visible at the time (the status-bar indices) take their turns too.
+                int visible = QuoteGoodsManager.VisibleGoods.Count;
+                for (int i = 0; i < visible && !strip.CurrentText.StartsWith("港岛实业"); i++) strip.ShowNext();
                 Assert.Equal("港岛实业  68.050  +0.550  0.81%", strip.CurrentText);
                 strip.ShowNext();
                 Assert.Equal("华建银行H  4.600  -0.200  -4.17%", strip.CurrentText);
                 Assert.Equal(PriceSources.DefaultColor.Down, strip.Controls[0].ForeColor);
-                strip.ShowNext();
+                for (int i = 0; i < visible && !strip.CurrentText.StartsWith("港岛实业"); i++) strip.ShowNext();
                 Assert.StartsWith("港岛实业", strip.CurrentText);
             }
             finally
