@@ -21,28 +21,6 @@ using static ZalriliaTests.Ui;
 
 namespace ZalriliaTests
 {
-    /// <summary>The stand-in server, the demo user logged on, and the cache tables loaded as the start loads them.</summary>
-    public sealed class CachedServer : IDisposable
-    {
-        internal readonly TestServer Server = new TestServer();
-
-        public CachedServer()
-        {
-            Assert.Equal(LogOnState.Succeed, LinkerManager.LogOn("demo", "demo").State);
-            CacheManager.Load(TestPaths.NewTempDir());
-            CacheTests.Supply();
-            CacheManager.Hang();
-            if (!QuoteGoodsManager.Inited) QuoteGoodsManager.Init();
-        }
-
-        public void Dispose()
-        {
-            ApplicationParamater.ServerTimeNow = DateTime.Now;
-            LinkerManager.CloseAllLinker();
-            Server.Dispose();
-        }
-    }
-
     public class ManagementTests : IClassFixture<CachedServer>
     {
         private readonly CachedServer fixture;
