@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using FINANCEPRICELib;
+using Xunit;
+using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.CommonControl.Quote;
+using Zalrilia.Apis.Data;
+using Zalrilia.Apis.MultinomialCycView;
+using Zalrilia.Apis.QuoteView;
+
+namespace ZalriliaTests
+{
+    /// <summary>The chart views: 多周期图 and 多股同列 (018) and the goods' chart view (028), with history from the server.</summary>
+    public class ViewsTests : IClassFixture<CachedServer>, IDisposable
+    {
+        private readonly List<ReqViewHisArgs> requests = new List<ReqViewHisArgs>();
+        private readonly PriceChartStandIn renderer;
+
+        public ViewsTests(CachedServer fixture)
+        {
+            QuoteChartManager.Init(TestPaths.NewTempDir(), Path.Combine(TestPaths.NewTempDir(), "smart.xml"));
+            renderer = Assert.IsType<PriceChartStandIn>(QuoteChartManager.Renderer);
+            QuoteChartManager.ReqViewHistory += OnRequest;
+        }
+
+        public void Dispose()
+        {
+            QuoteChartManager.ReqViewHistory -= OnRequest;
+            QuoteChartManager.Dispose();
+        }
+
+        private void OnRequest(object sender, ReqViewHisArgs e)
+        {
+            lock (requests) requests.Add(e);
+        }
+
+        private static List<T> Charts<T>(Control parent) where T : QuoteChart
+        {
+            var list = new List<T>();
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T) list.Add((T)c);
+                else list.AddRange(Charts<T>(c));
+            }
+            return list;
+        }
+
+        private void WaitForHistory(IEnumerable<QuoteChart> charts)
+        {
+            ManagementTests.WaitFor(() => charts.All(c => renderer.GetViewPrices(c.ViewHanlde).Count > 0), "a chart got no history from the server");
+        }
+
+        private static DataRow[] QuotedGoods()
+        {
+            return QuoteCategoryManager.SelectGoodsRow("( Exchange='81' Or Exchange='17' ) And SecCode<>'00777'", true);
+        }
+
+        [Fact]
+        public void MultiCycleViewAsksTheHistoryOfEachCycle()
+        {
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "00001");
+            DataRow[] rows = QuoteCategoryManager.SelectGoodsExchangeRow(goods);
+            int index = Array.FindIndex(rows, r => (string)r["SecCode"] == "00001");
+            MultinoCycViewForm form = CycViewManager.OpenMultionCycView(new QuoteGoodsEventArgs(goods, rows, index));
+            Form host = CachedServer.ShowMdi(form);
+            try
+            {
+                Assert.Equal("多周期图[港岛实业]", form.Text);
+                List<QuoteChart> charts = Charts<QuoteChart>(form);
+                Assert.Equal(4, charts.Count);
+                Assert.All(charts, c => Assert.Same(goods, c.Goods));
+                Assert.Equal(new[] { CycleType.FiveMinute, CycleType.HalfHour, CycleType.OneHour, CycleType.FiveDay }, charts.Select(c => c.CycleType).ToArray());
+                WaitForHistory(charts);
+                lock (requests)
+                {
+                    Assert.All(requests, r => Assert.Equal("00001", r.WareCode));
+                    // Minute cycles come from time-stamped bars, 5-day from day bars.
+                    Assert.Contains(requests, r => r.ReqType == ((char)QuoteHistoryRequestType.时间戳).ToString());
+                    Assert.Contains(requests, r => r.ReqType == ((char)QuoteHistoryRequestType.日线).ToString());
+                }
+                Assert.Same(form, CycViewManager.OpenMultionCycView(new QuoteGoodsEventArgs(goods, rows, index)));
+            }
+            finally
+            {
+                host.Close();
+            }
+        }
+
+        [Fact]
+        public void MultiStockViewLaysOutTheGoodsAndPagesThroughThem()
+        {
+            DataRow[] rows = QuotedGoods();
+            Assert.True(rows.Length > 4);
+            Func<int, QuoteGoods> goodsAt = i => QuoteCategoryManager.FindGoods((string)rows[i]["Exchange"], (string)rows[i]["SecCode"]);
+            MultinoStockViewForm form = CycViewManager.OpenMultionStockView(new QuoteGoodsEventArgs(goodsAt(0), rows, 0), CycleType.Day);
+            Form host = CachedServer.ShowMdi(form);
+            try
+            {
+                IMulitViewOperate operate = form;
+                Assert.Equal(ViewCount.Four, ApplicationOptions.Default.QuoteView.ViewCount);
+                List<MultionStockChartView> cells = Charts<MultionStockChartView>(form);
+                Assert.Equal(Enumerable.Range(0, 4).Select(goodsAt).ToArray(), cells.Select(c => c.Goods).ToArray());
+                Assert.All(cells, c => Assert.Equal(CycleType.Day, c.CycleType));
+                Assert.Same(goodsAt(0), operate.MainGoods);
+                Assert.Equal("多股同列[" + goodsAt(0).Name + "]", form.Text);
+                WaitForHistory(cells);
+
+                operate.MoveNextPage();
+                cells = Charts<MultionStockChartView>(form).Where(c => c.Goods != null).ToList();
+                Assert.Equal(Enumerable.Range(4, Math.Min(4, rows.Length - 4)).Select(goodsAt).ToArray(), cells.Select(c => c.Goods).ToArray());
+                Assert.Same(goodsAt(4), operate.MainGoods);
+                Assert.Equal("多股同列[" + goodsAt(4).Name + "]", form.Text);
+                WaitForHistory(cells);
+
+                operate.ChangeCyc(CycleType.Week);
+                Assert.All(cells, c => Assert.Equal(CycleType.Week, c.CycleType));
+                operate.MovePrevPage();
+                Assert.Same(goodsAt(0), operate.MainGoods);
+            }
+            finally
+            {
+                host.Close();
+            }
+        }
+
+        [Fact]
+        public void QuoteViewShowsTheGoodsChartAndSwitchesCycle()
+        {
+            DataRow[] rows = QuotedGoods();
+            QuoteGoods goods = QuoteCategoryManager.FindGoods((string)rows[0]["Exchange"], (string)rows[0]["SecCode"]);
+            var form = (QuoteViewForm)QuoteViewManager.Open(goods, CycleType.Day, rows, 0);
+            Form host = CachedServer.ShowMdi(form);
+            try
+            {
+                IQuoteViewOperate operate = form;
+                Assert.Same(goods, operate.MainGoods);
+                Assert.Equal(goods.Name + "(" + goods.GoodsCode + ")", form.Text);
+                Assert.Equal(CycleType.Day, operate.CurrCycleType);
+                WaitForHistory(new[] { form.Chart });
+
+                int cycleChanges = 0;
+                form.CycChange += (s, e) => cycleChanges++;
+                lock (requests) requests.Clear();
+                operate.ChangeCyc(CycleType.Min5);
+                Assert.Equal(CycleType.Min5, operate.CurrCycleType);
+                Assert.Equal(1, cycleChanges);
+                WaitForHistory(new[] { form.Chart });
+                lock (requests) Assert.Contains(requests, r => r.WareCode == goods.GoodsCode && r.ReqType == ((char)QuoteHistoryRequestType.时间戳).ToString());
+
+                // PageDown shows the next goods of the list it was opened with.
+                operate.OpenNextGoods();
+                QuoteGoods next = QuoteCategoryManager.FindGoods((string)rows[1]["Exchange"], (string)rows[1]["SecCode"]);
+                Assert.Same(next, operate.MainGoods);
+                Assert.Same(next, form.Chart.Goods);
+                WaitForHistory(new[] { form.Chart });
+            }
+            finally
+            {
+                host.Close();
+            }
+        }
+    }
+}
