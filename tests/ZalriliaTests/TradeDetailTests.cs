@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using Zalrilia.Apis.CommBiz;
+using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.Data;
+using Zalrilia.Apis.TradeDetail;
+using Zalrilia.Stubs.QuoteServer;
+
+namespace ZalriliaTests
+{
+    public class TradeDetailTests : IClassFixture<CachedServer>
+    {
+        private readonly CachedServer fixture;
+
+        public TradeDetailTests(CachedServer fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        private GoodsData Data(QuoteGoods goods)
+        {
+            return fixture.Server.Server.Market.Goods[goods.Id];
+        }
+
+        private static string[] Trades(IEnumerable<GoodsChangeDetail> list)
+        {
+            return list.OrderBy(d => d.Time).Select(d => d.Time.ToString("HH:mm:ss") + " " + d.Price.ToString("0.000") + " " + d.Volume).ToArray();
+        }
+
+        private static string[] Trades(IEnumerable<Tick> ticks)
+        {
+            return ticks.Select(t => t.Time.ToString("HH:mm:ss") + " " + ((decimal)t.Price).ToString("0.000") + " " + t.Volume).ToArray();
+        }
+
+        /// <summary>The trades the form lists once they are there (the list of the goods asked for).</summary>
+        internal static List<GoodsChangeDetail> WaitForTrades(Form form, int count)
+        {
+            IQuoteDetailOperate detail = (IQuoteDetailOperate)form;
+            ManagementTests.WaitFor(() => detail.DataSource is List<GoodsChangeDetail> && ((List<GoodsChangeDetail>)detail.DataSource).Count == count, "the trades did not arrive");
+            return (List<GoodsChangeDetail>)detail.DataSource;
+        }
+
+        [Fact]
+        public void GoodsChangeListsTheServersTradesAndFollowsTicks()
+        {
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "00939");
+            GoodsData data = Data(goods);
+            Form form = TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.GoodsChange);
+            Form host = CachedServer.ShowMdi(form);
+            try
+            {
+                Assert.Equal("华建银行H 即时成交", form.Text);
+                Assert.Same(goods, ((IQuoteDetailOperate)form).MainGoods);
+                Assert.Equal(Trades(data.Ticks), Trades(WaitForTrades(form, data.Ticks.Count)));
+
+                // A pushed trade is added to the list.
+                Tick last = data.Ticks.Last();
+                data.Ticks.Add(new Tick { Time = last.Time.AddSeconds(7), Price = last.Price + 0.05, Volume = 3000, Dir = 'S' });
+                LinkerManager.RequestNotifyQuote(new Collection<QuoteGoods> { goods });
+                Assert.Equal(Trades(data.Ticks), Trades(WaitForTrades(form, data.Ticks.Count)));
+
+                // The same kind of detail for another goods reuses the form.
+                QuoteGoods other = QuoteCategoryManager.FindGoods("17", "600602");
+                Assert.Same(form, TradeDetailManager.OpenTradeDetail(other, TradeDetailType.GoodsChange));
+                Assert.Equal("云海电子 即时成交", form.Text);
+                Assert.Equal(Trades(Data(other).Ticks), Trades(WaitForTrades(form, Data(other).Ticks.Count)));
+            }
+            finally
+            {
+                host.Close();
+            }
+        }
+
+        [Fact]
+        public void PriceVolumeListsTheVolumeAtEachPrice()
+        {
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "00001");
+            GoodsData data = Data(goods);
+            Form form = TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.GoodsPriceVolume);
+            Form host = CachedServer.ShowMdi(form);
+            try
+            {
+                Assert.Equal("港岛实业 分价表", form.Text);
+                string[] expected = data.Ticks.GroupBy(t => (decimal)t.Price).OrderBy(p => p.Key).Select(p => p.Key.ToString("0.000") + " " + p.Sum(t => t.Volume)).ToArray();
+                var detail = (IQuoteDetailOperate)form;
+                ManagementTests.WaitFor(() => detail.DataSource is PriceVolumeRate && ((PriceVolumeRate)detail.DataSource).Count == expected.Length, "the price levels did not arrive");
+                var rate = (PriceVolumeRate)detail.DataSource;
+                Assert.Equal(expected, rate.OrderBy(d => d.Price).Select(d => d.Price.ToString("0.000") + " " + d.Volume).ToArray());
+                // Each level's bar is its volume against the largest level's.
+                Assert.Equal(100m, rate.Max(d => d.Percent));
+                Assert.Equal(1m, Math.Round(rate.Sum(d => d.VolumePerTotal), 6));
+            }
+            finally
+            {
+                host.Close();
+            }
+        }
+    }
+}
