@@ -63,14 +63,17 @@ namespace ZalriliaTests
             });
         }
 
-        /// <summary>Closes the message box that says <paramref name="text"/>.</summary>
-        private static Func<bool> Dismiss(string text)
+        /// <summary>
+        /// Answers the message box with OK and keeps its text, to be checked once the dialogs are down
+        /// (closing Mono's message box from outside hangs, so a failing check must not leave one open).
+        /// </summary>
+        private static Func<bool> Answer(List<string> messages)
         {
-            return Step("no message " + text, () =>
+            return Step("no message box", () =>
             {
                 Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
                 if (box == null) return false;
-                Assert.Equal(text, Field<string>(box, "msgbox_text"));
+                messages.Add(Field<string>(box, "msgbox_text"));
                 Button ok = Field<Button[]>(box, "buttons")[0];
                 box.BeginInvoke(new Action(ok.PerformClick));
                 return true;
@@ -109,6 +112,7 @@ namespace ZalriliaTests
             GoodsData data = fixture.Server.Server.Market.Goods[goods.Id];
             DateTime end = data.Days.Last().Time, start = end.AddDays(-20);
             string file = Path.Combine(TestPaths.NewTempDir(), "history.xls");
+            var messages = new List<string>();
             ExportQuoteFrom form = ExportQuoteManager.OpenExportData();
             var owner = new Form { ShowInTaskbar = false };
             owner.Show();
@@ -148,7 +152,7 @@ namespace ZalriliaTests
                         return true;
                     }),
                     SaveAs(form, file),
-                    Dismiss("导出完成！"),
+                    Answer(messages),
                     () => { form.Close(); return true; });
             }
             finally
@@ -156,6 +160,7 @@ namespace ZalriliaTests
                 owner.Close();
                 form.Dispose();
             }
+            Assert.Equal(new[] { "导出完成！" }, messages);
 
             // The day bars from the day before the start to the end, newest first, under the caption's header row.
             string[] expected = data.Days.Where(d => d.Time >= start.Date.AddDays(-1) && d.Time <= end && d.Volume > 0)
@@ -163,8 +168,9 @@ namespace ZalriliaTests
             Assert.True(expected.Length > 5);
             List<string[]> rows = XlsRows(file);
             string[] header = rows[0];
-            // 日期, then 开盘 最高 最低 收盘 成交量 成交额, each headed by its unit band: (HKD) for prices and turnover.
-            Assert.Equal(new[] { "日期", "(HKD)", "(HKD)", "(HKD)", "(HKD)", "", "(HKD)" }, header);
+            // 日期, then 开盘 最高 最低 收盘 成交量 成交额, each headed by its unit band: the goods' currency for prices and turnover.
+            string unit = "(" + goods.PriceCurrency + ")";
+            Assert.Equal(new[] { "日期", unit, unit, unit, unit, "", unit }, header);
             const int date = 0, close = 4;
             Assert.Equal(expected, rows.Skip(1).Select(r => r[date] + " " + r[close]).ToArray());
         }
@@ -181,13 +187,14 @@ namespace ZalriliaTests
             {
                 // As MainForm's 导出报价文件 does for the active detail form.
                 List<GoodsChangeDetail> trades = TradeDetailTests.WaitForTrades(detail, data.Ticks.Count);
-                ExportQuoteFrom form = ExportQuoteManager.OpenGoodsChangeDetail(trades, goods);
-                UsersTests.Drive(() => { form.ShowDialog(host); form.Close(); },
-                    Step("the export dialog did not show", () => { if (!form.Visible) return false; Click(form, "btnMikExport"); return true; }),
-                    SaveAs(form, file),
-                    Dismiss("导出完成！"),
-                    () => { form.Close(); return true; });
-                form.Dispose();
+                var messages = new List<string>();
+                using (ExportQuoteFrom form = ExportQuoteManager.OpenGoodsChangeDetail(trades, goods))
+                    UsersTests.Drive(() => { form.ShowDialog(host); form.Close(); },
+                        Step("the export dialog did not show", () => { if (!form.Visible) return false; Click(form, "btnMikExport"); return true; }),
+                        SaveAs(form, file),
+                        Answer(messages),
+                        () => { form.Close(); return true; });
+                Assert.Equal(new[] { "导出完成！" }, messages);
             }
             finally
             {
