@@ -18,6 +18,8 @@ namespace ZalriliaTests
 
         public CachedServer()
         {
+            // As the log-on does, the user is selected first: the program keeps the user's files (notices, columns) in its folder.
+            UsersTests.SelectDemo();
             Assert.Equal(LogOnState.Succeed, LinkerManager.LogOn("demo", "demo").State);
             CacheManager.Load(TestPaths.NewTempDir());
             CacheTests.Supply();
