@@ -183,10 +183,14 @@ namespace ZalriliaTests
             Form detail = TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.GoodsChange);
             Form host = CachedServer.ShowMdi(detail);
             string file = Path.Combine(TestPaths.NewTempDir(), "trades.xls");
+            List<GoodsChangeDetail> trades;
             try
             {
                 // As MainForm's 导出报价文件 does for the active detail form.
-                List<GoodsChangeDetail> trades = TradeDetailTests.WaitForTrades(detail, data.Ticks.Count);
+                // The form may already hold trades pushed earlier in the run, beyond the day's ticks of this server.
+                var operate = (IQuoteDetailOperate)detail;
+                Ui.WaitFor(() => operate.DataSource is List<GoodsChangeDetail> && ((List<GoodsChangeDetail>)operate.DataSource).Count >= data.Ticks.Count, "the trades did not arrive");
+                trades = (List<GoodsChangeDetail>)operate.DataSource;
                 var messages = new List<string>();
                 using (ExportQuoteFrom form = ExportQuoteManager.OpenGoodsChangeDetail(trades, goods))
                     UsersTests.Drive(() => { form.ShowDialog(host); form.Close(); },
@@ -204,7 +208,7 @@ namespace ZalriliaTests
             List<string[]> rows = XlsRows(file);
             int time = Array.IndexOf(rows[0], "时间"), price = Array.IndexOf(rows[0], "价格"), volume = Array.IndexOf(rows[0], "成交量");
             Assert.True(time >= 0 && price >= 0 && volume >= 0, string.Join(",", rows[0]));
-            Assert.Equal(data.Ticks.Select(t => t.Time.ToString("HH:mm:ss") + " " + t.Price.ToString("0.###") + " " + t.Volume).OrderBy(s => s).ToArray(),
+            Assert.Equal(trades.Select(t => t.Time.ToString("HH:mm:ss") + " " + t.Price.ToString("0.###") + " " + t.Volume).OrderBy(s => s).ToArray(),
                 rows.Skip(1).Select(r => r[time] + " " + decimal.Parse(r[price]).ToString("0.###") + " " + r[volume]).OrderBy(s => s).ToArray());
         }
     }

@@ -48,7 +48,7 @@ namespace ZalriliaTests
                 Assert.True(bar.Visible);
                 Assert.Equal(new[] { "81 HSI", "17 000001" }, bar.DataSource.Select(g => g.Id).ToArray());
                 Assert.Same(QuoteCategoryManager.StaticIndex, bar.DisplaySource);
-                ManagementTests.WaitFor(() => bar.DataSource.All(g => g.Last == fixture.ServerLast(g) && g.Last > 0), "the indices did not get the server's quotes");
+                Ui.WaitFor(() => bar.DataSource.All(g => g.Last == fixture.ServerLast(g) && g.Last > 0), "the indices did not get the server's quotes");
 
                 // A pushed tick of an index repaints the bar with it.
                 QuoteGoods hsi = bar.DataSource[0];
@@ -58,7 +58,7 @@ namespace ZalriliaTests
                 Tick last = data.Ticks.Last();
                 data.Ticks.Add(new Tick { Time = last.Time.AddSeconds(3), Price = last.Price + 12, Volume = 0, Dir = 'B' });
                 LinkerManager.RequestNotifyQuote(new Collection<QuoteGoods> { hsi });
-                ManagementTests.WaitFor(() => hsi.Last == (decimal)(last.Price + 12) && paints > 0, "the tick did not reach the bar");
+                Ui.WaitFor(() => hsi.Last == (decimal)(last.Price + 12) && paints > 0, "the tick did not reach the bar");
 
                 // No indices: the bar hides.
                 LoadIndices(string.Empty);

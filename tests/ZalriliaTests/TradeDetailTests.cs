@@ -40,7 +40,7 @@ namespace ZalriliaTests
         internal static List<GoodsChangeDetail> WaitForTrades(Form form, int count)
         {
             IQuoteDetailOperate detail = (IQuoteDetailOperate)form;
-            ManagementTests.WaitFor(() => detail.DataSource is List<GoodsChangeDetail> && ((List<GoodsChangeDetail>)detail.DataSource).Count == count, "the trades did not arrive");
+            Ui.WaitFor(() => detail.DataSource is List<GoodsChangeDetail> && ((List<GoodsChangeDetail>)detail.DataSource).Count == count, "the trades did not arrive");
             return (List<GoodsChangeDetail>)detail.DataSource;
         }
 
@@ -87,7 +87,7 @@ namespace ZalriliaTests
                 Assert.Equal("港岛实业 分价表", form.Text);
                 string[] expected = data.Ticks.GroupBy(t => (decimal)t.Price).OrderBy(p => p.Key).Select(p => p.Key.ToString("0.000") + " " + p.Sum(t => t.Volume)).ToArray();
                 var detail = (IQuoteDetailOperate)form;
-                ManagementTests.WaitFor(() => detail.DataSource is PriceVolumeRate && ((PriceVolumeRate)detail.DataSource).Count == expected.Length, "the price levels did not arrive");
+                Ui.WaitFor(() => detail.DataSource is PriceVolumeRate && ((PriceVolumeRate)detail.DataSource).Count == expected.Length, "the price levels did not arrive");
                 var rate = (PriceVolumeRate)detail.DataSource;
                 Assert.Equal(expected, rate.OrderBy(d => d.Price).Select(d => d.Price.ToString("0.000") + " " + d.Volume).ToArray());
                 // Each level's bar is its volume against the largest level's.

@@ -51,7 +51,7 @@ namespace ZalriliaTests
 
         private void WaitForHistory(IEnumerable<QuoteChart> charts)
         {
-            ManagementTests.WaitFor(() => charts.All(c => renderer.GetViewPrices(c.ViewHanlde).Count > 0), "a chart got no history from the server");
+            Ui.WaitFor(() => charts.All(c => renderer.GetViewPrices(c.ViewHanlde).Count > 0), "a chart got no history from the server");
         }
 
         private static DataRow[] QuotedGoods()
