@@ -11,17 +11,9 @@ namespace Zalrilia.Apis.CommonControl.Quote
     /// 经纪: the broker queues of one goods, bids on the left and asks on the right. Each spread
     /// step ("-1s", "+2s", ...) gets a header with its price and then the brokers queued there.
     /// </summary>
-    public class PriceBrokerOrder : UserControl
+    public class PriceBrokerOrder : PriceDetailView
     {
         private const int MaxRank = 40;
-        private QuoteGoods m_Goods;
-
-        public PriceBrokerOrder()
-        {
-            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
-            BackColor = Color.Black;
-            ForeColor = Color.WhiteSmoke;
-        }
 
         [DefaultValue(null), Browsable(false)]
         public QuoteGoods Goods
@@ -35,26 +27,6 @@ namespace Zalrilia.Apis.CommonControl.Quote
             if (tik != null && m_Goods != null && m_Goods.Equals(tik.Goods))
             {
                 RefreshView();
-            }
-        }
-
-        public void UpdateLastTik(LastTikQuote lastTik)
-        {
-            if (lastTik != null && m_Goods != null && m_Goods.Equals(lastTik.Goods))
-            {
-                RefreshView();
-            }
-        }
-
-        private void RefreshView()
-        {
-            if (IsHandleCreated && InvokeRequired)
-            {
-                BeginInvoke(new MethodInvoker(Invalidate));
-            }
-            else
-            {
-                Invalidate();
             }
         }
 

@@ -12,19 +12,11 @@ namespace Zalrilia.Apis.CommonControl.Quote
     /// the last page in sight while new ticks arrive; the mouse wheel pages back. With AllowFlow
     /// the rows flow over as many columns as the width holds.
     /// </summary>
-    public class PriceChangeView : UserControl
+    public class PriceChangeView : PriceDetailView
     {
-        private QuoteGoods m_Goods;
         private List<GoodsChangeDetail> m_DataSource;
         private bool m_AllowFlow;
         private int m_TopIndex;
-
-        public PriceChangeView()
-        {
-            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
-            BackColor = Color.Black;
-            ForeColor = Color.WhiteSmoke;
-        }
 
         [DefaultValue(null), Browsable(false)]
         public QuoteGoods Goods
@@ -135,14 +127,6 @@ namespace Zalrilia.Apis.CommonControl.Quote
         }
 
         /// <summary>A new snapshot changes the previous close the prices are coloured against.</summary>
-        public void UpdateLastTik(LastTikQuote lastTik)
-        {
-            if (lastTik != null && m_Goods != null && m_Goods.Equals(lastTik.Goods))
-            {
-                RefreshView();
-            }
-        }
-
         private static void SortByTime(List<GoodsChangeDetail> list)
         {
             for (int i = 1; i < list.Count; i++)
@@ -157,18 +141,6 @@ namespace Zalrilia.Apis.CommonControl.Quote
                     for (int k = 0; k < idx.Length; k++) list[k] = a[idx[k]];
                     return;
                 }
-            }
-        }
-
-        private void RefreshView()
-        {
-            if (IsHandleCreated && InvokeRequired)
-            {
-                BeginInvoke(new MethodInvoker(Invalidate));
-            }
-            else
-            {
-                Invalidate();
             }
         }
 

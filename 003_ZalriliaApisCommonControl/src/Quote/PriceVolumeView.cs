@@ -11,20 +11,12 @@ namespace Zalrilia.Apis.CommonControl.Quote
     /// 分价: the volume traded at each price of one goods, highest price first, with a bar for
     /// its share of the total. Live ticks add their volume unless History is set.
     /// </summary>
-    public class PriceVolumeView : UserControl
+    public class PriceVolumeView : PriceDetailView
     {
-        private QuoteGoods m_Goods;
         private PriceVolumeRate m_DataSource;
         private bool m_AllowFlow;
         private bool m_History;
         private int m_TopIndex;
-
-        public PriceVolumeView()
-        {
-            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
-            BackColor = Color.Black;
-            ForeColor = Color.WhiteSmoke;
-        }
 
         [DefaultValue(null), Browsable(false)]
         public QuoteGoods Goods
@@ -93,26 +85,6 @@ namespace Zalrilia.Apis.CommonControl.Quote
                 m_DataSource.CalculateVolumeRate();
             }
             RefreshView();
-        }
-
-        public void UpdateLastTik(LastTikQuote lastTik)
-        {
-            if (lastTik != null && m_Goods != null && m_Goods.Equals(lastTik.Goods))
-            {
-                RefreshView();
-            }
-        }
-
-        private void RefreshView()
-        {
-            if (IsHandleCreated && InvokeRequired)
-            {
-                BeginInvoke(new MethodInvoker(Invalidate));
-            }
-            else
-            {
-                Invalidate();
-            }
         }
 
         private List<PriceVolumeRateDetail> SortedLevels()
