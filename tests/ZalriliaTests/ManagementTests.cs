@@ -33,8 +33,9 @@ namespace ZalriliaTests
         [Fact]
         public void VisibleGoodsGetTheirSnapshotAndPushedTicksRaiseTikQuoteUpdate()
         {
-            QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "00939");
-            GoodsData data = fixture.Server.Server.Market.Goods["81 00939"];
+            // Pushed ticks stay with the goods for the run, so each test that pushes one uses a goods of its own.
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("91", "AU2606");
+            GoodsData data = fixture.Server.Server.Market.Goods["91 AU2606"];
             var visible = new GoodsKeyedCollection(QuoteCategory.Stock);
             visible.Add(goods);
             QuoteGoodsManager.AddGoods(this, visible);

@@ -57,9 +57,10 @@ namespace ZalriliaTests
             using (var console = new ConsoleCapture())
             using (var child = new Child(app, "Zalrilia.Apis.Windows.exe", "uid=demo pwd=demo server=127.0.0.1:" + server.Port))
             {
+                // The status bar asks for its indices too, so the plate's goods may be loaded after the first request.
+                WaitFor(() => ProgramLog(app).Contains("载入用户自定义板块自选股:00001"), child, "the self-selected plate was not loaded");
                 WaitFor(() => ProgramLog(app).Contains("请求商品实时行情，商品个数:"), child, "MainForm's first page asked for no quotes");
                 Assert.Contains("log-on of 'demo'", console.Text);
-                Assert.Contains("载入用户自定义板块自选股:00001", ProgramLog(app));
                 Assert.False(child.HasExited, "the program ended: " + child.Error);
             }
         }

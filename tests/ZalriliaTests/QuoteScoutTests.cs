@@ -28,8 +28,9 @@ namespace ZalriliaTests
         {
             UsersTests.SelectDemo();
             QuoteScoutOption.Init();
-            QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "00939");
-            GoodsData data = fixture.Server.Server.Market.Goods["81 00939"];
+            // Pushed ticks stay with the goods for the run, so each test that pushes one uses a goods of its own.
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "12345");
+            GoodsData data = fixture.Server.Server.Market.Goods["81 12345"];
             decimal dayLast = (decimal)data.Ticks.Last().Price;
             var visible = new GoodsKeyedCollection(QuoteCategory.Stock) { goods };
             QuoteGoodsManager.AddGoods(this, visible);
@@ -65,7 +66,7 @@ namespace ZalriliaTests
                 QuoteScoutOption.ClearAll();
                 QuoteScoutOption.Init();
                 PredictVigilance alert = Assert.Single(QuoteScoutOption.PredictVigilanceList);
-                Assert.Equal(new[] { "81", "00939" }, new[] { alert.ExchangeCode, alert.GoodCode });
+                Assert.Equal(new[] { "81", "12345" }, new[] { alert.ExchangeCode, alert.GoodCode });
                 Assert.Equal(dayLast + 0.25m, alert.UpLimitPrice);
 
                 // MainForm opens the alert panel, which starts watching the goods.
