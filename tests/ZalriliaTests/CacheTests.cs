@@ -81,7 +81,7 @@ namespace ZalriliaTests
             {
                 try
                 {
-                    // The basic user holds only the HK main board (81_6).
+                    // The basic user holds only the HK main board (81_10).
                     Assert.Equal(LogOnState.Succeed, LinkerManager.LogOn("basic", "basic").State);
                     CacheManager.Load(TestPaths.NewTempDir());
                     Supply();

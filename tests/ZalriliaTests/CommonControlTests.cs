@@ -114,8 +114,8 @@ namespace ZalriliaTests
         [Fact]
         public void QuoteCategoryManagerFindsGoodsAndFiltersACategory()
         {
-            LoadGoodsTable(new[] { "81", "00001", "港岛实业", "6", "3" }, new[] { "81", "00002", "中电控股", "6", "3" },
-                           new[] { "81", "HSI", "恒生指数", "5", "2" }, new[] { "17", "600602", "云海电子", "2", "2" });
+            LoadGoodsTable(new[] { "81", "00001", "港岛实业", "10", "3" }, new[] { "81", "00002", "中电控股", "10", "3" },
+                           new[] { "81", "HSI", "恒生指数", "5", "2" }, new[] { "17", "600602", "云海电子", "1", "2" });
 
             QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "00001");
             Assert.Equal("港岛实业", goods.Name);

@@ -109,7 +109,7 @@ namespace ZalriliaTests
         [Fact]
         public void LogOnFillsThePermissionsAndAWrongPasswordIsRefused()
         {
-            Assert.Contains("81_6_", PremissionHelper.QuotePremission);
+            Assert.Contains("81_10_", PremissionHelper.QuotePremission);
             Assert.Equal("100", PremissionHelper.UserGroupCode);
             Assert.Equal(LogOnState.Refused, LinkerManager.LogOn("demo", "wrong").State);
             Assert.Equal(LogOnState.Succeed, LinkerManager.LogOn("demo", "demo").State);
@@ -118,12 +118,12 @@ namespace ZalriliaTests
         [Fact]
         public void CacheTableHoldsTheRowsChangedSinceTheDate()
         {
-            LinkerManager.RequestCache((int)CacheType.GoodsBaseInfo, "2026-12-03 00:00:00.000", "2026-12-03 00:00:00.000;81_6,17_2", null);
+            LinkerManager.RequestCache((int)CacheType.GoodsBaseInfo, "2026-12-03 00:00:00.000", "2026-12-03 00:00:00.000;81_10,17_1", null);
             ResponseEventArgs reply = Events.Wait((int)CacheType.GoodsBaseInfo);
             var data = (CacheResponseData)reply.Data;
             Assert.Equal(ServerType.MASTER, reply.ServerType);
             Assert.NotEmpty(data.DataCollection);
-            Assert.All(data.DataCollection, row => Assert.Contains(row["Sort"], new[] { "6", "2" }));
+            Assert.All(data.DataCollection, row => Assert.Contains(row["Sort"], new[] { "10", "1" }));
             Assert.Contains(data.DataCollection, row => row["IsValid"] == "0");
             Assert.DoesNotContain(data.DataCollection, row => row["SecCode"] == "00001");
         }
@@ -143,7 +143,7 @@ namespace ZalriliaTests
         [Fact]
         public void HistoryBarsCoverTheAskedRange()
         {
-            LinkerManager.RequestHisQuoteChart(new ReqViewHisArgs { ExchangeCode = "81", WareSort = "6", WareCode = "00001", ReqType = ((char)QuoteHistoryRequestType.DayLine_Kalman).ToString(), StartTime = "2026-11-01 00:00:00", EndTime = "2026-11-30 23:59:59" });
+            LinkerManager.RequestHisQuoteChart(new ReqViewHisArgs { ExchangeCode = "81", WareSort = "10", WareCode = "00001", ReqType = ((char)QuoteHistoryRequestType.DayLine_Kalman).ToString(), StartTime = "2026-11-01 00:00:00", EndTime = "2026-11-30 23:59:59" });
             byte[] data = (byte[])Events.Wait((int)QuoteHistoryRequestType.DayLine_Kalman).Data;
             string[][] november = Csv("bars", "81_00001").Where(r => r[0].StartsWith("2026-11")).ToArray();
             Assert.Equal(0, (data.Length - 10) % 36);
@@ -186,7 +186,7 @@ namespace ZalriliaTests
         [Fact]
         public void SortOrdersTheGoodsByTheAskedField()
         {
-            int replies = LinkerManager.RequestQuoteSort(new List<GoodsSortInfo> { new GoodsSortInfo { ExchangeCode = "81", GoodsSort = "6", FieldName = "10", NeedDataColumn = "11,18", SortType = '7' } });
+            int replies = LinkerManager.RequestQuoteSort(new List<GoodsSortInfo> { new GoodsSortInfo { ExchangeCode = "81", GoodsSort = "10", FieldName = "10", NeedDataColumn = "11,18", SortType = '7' } });
             Assert.Equal(1, replies);
             byte[] data = (byte[])Events.Wait((int)QuoteHistoryRequestType.SortContrast).Data;
             var rates = new List<double>();
@@ -213,7 +213,7 @@ namespace ZalriliaTests
         public void AnUnknownGoodsGetsNoResponse()
         {
             int before = Events.Count;
-            LinkerManager.RequestHisQuoteChart(new ReqViewHisArgs { ExchangeCode = "81", WareSort = "6", WareCode = "99999", ReqType = "k", StartTime = "2026-11-01", EndTime = "2026-11-30" });
+            LinkerManager.RequestHisQuoteChart(new ReqViewHisArgs { ExchangeCode = "81", WareSort = "10", WareCode = "99999", ReqType = "k", StartTime = "2026-11-01", EndTime = "2026-11-30" });
             LinkerManager.RequestGoodsNews(Goods("81", "99999", GoodsType.HKMainBoard), 5, NewsKind.Normal);
             Thread.Sleep(1500);
             Assert.Equal(before, Events.Count);

@@ -147,7 +147,7 @@ namespace ZalriliaTests
             var list = Assert.IsAssignableFrom<IQuoteListOperate>(f.Form.ActiveMdiChild);
             Assert.Contains("港股主板", f.Form.ActiveMdiChild.Text);
             Assert.NotEmpty(list.GoodsRow);
-            Assert.All(list.GoodsRow, r => Assert.Equal("81 6", r["Exchange"] + " " + r["Sort"]));
+            Assert.All(list.GoodsRow, r => Assert.Equal("81 10", r["Exchange"] + " " + r["Sort"]));
         }
 
         [Fact]

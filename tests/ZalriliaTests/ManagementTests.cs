@@ -125,7 +125,7 @@ namespace ZalriliaTests
         [Fact]
         public void SortRequestOrdersTheGoodsByTheField()
         {
-            DataRow[] rows = QuoteCategoryManager.SelectGoodsRow("Exchange='81' And Sort='6'", true);
+            DataRow[] rows = QuoteCategoryManager.SelectGoodsRow("Exchange='81' And Sort='10'", true);
             Assert.True(rows.Length >= 2);
             var grid = new QuoteGrid();
             var info = new QuoteSortInfo(grid)
@@ -133,7 +133,7 @@ namespace ZalriliaTests
                 Rows = rows,
                 BaseRows = rows,
                 Column = new GridColumn { FieldName = "Last" },
-                Filter = "Exchange='81' And Sort='6'",
+                Filter = "Exchange='81' And Sort='10'",
                 Order = DevExpress.Data.ColumnSortOrder.Descending,
                 Sorting = true
             };

@@ -41,7 +41,7 @@ namespace ZalriliaTests
         [Fact]
         public void CategoryListShowsItsGoodsWithTheServersPrices()
         {
-            const string filter = "( Exchange='81' And Sort='6' )";
+            const string filter = "( Exchange='81' And Sort='10' )";
             QuoteListForm list = QuoteListManager.OpenQuoteList("港股主板", filter);
             Form host = CachedServer.ShowMdi(list);
             try
@@ -126,7 +126,7 @@ namespace ZalriliaTests
         {
             UsersTests.SelectDemo();
             var saved = new Dictionary<QuoteCategoryHead, Collection<QuoteCategoryDetail>>(QuoteCategoryManager.CurrentSource);
-            QuoteListForm list = QuoteListManager.OpenQuoteList("港股主板", "( Exchange='81' And Sort='6' )");
+            QuoteListForm list = QuoteListManager.OpenQuoteList("港股主板", "( Exchange='81' And Sort='10' )");
             Form host = CachedServer.ShowMdi(list);
             try
             {

@@ -89,7 +89,7 @@ namespace ZalriliaTests
 
                     XmlDataRow reply = Send(link, LogOnDatagram("demo", "demo"), replies, arrived);
                     Assert.Equal("Succeed", reply["State"]);
-                    Assert.Contains("81_6_1_1", reply["QuotePremission"]);
+                    Assert.Contains("81_10_1_1", reply["QuotePremission"]);
                     Assert.False(string.IsNullOrEmpty(reply["ModulePremission"]));
                     Assert.Equal("100", reply["UserGroupCode"]);
 

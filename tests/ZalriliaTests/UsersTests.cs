@@ -116,10 +116,10 @@ namespace ZalriliaTests
         public void CustomPlateFormAddsFillsRenamesAndDeletesPlates()
         {
             SelectDemo();
-            CommonControlTests.LoadGoodsTable(new[] { "81", "00005", "HSBC", "6", "3" });
+            CommonControlTests.LoadGoodsTable(new[] { "81", "00005", "HSBC", "10", "3" });
             var wizard = new DataTable();
             wizard.Columns.AddRange(Caches.InitKeysWizardColumn());
-            wizard.Rows.Add("81", "00005", "6", "00005", "HSBC", "81", "HSBC", (int)WizardType.Goods);
+            wizard.Rows.Add("81", "00005", "10", "00005", "HSBC", "81", "HSBC", (int)WizardType.Goods);
             Caches.Add(MemoryCacheType.KeysWizardData, wizard);
             QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "00005");
             UserManager.LoadUserConfig();
