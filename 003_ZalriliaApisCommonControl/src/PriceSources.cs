@@ -138,7 +138,7 @@ namespace Zalrilia.Apis.CommonControl
             if (details == null)
             {
                 details = new Collection<QuoteCategoryDetail>();
-                foreach (string field in new[] { "GoodsCode", "Name", "Last", "Change", "ChangeRate", "Bid", "Ask", "Volume", "TotalVolume", "Open", "Preclose", "High", "Low", "TotalTurnover", "Amplitude" })
+                foreach (string field in new[] { "MarketCode", "Name", "Last", "Change", "ChangeRate", "Bid", "Ask", "Volume", "TotalVolume", "Open", "Preclose", "High", "Low", "TotalTurnover", "Amplitude" })
                     details.Add(new QuoteCategoryDetail(field, field == "Name" ? 90 : 70, true));
             }
             columns.Clear();
@@ -201,6 +201,11 @@ namespace Zalrilia.Apis.CommonControl
                     break;
                 case "Amplitude": case "TurnoverRate":
                     text = PriceRateFormat(Convert.ToDecimal(typeof(QuoteGoods).GetProperty(field).GetValue(goods, null)), goods, true);
+                    break;
+                case "EntitlementRatio": case "EntitlementRation":
+                    // AH/AB 对照行的 AEntitlementRatio、HEntitlementRation 是商品的换手率；商品自己的行（窝轮）里是换股比率，不改
+                    if (field != e.DrawArgs.Column.FieldName)
+                        text = PriceRateFormat(goods.TurnoverRate, goods, true);
                     break;
                 case "Volume": case "TotalVolume": case "BidVolume": case "AskVolume": case "InsideVolume": case "OutsideVolume": case "OpenInterest":
                     color = m_DefaultColor.Sustained;
