@@ -123,9 +123,9 @@ namespace Zalrilia.Stubs.QuoteServer
             List<XmlDataRow> rows = new List<XmlDataRow>();
             foreach (XElement e in table.Elements("Row"))
             {
-                // The group is the row's Sort (WrtSort for warrants), else the Sort of its goods (financial data).
-                GoodsData g = s.Server.Market.Find((string)e.Attribute("Exchange"), (string)e.Attribute("SecCode"));
-                string key = (string)e.Attribute("Exchange") + "_" + ((string)e.Attribute("WrtSort") ?? (string)e.Attribute("Sort") ?? (g == null ? "" : g.Sort.ToString()));
+                // The group is the row's Sort, else the Sort of its goods (financial data; warrants, whose WrtSort is their kind).
+                GoodsData g = s.Server.Market.Find((string)e.Attribute("Exchange"), (string)e.Attribute("SecCode") ?? (string)e.Attribute("WrtCode"));
+                string key = (string)e.Attribute("Exchange") + "_" + ((string)e.Attribute("Sort") ?? (g == null ? "" : g.Sort.ToString()));
                 bool fresh = MDate(e) > since;
                 if (held != null && !(fresh && held.Contains(key)) && !added.Contains(key)) continue;
                 if (held == null && !fresh) continue;
@@ -168,9 +168,10 @@ namespace Zalrilia.Stubs.QuoteServer
 
         static IEnumerable<GoodsData> Codes(Session s, Datagram request, XmlDataRow r)
         {
+            // The program may quote each code ('12345','67890').
             foreach (string code in (r["WrtCodes"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
-                GoodsData g = QuoteHandlers.Allowed(s, request, r["Exchange"], code);
+                GoodsData g = QuoteHandlers.Allowed(s, request, r["Exchange"], code.Trim().Trim('\''));
                 if (g != null) yield return g;
             }
         }
