@@ -63,7 +63,8 @@ namespace Zalrilia.Stubs.QuoteServer
             Add(row, "UpdateMode", users.Setting("UpdateMode", UpdateMode.Auto.ToString()));
             foreach (string a in new[] { "MaturityDate", "QuotePremission", "ModulePremission", "NewsPremission", "UserGroupCode" })
                 Add(row, a, (string)user.Attribute(a) ?? string.Empty);
-            Add(row, "ModuleState", (string)user.Attribute("ModuleState") ?? "Enabled");
+            // Without a ModuleState the user gets Disable: MainForm disables the items of the modules it lacks (Enabled would leave them on).
+            Add(row, "ModuleState", (string)user.Attribute("ModuleState") ?? "Disable");
             Add(row, "FirstOpenExpression", (string)user.Attribute("FirstOpenExpression") ?? string.Empty);
             Add(row, "IsMultiLisence", (string)user.Attribute("IsMultiLisence") ?? "0");
             string pws = users.Setting("PassWordService", string.Empty); // empty: the stand-in's own web pages
