@@ -52,6 +52,7 @@ namespace ZalriliaTests
                         Form add = UsersTests.Top<AddVigilanceItemForm>();
                         if (add == null) return false;
                         Ui.Field<NumericUpDown>(add, "numUpLimit").Value = dayLast + 0.25m;
+                        Ui.Field<ComboBox>(add, "cmbUpBargaining").SelectedIndex = 1;   // 交易提示 买入
                         add.BeginInvoke(new Action(() => ((Button)add.AcceptButton).PerformClick()));
                         return true;
                     },
@@ -68,6 +69,7 @@ namespace ZalriliaTests
                 PredictVigilance alert = Assert.Single(QuoteScoutOption.PredictVigilanceList);
                 Assert.Equal(new[] { "81", "12345" }, new[] { alert.ExchangeCode, alert.GoodCode });
                 Assert.Equal(dayLast + 0.25m, alert.UpLimitPrice);
+                Assert.Equal(BargainingType.Buy, alert.UpLimitBargaining);
 
                 // MainForm opens the alert panel, which starts watching the goods.
                 QuoteScoutOption.AlarmEvent += onAlarm;
@@ -83,7 +85,7 @@ namespace ZalriliaTests
                 Ui.WaitFor(() => rows.Items.Count > 0, "the alert did not fire");
                 ConditionResponseType fired;
                 lock (alarms) fired = Assert.Single(alarms);
-                Assert.Equal("价位上破", fired.S_iterms_of_warning);
+                Assert.Equal("价位上破　 交易提示:买入", fired.S_iterms_of_warning);
                 Assert.Equal((dayLast + 0.5m).ToString("f2"), fired.D_price);
                 Assert.Equal(goods.Name, rows.Items[0].SubItems[1].Text);
             }
