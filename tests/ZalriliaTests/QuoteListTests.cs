@@ -114,6 +114,13 @@ namespace ZalriliaTests
                 operate.MoveFirst();
                 Application.DoEvents();
                 Assert.Equal(first, Codes(operate.DataSource));
+                // 下一个 goes down every row of the page, then from its last row back to the first.
+                var grid = Ui.Field<Zalrilia.Apis.CommonControl.Quote.QuoteList>(list, "quoteGrid1").quoteGrid1;
+                for (int i = 1; i <= first.Length; i++)
+                {
+                    operate.MoveNext();
+                    Assert.Equal(i % first.Length, grid.FocusedRowHandle);
+                }
             }
             finally
             {

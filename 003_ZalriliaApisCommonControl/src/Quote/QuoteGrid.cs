@@ -795,7 +795,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
 		public void MoveNext()
 		{
 			if (goodsRows == null || goodsRows.Length == 0) return;
-			if (FocusedRowHandle + 1 <= goodsRows.Length)
+			if (FocusedRowHandle + 1 < m_VisibleGoods.Count)
 			{
 				FocusedRowHandle += 1;
 			}
