@@ -231,6 +231,27 @@ namespace ZalriliaTests
         }
 
         [Fact]
+        public void TheNavigationPagesNewsLinkOpensTheFinanceNewsPage()
+        {
+            var navigation = (Zalrilia.Apis.Information.SystemFristPageFrom)Click("barButtonItem2");
+            ListBox links = Ui.Field<ListBox>(navigation.View, "m_Links");
+            links.SelectedIndex = links.Items.Cast<System.Collections.Generic.KeyValuePair<string, Uri>>().ToList().FindIndex(l => l.Key == "财经新闻");
+            Ui.Call(navigation.View, "FollowLink");
+            Application.DoEvents();
+            var news = Assert.IsType<Zalrilia.Apis.Information.WebSiteForm>(f.Form.ActiveMdiChild);
+            try
+            {
+                Assert.Equal("/ForClient/MoreListNews.aspx", news.Text);
+                Assert.Equal(WebSiteType.Finance, news.SiteType);
+            }
+            finally
+            {
+                Close(news);
+                Close(navigation);
+            }
+        }
+
+        [Fact]
         public void ItemsOfAModuleTheUserLacksAreDisabled()
         {
             Assert.Equal(ModuleState.Disable, PremissionHelper.ModuleState);
