@@ -99,6 +99,7 @@ namespace Zalrilia.Apis.CommBiz
             PremissionHelper.UserGroupCode = r["UserGroupCode"];
             PremissionHelper.FirstOpenExpression = r["FirstOpenExpression"];
             PremissionHelper.ModuleState = Parse(r["ModuleState"], PremissionHelper.ModuleState);
+            UpdateManager.MaxVersion = data.MaxVersion;
             ApplicationParamater.IsMultiLisence = r["IsMultiLisence"] == "1";
             Uri uri;
             if (Uri.TryCreate(r["PassWordService"], UriKind.Absolute, out uri)) ApplicationParamater.PassWordService = uri;

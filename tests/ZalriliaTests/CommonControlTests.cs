@@ -34,6 +34,33 @@ namespace ZalriliaTests
             Assert.Null(servers.Proxy);
         }
 
+        /// <summary>帮助 → 手动更新: the running version against the log-on reply's MaxVersion (the server's users.xml).</summary>
+        [Theory]
+        [InlineData("1.0.0.0", "当前已是最新版本（1.0.0.0）。")]
+        [InlineData("9.1.0.0", "发现新版本 9.1.0.0（当前版本 1.0.0.0）。")]
+        public void TheManualUpdateCheckTellsWhetherTheServerOffersANewerVersion(string maxVersion, string said)
+        {
+            var messages = new System.Collections.Generic.List<string>();
+            using (new TestServer(dir =>
+            {
+                var users = System.Xml.Linq.XDocument.Load(Path.Combine(dir, "users.xml"));
+                users.Root.SetAttributeValue("MaxVersion", maxVersion);
+                users.Save(Path.Combine(dir, "users.xml"));
+            }))
+            {
+                try
+                {
+                    Assert.Equal(LogOnState.Succeed, Zalrilia.Apis.CommBiz.LinkerManager.LogOn("demo", "demo").State);
+                    UsersTests.Drive(() => UpdateManager.Update(UpdateMode.Manual), ExportTests.Answer(messages));
+                }
+                finally
+                {
+                    Zalrilia.Apis.CommBiz.LinkerManager.CloseAllLinker();
+                }
+            }
+            Assert.Equal(said, Assert.Single(messages));
+        }
+
         [Fact]
         public void ServerListReadsACustomServerAndAUserDefinedProxy()
         {

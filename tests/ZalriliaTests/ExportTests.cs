@@ -67,7 +67,7 @@ namespace ZalriliaTests
         /// Answers the message box with OK and keeps its text, to be checked once the dialogs are down
         /// (closing Mono's message box from outside hangs, so a failing check must not leave one open).
         /// </summary>
-        private static Func<bool> Answer(List<string> messages)
+        internal static Func<bool> Answer(List<string> messages)
         {
             return Step("no message box", () =>
             {
