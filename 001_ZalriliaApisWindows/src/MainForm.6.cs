@@ -550,6 +550,19 @@ namespace Zalrilia.Apis.Windows
 		}
 
 		/// <summary>
+		/// 最小化: the window goes to the tray and the rolling strip stands in for it until ResumeMainForm.
+		/// </summary>
+		private void MainForm_Resize(object sender, EventArgs e)
+		{
+			if (WindowState != FormWindowState.Minimized) return;
+			this.Hide();
+			notifyIcon1.Visible = true;
+			RollingManager.MainUse.FormClosed -= RollingManagerMainUse_FormClosed;
+			RollingManager.MainUse.FormClosed += RollingManagerMainUse_FormClosed;
+			RollingManager.MainUse.Show();
+		}
+
+		/// <summary>
 		/// 还原
 		/// </summary>
 		private void RollingManagerMainUse_FormClosed(object sender, FormClosedEventArgs e)

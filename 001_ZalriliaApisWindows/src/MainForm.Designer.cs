@@ -513,6 +513,7 @@ namespace Zalrilia.Apis.Windows
             this.KeyUp += new System.Windows.Forms.KeyEventHandler(this.MainForm_KeyUp);
             this.Leave += new System.EventHandler(this.MainForm_Leave);
             this.LocationChanged += new System.EventHandler(this.MainForm_LocationChanged);
+            this.Resize += new System.EventHandler(this.MainForm_Resize);
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemMarqueeProgressBar1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemRadioGroup1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).EndInit();

@@ -252,6 +252,35 @@ namespace ZalriliaTests
         }
 
         [Fact]
+        public void MinimizingHidesMainFormBehindTheTrayAndTheRollingStripUntilTheStripCloses()
+        {
+            // Xvfb runs no window manager, so nothing iconifies the window: the state a window manager reports is set on
+            // Mono's record of the window, and Resize comes as it then comes.
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            object hwnd = typeof(Form).Assembly.GetType("System.Windows.Forms.Hwnd").GetMethod("ObjectFromHandle").Invoke(null, new object[] { f.Form.Handle });
+            System.Reflection.FieldInfo state = hwnd.GetType().GetField("cached_window_state", flags);
+            state.SetValue(hwnd, FormWindowState.Minimized);
+            typeof(Form).GetMethod("OnResize", flags).Invoke(f.Form, new object[] { EventArgs.Empty });
+            state.SetValue(hwnd, (FormWindowState)(-1));
+            Form strip = Zalrilia.Apis.RollingQuote.RollingManager.MainUse;
+            try
+            {
+                Assert.False(f.Form.Visible);
+                Assert.True(Ui.Field<NotifyIcon>(f.Form, "notifyIcon1").Visible);
+                Assert.True(strip.Visible);
+                strip.Close();
+                Application.DoEvents();
+                Assert.True(f.Form.Visible);
+                Assert.True(strip.IsDisposed);
+            }
+            finally
+            {
+                f.Form.Show();
+                if (!strip.IsDisposed) strip.Dispose();
+            }
+        }
+
+        [Fact]
         public void ItemsOfAModuleTheUserLacksAreDisabled()
         {
             Assert.Equal(ModuleState.Disable, PremissionHelper.ModuleState);
