@@ -381,7 +381,17 @@ namespace Zalrilia.Apis.Windows
         /// </summary>
         private void ShowExtentFirstPage()
         {
+            // The start-page layout is the <windows> part of the nominal file (OpenExtentFrom opens it).
+            SystemFirstPageExtendConfig.ReadExtendInfromForXmlFile(ApplicationParamater.NominalInfo.NominalFilePath);
             ShowFirstPage();
+        }
+
+        /// <summary>
+        /// 首页布局
+        /// </summary>
+        private void miNagvit_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            OpenExtentFrom();
         }
 
         /// <summary>
@@ -652,6 +662,9 @@ namespace Zalrilia.Apis.Windows
                     break;
                 case NominalFirstPage.QuoteList:
                     form = QuoteListManager.OpenQuoteList();
+                    break;
+                case NominalFirstPage.Custom:
+                    OpenExtentFrom();
                     break;
             }
             if (form != null)

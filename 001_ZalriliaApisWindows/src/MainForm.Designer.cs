@@ -250,7 +250,7 @@ namespace Zalrilia.Apis.Windows
             this.barCheckItem20 = Chk("barCheckItem20", "标签页", null, this.barCheckItem20_ItemClick, null, 2);
             this.barckUserCustom = Chk("barckUserCustom", "自定义布局", null, this.barckUserCustom_ItemClick, null, 2);
             this.barckUserCustom.Visibility = BarItemVisibility.Never;
-            this.miNagvit = Chk("miNagvit", "首页布局", null, null, null, 0, true);
+            this.miNagvit = Chk("miNagvit", "首页布局", null, this.miNagvit_ItemClick, null, 0, true);
             this.miCloseMdiChild = Btn("miCloseMdiChild", "关闭当前窗口", this.CloseMdiChidForm);
             this.chkTools = Chk("chkTools", "工具栏", this.chkTools_CheckedChanged, null, null, 0, true);
             this.chkStatusBar = Chk("chkStatusBar", "状态栏", this.chkStatusBar_CheckedChanged, null, null, 0, true);

@@ -281,6 +281,27 @@ namespace ZalriliaTests
         }
 
         [Fact]
+        public void TheStartPageLayoutItemOpensTheWindowsOfTheNominalLayout()
+        {
+            // The shipped Nominal.config lays out the quote list and the chart of 81 00001.
+            QuoteViewOpenMode mode = ApplicationOptions.Default.QuoteView.OpenMode;
+            Form[] before = f.Form.MdiChildren;
+            Click("miNagvit");
+            Form[] opened = f.Form.MdiChildren.Except(before).ToArray();
+            try
+            {
+                var chart = Assert.IsAssignableFrom<IQuoteViewOperate>(Assert.Single(opened));
+                Assert.Equal("81 00001", chart.MainGoods.Id);
+                Assert.Contains(f.Form.MdiChildren, c => c is IQuoteListOperate);
+            }
+            finally
+            {
+                foreach (Form child in opened) Close(child);
+                ApplicationOptions.Default.QuoteView.OpenMode = mode;
+            }
+        }
+
+        [Fact]
         public void ItemsOfAModuleTheUserLacksAreDisabled()
         {
             Assert.Equal(ModuleState.Disable, PremissionHelper.ModuleState);
