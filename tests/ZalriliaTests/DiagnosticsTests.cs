@@ -34,15 +34,17 @@ namespace ZalriliaTests
         public void CaughtExceptionIsLoggedHandedToBugReportingAndReported()
         {
             string binDir = Path.GetDirectoryName(typeof(Program).Assembly.Location);
-            // AddinConsole only shows its report form where the reporting tool sits beside the program.
-            File.Copy(typeof(Program).Assembly.Location, Path.Combine(binDir, "BugReport.exe"), true);
-            string report = Path.Combine(Path.GetTempPath(), "zalrilia-test-report.txt");
+            // AddinConsole only shows its report form where the reporting tool (the stand-in stubs/BugReport) sits beside
+            // the program; the tool keeps the report it is handed in BugReports beside itself.
+            Assert.True(File.Exists(Path.Combine(binDir, "BugReport.exe")));
+            string report = Path.Combine(binDir, "BugReports", "zalrilia-test-report.txt");
             File.Delete(report);
             string log = Path.Combine(TestPaths.NewTempDir(), "app.log");
 
             RunSelf("crash", "\"" + log + "\"");
 
             Assert.Contains("quote feed broke", File.ReadAllText(log));
+            Ui.WaitFor(() => File.Exists(report), "the reporting tool kept no report");
             string text = File.ReadAllText(report);
             Assert.Contains("Type:System.InvalidOperationException", text);
             Assert.Contains("Message:quote feed broke", text);
