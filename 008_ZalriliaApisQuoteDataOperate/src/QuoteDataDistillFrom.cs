@@ -199,6 +199,9 @@ namespace Zalrilia.Apis.QuoteDataOperate
         /// </summary>
         private void LoadInitData()
         {
+            // The catalogue reply fills the trees on the network thread while the form is still being created (no
+            // window to Invoke on yet), as InitData does on the UI thread: one at a time, each clearing first.
+            lock (tvFactors)
             switch (DistillType)
             {
                 case DataDistillType.Domestic:

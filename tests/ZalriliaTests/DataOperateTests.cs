@@ -67,12 +67,17 @@ namespace ZalriliaTests
         [InlineData(false, "沪深行情", "17", "601939", "600602", "81", "00001")]
         public void ExtractionFillsTheFactorColumnsOfTheChosenGoodsAndTheirStatistics(bool hk, string group, string exchange, string code1, string code2, string otherExchange, string otherCode)
         {
+            // Opened for the first time: no catalogue kept from an earlier open, so the form asks the server for it.
+            System.IO.File.Delete(System.IO.Path.Combine(Application.StartupPath, "Data", "DataDistllCateoy.dat"));
             QuoteDataDistillFrom form = hk ? DataOperateManager.OpenHKStockDataDistill() : DataOperateManager.OpenDomesticDataDistill();
             form.Show();
             try
             {
                 TreeView tree = Field<TreeView>(form, "tvFactors");
                 WaitFor(() => tree.Nodes.Cast<TreeNode>().Any(n => n.Text == group), "the extraction catalogue did not arrive");
+                // Each range and catalogue node shows once, however the catalogue reply and the form's own filling meet.
+                foreach (TreeView t in new[] { tree, Field<TreeView>(form, "tvRange") })
+                    Assert.Equal(t.Nodes.Cast<TreeNode>().Select(n => n.Text).Distinct(), t.Nodes.Cast<TreeNode>().Select(n => n.Text));
                 form.AppendWareCode(exchange, code1, "a");
                 form.AppendWareCode(exchange, code2, "b");
                 form.AppendWareCode(otherExchange, otherCode, "other market");
