@@ -1,17 +1,13 @@
-using System.Windows.Forms;
-
 namespace Zalrilia.Apis.QuoteDataOperate
 {
     /// <summary>
-    /// 牛熊证查询 (menu module 030002). Its callers only create it and show it as an MDI child; no file holds its
-    /// content, so the window has none.
+    /// 牛熊证查询 (menu module 030002): the derivatives query in its CBBC mode.
     /// </summary>
-    public class QueryCBBCFrom : Form
+    public class QueryCBBCFrom : QueryDerivativesStockFrom
     {
-        public QueryCBBCFrom()
+        public QueryCBBCFrom() : base(true)
         {
             Text = "牛熊证查询";
-            ShowIcon = false;
         }
     }
 }

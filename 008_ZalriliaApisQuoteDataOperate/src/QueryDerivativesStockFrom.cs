@@ -144,10 +144,20 @@ namespace Zalrilia.Apis.QuoteDataOperate
         private DevExpress.XtraEditors.MarqueeProgressBarControl marqueeProgressBarControl1;
 
         /// <summary>
+        /// 牛熊证: the form is QueryCBBCFrom and lists CBBCs (goods of Sort 18/19, warrant kind 1) instead of warrants.
+        /// </summary>
+        private readonly bool IsCBBC;
+
+        /// <summary>
         /// 初始化一个<see cref="Zalrilia.Apis.QuoteDataOperate.QueryDerivativesStockFrom"/>类的新实例
         /// </summary>
-        public QueryDerivativesStockFrom()
+        public QueryDerivativesStockFrom() : this(false)
         {
+        }
+
+        protected QueryDerivativesStockFrom(bool cbbc)
+        {
+            this.IsCBBC = cbbc;
             InitializeComponent();
 
 
@@ -168,7 +178,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
         private void LoadData()
         {
             this.InitUpDateAndEndDate();
-            this.InitComboBoxWithHashtable(this.GetStocksList(false));
+            this.InitComboBoxWithHashtable(this.GetStocksList(this.IsCBBC));
         }
 
         /// <summary>
@@ -1098,7 +1108,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
         {
             // where holds conditions on the warrant table and filter holds conditions on the goods
             // table. They run as separate selects, and IsExitWarart joins the results.
-            string where = "WarrantsSort='" + 3 + "'" + "And";
+            string where = "WarrantsSort='" + (this.IsCBBC ? 1 : 3) + "'" + "And";
             string filter = "";
 
             string p = "";
@@ -1155,7 +1165,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
                     return;
                 }
 
-                p = " ( Exchange='" + vs[0] + "' And RelateCode='" + vs[1] + "' And Sort='7' )  And";
+                p = " ( Exchange='" + vs[0] + "' And RelateCode='" + vs[1] + "' And " + (this.IsCBBC ? "( Sort='18' Or Sort='19' )" : "Sort='7'") + " )  And";
                 filter += p;
 
                 strexchange = vs[0];

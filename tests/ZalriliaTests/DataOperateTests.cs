@@ -108,6 +108,30 @@ namespace ZalriliaTests
             }
         }
 
+        /// <summary>分析 → 牛熊证查询: the derivatives query in its CBBC mode, on the underlyings of the server's CBBCs.</summary>
+        [Fact]
+        public void TheCbbcQueryChoosesTheCbbcsOfTheUnderlying()
+        {
+            // The kind CacheManager gives a CBBC's warrant row (WrtSort 3 bull, 4 bear), set here on the server's CBBCs.
+            foreach (DataRow row in Zalrilia.Apis.CommonControl.Caches.MemoryData[Zalrilia.Apis.CommonControl.MemoryCacheType.Warrant].Rows)
+                if ((string)row["GoodsCode"] != "12345") row["WarrantsSort"] = "1";
+            QueryCBBCFrom form = DataOperateManager.OpenQueryCBBC();
+            form.Show();
+            try
+            {
+                Assert.Equal("牛熊证查询", form.Text);
+                ComboBox stocks = Field<ComboBox>(form, "cboStocks");
+                Assert.Equal(new[] { "81 00001", "81 HSI" }, stocks.Items.Cast<comboboxitem>().Select(i => i.value).ToArray());
+                stocks.SelectedIndex = 1;
+                Field<Button>(form, "btnQueryStock").PerformClick();
+                Assert.Equal(new[] { "81 67890", "81 68001" }, Field<Collection<Zalrilia.Apis.Data.QuoteGoods>>(form, "reqQuotes").Select(g => g.Id).OrderBy(id => id).ToArray());
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
         [Fact]
         public void DerivativesQueryOpensWithTheUnderlyingsOfTheWarrants()
         {
