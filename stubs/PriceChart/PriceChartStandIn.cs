@@ -1,8 +1,9 @@
 // Stand-in for the COM chart renderer (FINANCEPRICELib.PriceChartClass, an outside program that
 // cannot run here). It implements the interop's PriceChart: it keeps the wares, views and price
 // data it is given, draws a plain price line with the ware's name into each view window, and
-// raises RequestHistoryPrice when a shown view has no data. QuoteChartManager uses it where
-// creating the COM class fails (always under Mono).
+// raises RequestHistoryPrice when a shown view has no data. It draws the news marks it is given and the
+// investment-log entries of the user folder at their bars, and a click on one raises its menu message.
+// QuoteChartManager uses it where creating the COM class fails (always under Mono).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -10,6 +11,7 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using System.Xml;
 
 namespace FINANCEPRICELib
 {
@@ -19,6 +21,8 @@ namespace FINANCEPRICELib
         public const int FunAddIndex = 0x501, FunRemoveIndex = 0x502, FunAreaVisible = 0x503, FunDrawState = 0x504, FunSetDate = 0x505;
         // OnMenuMessage type raised on a double click on a bar: open that day's intraday chart (param yyyyMMdd).
         public const int MenuHistoryMinute = 1;
+        // OnMenuMessage types raised by a click on a mark (param: the news or log id).
+        public const int MenuMine = 2, MenuInvestLog = 4;
         const int WM_SHOWWINDOW = 0x18;
         static readonly DateTime Base1970 = new DateTime(1970, 1, 1, 8, 0, 0);
 
@@ -38,6 +42,8 @@ namespace FINANCEPRICELib
             public Control Window;
             public readonly List<string> Indices = new List<string>();
             public readonly Dictionary<int, bool> Areas = new Dictionary<int, bool>();
+            // The marks drawn last: their place, and menu type, id and time.
+            public readonly List<KeyValuePair<Rectangle, string[]>> Marks = new List<KeyValuePair<Rectangle, string[]>>();
         }
 
         readonly Dictionary<string, WareAttribute> m_Wares = new Dictionary<string, WareAttribute>();
@@ -49,6 +55,16 @@ namespace FINANCEPRICELib
 
         public event _IPriceChartEvents_RequestHistoryPriceEventHandler RequestHistoryPrice;
         public event _IPriceChartEvents_OnMenuMessageEventHandler OnMenuMessage;
+
+        /// <summary>The user folder (as the COM renderer's SetUserFileName): its InvestLogData\InvestLog.xml is drawn.</summary>
+        public string UserFolder { get; set; }
+
+        /// <summary>The marks a view drew last: place, then menu type, id and time.</summary>
+        public IList<KeyValuePair<Rectangle, string[]>> GetViewMarks(int hWnd)
+        {
+            View v;
+            return m_Views.TryGetValue(hWnd, out v) ? v.Marks.AsReadOnly() : new List<KeyValuePair<Rectangle, string[]>>().AsReadOnly();
+        }
 
         /// <summary>The bars a view shows (empty until its history arrives).</summary>
         public IList<Bar> GetViewPrices(int hWnd)
@@ -93,6 +109,7 @@ namespace FINANCEPRICELib
                     v.Window.Paint += (s, e) => Draw(v, e.Graphics);
                     v.Window.Resize += (s, e) => v.Window.Invalidate();
                     v.Window.MouseDoubleClick += (s, e) => DoubleClick(v, e.X);
+                    v.Window.MouseClick += (s, e) => ClickMark(v, e.Location);
                 }
                 m_Views[hWnd] = v;
             }
@@ -403,7 +420,7 @@ namespace FINANCEPRICELib
         public void DeleteBuffer(ref object pvarData) { pvarData = null; }
         #endregion
 
-        #region marks and language (kept or ignored: the stand-in draws prices only)
+        #region marks and language (news marks are kept and drawn; the rest is ignored)
         public void AddMineInfo(string bstrID, int nType, string bstrTime, string bstrTitle, string bstrWareName, int lExchangeCode)
         {
             m_Mines.Add(new[] { bstrID, nType.ToString(), bstrTime, bstrTitle, bstrWareName, lExchangeCode.ToString() });
@@ -428,6 +445,41 @@ namespace FINANCEPRICELib
             OnMenuMessage(MenuHistoryMinute, 0, v.Exchange, v.Ware, bars[i].Time.ToString("yyyyMMdd"));
         }
 
+        // A mark sits on the last bar whose period it does not precede: news marks in a row at the top of the
+        // price area, the user's investment-log entries in a row below them.
+        void DrawMarks(View v, Graphics g, List<Bar> bars, Rectangle area)
+        {
+            List<string[]> marks = m_Mines.FindAll(m => m[4] == v.Ware && m[5] == v.Exchange.ToString()).ConvertAll(m => new[] { MenuMine.ToString(), m[0], m[2] });
+            string file = UserFolder == null ? null : Path.Combine(Path.Combine(UserFolder, "InvestLogData"), "InvestLog.xml");
+            if (file != null && File.Exists(file))
+            {
+                XmlDocument doc = new XmlDocument();
+                doc.Load(file);
+                foreach (XmlElement e in doc.DocumentElement.SelectNodes("InvestLog"))
+                    if (e.GetAttribute("GoodCode") == v.Ware && e.GetAttribute("ExchangeCode") == v.Exchange.ToString())
+                        marks.Add(new[] { MenuInvestLog.ToString(), e.GetAttribute("ID"), e.GetAttribute("ModifyTime") });
+            }
+            v.Marks.Clear();
+            foreach (string[] m in marks)
+            {
+                DateTime time;
+                if (!DateTime.TryParseExact(m[2], new[] { "yyyyMMddHHmmss", "yyyy-MM-dd HH:mm:ss" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out time)) continue;
+                int i = bars.FindLastIndex(b => Period(b.Time, v.Cycle) <= Period(time, v.Cycle));
+                if (i < 0) continue;
+                bool news = m[0] == MenuMine.ToString();
+                Rectangle r = new Rectangle(area.Left + area.Width * i / Math.Max(1, bars.Count - 1) - 3, area.Top + (news ? 0 : 9), 7, 7);
+                g.FillRectangle(news ? Brushes.Orange : Brushes.DeepSkyBlue, r);
+                v.Marks.Add(new KeyValuePair<Rectangle, string[]>(r, m));
+            }
+        }
+
+        void ClickMark(View v, Point p)
+        {
+            KeyValuePair<Rectangle, string[]> mark = v.Marks.Find(m => m.Key.Contains(p));
+            if (mark.Value != null && OnMenuMessage != null)
+                OnMenuMessage(int.Parse(mark.Value[0]), 0, v.Exchange, v.Ware, mark.Value[1]);
+        }
+
         static void Invalidate(View v)
         {
             if (v.Window != null && !v.Window.IsDisposed) v.Window.Invalidate();
@@ -450,6 +502,7 @@ namespace FINANCEPRICELib
             Rectangle main = new Rectangle(r.Left + 2, r.Top + 18, r.Width - 4, r.Height - 20 - subHeight);
             double[] closes = new List<Bar>(bars).ConvertAll(b => b.Close).ToArray();
             DrawLine(g, Pens.Yellow, closes, main);
+            DrawMarks(v, g, bars, main);
             if (subHeight == 0) return;
             Rectangle sub = new Rectangle(main.Left, main.Bottom + 2, main.Width, subHeight - 2);
             g.DrawLine(Pens.DimGray, sub.Left, sub.Top, sub.Right, sub.Top);

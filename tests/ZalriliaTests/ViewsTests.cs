@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -22,7 +23,8 @@ namespace ZalriliaTests
 
         public ViewsTests(CachedServer fixture)
         {
-            QuoteChartManager.Init(TestPaths.NewTempDir(), Path.Combine(TestPaths.NewTempDir(), "smart.xml"));
+            // As MainForm: the renderer gets the user's folder (its investment log is drawn on the charts).
+            QuoteChartManager.Init(Zalrilia.Apis.Users.UserManager.UserConfigDirectory, Path.Combine(TestPaths.NewTempDir(), "smart.xml"));
             renderer = Assert.IsType<PriceChartStandIn>(QuoteChartManager.Renderer);
             QuoteChartManager.ReqViewHistory += OnRequest;
         }
@@ -60,7 +62,7 @@ namespace ZalriliaTests
         }
 
         [Fact]
-        public void MultiCycleViewAsksTheHistoryOfEachCycle()
+        public void MultiCycleViewAsksTheHistoryOfEachCycleAndBrowsesAnInvestLogEntryClickedOnItsChart()
         {
             QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "00001");
             DataRow[] rows = QuoteCategoryManager.SelectGoodsExchangeRow(goods);
@@ -75,6 +77,27 @@ namespace ZalriliaTests
                 Assert.All(charts, c => Assert.Same(goods, c.Goods));
                 Assert.Equal(new[] { CycleType.FiveMinute, CycleType.HalfHour, CycleType.OneHour, CycleType.FiveDay }, charts.Select(c => c.CycleType).ToArray());
                 WaitForHistory(charts);
+                // The user's investment-log entry (written now, so on the last bar) is drawn as a mark on the 5-day chart;
+                // a click on it opens the entry in BrowseInvestLog.
+                var entry = new InvestLogs("L1", "00001", "港岛实业", "81", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), "买入计划", "逢低买入", TextAlign.Left);
+                Zalrilia.Apis.Users.UserManager.SaveInserstLogs(new System.Collections.ObjectModel.Collection<InvestLogs> { entry });
+                QuoteChart days = charts[3];
+                days.ChartRefresh();
+                Ui.WaitFor(() => renderer.GetViewMarks(days.ViewHanlde).Any(m => m.Value[1] == "L1"), "the investment-log mark was not drawn");
+                Rectangle mark = renderer.GetViewMarks(days.ViewHanlde).First(m => m.Value[1] == "L1").Key;
+                Control window = Control.FromHandle(new IntPtr(days.ViewHanlde));
+                var click = new MouseEventArgs(MouseButtons.Left, 1, mark.X + 3, mark.Y + 3, 0);
+                string shown = null;
+                UsersTests.Drive(() => typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(window, new object[] { click }),
+                    () =>
+                    {
+                        Form browse = UsersTests.Top<Zalrilia.Apis.InvestLog.BrowseInvestLog>();
+                        if (browse == null) return false;
+                        shown = browse.Controls.OfType<TextBox>().Single().Text;
+                        browse.BeginInvoke(new Action(browse.Close));
+                        return true;
+                    });
+                Assert.Equal("逢低买入", shown);
                 lock (requests)
                 {
                     Assert.All(requests, r => Assert.Equal("00001", r.WareCode));

@@ -73,6 +73,8 @@ namespace Zalrilia.Apis.CommonControl.Quote
                 attrib.SetUserFileName(userDir);
                 attrib.SetSystemFileName(smartViewConfigPath);
             }
+            else
+                ((PriceChartStandIn)Renderer).UserFolder = userDir;
             IsInited = true;
         }
 
