@@ -554,7 +554,8 @@ namespace Zalrilia.Apis.Windows
 		/// </summary>
 		private void MainForm_Resize(object sender, EventArgs e)
 		{
-			if (WindowState != FormWindowState.Minimized) return;
+			// With the tray icon shown the window is in the tray, or on its way back (ResumeMainForm).
+			if (WindowState != FormWindowState.Minimized || notifyIcon1.Visible) return;
 			this.Hide();
 			notifyIcon1.Visible = true;
 			RollingManager.MainUse.FormClosed -= RollingManagerMainUse_FormClosed;
@@ -580,6 +581,7 @@ namespace Zalrilia.Apis.Windows
 			WindowState = FormWindowState.Maximized;
 			this.Show();
 			this.Activate();
+			notifyIcon1.Visible = false;
 		}
 
 		private void notifyIcon1_MouseDoubleClick(object sender, MouseEventArgs e)

@@ -263,15 +263,17 @@ namespace ZalriliaTests
             typeof(Form).GetMethod("OnResize", flags).Invoke(f.Form, new object[] { EventArgs.Empty });
             state.SetValue(hwnd, (FormWindowState)(-1));
             Form strip = Zalrilia.Apis.RollingQuote.RollingManager.MainUse;
+            NotifyIcon tray = Ui.Field<NotifyIcon>(f.Form, "notifyIcon1");
             try
             {
                 Assert.False(f.Form.Visible);
-                Assert.True(Ui.Field<NotifyIcon>(f.Form, "notifyIcon1").Visible);
+                Assert.True(tray.Visible);
                 Assert.True(strip.Visible);
                 strip.Close();
                 Application.DoEvents();
                 Assert.True(f.Form.Visible);
                 Assert.True(strip.IsDisposed);
+                Assert.False(tray.Visible);
             }
             finally
             {
