@@ -112,9 +112,6 @@ namespace ZalriliaTests
         [Fact]
         public void TheCbbcQueryChoosesTheCbbcsOfTheUnderlying()
         {
-            // The kind CacheManager gives a CBBC's warrant row (WrtSort 3 bull, 4 bear), set here on the server's CBBCs.
-            foreach (DataRow row in Zalrilia.Apis.CommonControl.Caches.MemoryData[Zalrilia.Apis.CommonControl.MemoryCacheType.Warrant].Rows)
-                if ((string)row["GoodsCode"] != "12345") row["WarrantsSort"] = "1";
             QueryCBBCFrom form = DataOperateManager.OpenQueryCBBC();
             form.Show();
             try
