@@ -635,6 +635,9 @@ namespace Zalrilia.Apis.Windows
 		{
             // Status bar events are unregistered before the application is shut down.
             StaticBarManager.UnregistEvent();
+            // Its Application.Exit runs after the MDI children have closed: from FormClosing it disposed MainForm
+            // before Mono raised the children's Closed events, which then threw and this handler was never reached.
+            Zalrilia.Apis.QuoteScout.QuoteScontManager.ClearConditionVigilance();
 			if (Application.AllowQuit)
 			{
 				Application.Exit();

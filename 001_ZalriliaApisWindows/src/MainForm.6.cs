@@ -382,7 +382,6 @@ namespace Zalrilia.Apis.Windows
 			QuoteGoodsManager.StopQuote();
 			TcpLink.StopLinkRepair();
 			LinkerManager.CloseAllLinker();
-			QuoteScontManager.ClearConditionVigilance();
 			QuoteChartManager.Dispose();
 		}
 

@@ -280,9 +280,10 @@ namespace ZalriliaTests
     }
 
     /// <summary>
-    /// The program in a child process: its own start (uid=demo, demo lacking module 030017 with ModuleState="Hide"),
-    /// then 系统 → 退出 answered with OK (ZalriliaTests.Program.RunProgramAndClose). MainForm's closing stops every link
-    /// and chart and exits the application, so it cannot run in the test process.
+    /// The program in a child process: its own start through the login form (demo/demo, the server list pointed at the
+    /// test server; demo lacking module 030017 with ModuleState="Hide"), then 系统 → 退出 answered with OK
+    /// (ZalriliaTests.Program.RunProgramAndClose). MainForm's closing stops every link and chart and exits the
+    /// application, so it cannot run in the test process.
     /// </summary>
     public sealed class ClosedProgram
     {
@@ -293,11 +294,15 @@ namespace ZalriliaTests
         public ClosedProgram()
         {
             using (var server = new TestServer(dir => MainFormFixture.WithoutModule(dir, "030017", "Hide")))
-            using (var child = new Child(App, "ZalriliaTests.exe", "mainform uid=demo pwd=demo server=127.0.0.1:" + server.Port))
             {
-                ProgramStartTests.WaitFor(() => child.HasExited, child, "the program did not end");
-                ExitCode = child.ExitCode;
-                Output = child.Output;
+                string list = Path.Combine(App, "Config", "ServerList.config");
+                File.WriteAllText(list, File.ReadAllText(list).Replace("9010", server.Port.ToString()));
+                using (var child = new Child(App, "ZalriliaTests.exe", "mainform"))
+                {
+                    ProgramStartTests.WaitFor(() => child.HasExited, child, "the program did not end");
+                    ExitCode = child.ExitCode;
+                    Output = child.Output;
+                }
             }
         }
     }

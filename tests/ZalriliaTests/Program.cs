@@ -32,7 +32,7 @@ namespace ZalriliaTests
         }
 
         /// <summary>
-        /// Runs the program's own entry point (same command line: uid=.. pwd=.. server=..) and, once MainForm
+        /// Runs the program's own entry point, logs on in its login form as demo/demo and, once MainForm
         /// shows its first page, prints the module-tagged menu items, then exits through the menu (系统 → 退出)
         /// and answers the exit question with OK. Prints "exit N" with Main's return value.
         /// </summary>
@@ -43,7 +43,12 @@ namespace ZalriliaTests
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                    if (f.Text == "退出询问")
+                    if (f.GetType().Name == "LoginForm")
+                    {
+                        Ui.Field<ComboBox>(f, "cboUser").Text = Ui.Field<TextBox>(f, "txtPassword").Text = "demo";
+                        Ui.Field<Button>(f, "btnOK").PerformClick();
+                    }
+                    else if (f.Text == "退出询问")
                     {
                         Console.WriteLine("asked " + f.Text);
                         Button ok = f.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.OK || b.Text.Contains("OK") || b.Text.Contains("确定"));
