@@ -67,7 +67,7 @@ namespace DevExpress.XtraBars
         internal readonly List<BarItemLink> links = new List<BarItemLink>();
 
         public BarManager Manager { get; set; }
-        public string Name { get; set; }
+        public string Name { get; set; } = "";
         public int Id { get; set; }
         public object Tag { get; set; }
         public string Description { get; set; }

@@ -140,9 +140,16 @@ namespace ZalriliaTests
         [Fact]
         public void AMarketMenuEntryOpensTheQuoteListOfThatMarket()
         {
-            // The HK market menu ("021") lists the modes of the server's MarketDetail table that the user may see.
-            BarItem entry = ((BarSubItem)f.Item("miHCate")).LinksPersistInfo.Select(l => l.Item).Single(i => i.Caption == "港股主板");
+            // The HK market menu ("021") lists the modes of the server's MarketDetail table that the user may see. The user
+            // opens 行情 → 港股 and points at the entry, an item made at run time (MainForm's hover handler reads its name).
+            var quote = (ToolStripMenuItem)((ToolStrip)f.Bar("barMainMenu").OwnerControl).Items.Cast<ToolStripItem>().Single(i => i.Text == "行情(&Q)");
+            quote.ShowDropDown();
+            var hk = (ToolStripMenuItem)quote.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "港股");
+            hk.ShowDropDown();
+            ToolStripItem entry = hk.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "港股主板");
+            Ui.Call(entry, "OnMouseEnter", EventArgs.Empty);
             entry.PerformClick();
+            f.Bars.CloseMenus();
             Application.DoEvents();
             var list = Assert.IsAssignableFrom<IQuoteListOperate>(f.Form.ActiveMdiChild);
             Assert.Contains("港股主板", f.Form.ActiveMdiChild.Text);
