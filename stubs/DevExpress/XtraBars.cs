@@ -390,14 +390,17 @@ namespace DevExpress.XtraBars
             {
                 if (floatForm == null || floatForm.IsDisposed)
                 {
-                    floatForm = new Form { FormBorderStyle = FormBorderStyle.FixedToolWindow, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Text = Text, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+                    floatForm = new Form { FormBorderStyle = FormBorderStyle.FixedToolWindow, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Text = Text };
                     floatForm.FormClosing += (o, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; Visible = false; } };
                     floatForm.Owner = form;
                 }
                 floatForm.Location = floatLocation;
                 if (s.Parent != floatForm) { s.Parent?.Controls.Remove(s); floatForm.Controls.Add(s); }
-                s.Dock = System.Windows.Forms.DockStyle.Top;
-                s.AutoSize = true;
+                s.Dock = System.Windows.Forms.DockStyle.Fill;
+                s.AutoSize = false;
+                // FloatSize is the floating bar's size, grown where its items need more (DevExpress wraps them instead).
+                var size = BarDockControl.Measure(s);
+                floatForm.ClientSize = new Size(Math.Max(size.Width, FloatSize.Width), Math.Max(size.Height, FloatSize.Height));
                 s.Visible = visible;
                 if (visible && form.Visible) floatForm.Show(); else floatForm.Hide();
                 return;
@@ -452,12 +455,27 @@ namespace DevExpress.XtraBars
             foreach (var s in Rows)
             {
                 if (s.Parent != this || !(s.Tag is Bar b && b.Visible)) continue;
-                var pref = s.GetPreferredSize(Size.Empty);
+                var pref = Measure(s);
                 if (Vertical) { s.SetBounds(pos, 0, pref.Width, Height); pos += pref.Width; }
                 else { s.SetBounds(0, pos, Width, pref.Height); pos += pref.Height; }
             }
             if (Vertical) Width = pos; else Height = pos;
             fitting = false;
+        }
+
+        // The size a strip's items take. Mono's ToolStrip.GetPreferredSize follows the strip's current size instead.
+        internal static Size Measure(ToolStrip s)
+        {
+            bool vertical = s.LayoutStyle == ToolStripLayoutStyle.VerticalStackWithOverflow;
+            int along = 0, across = 0;
+            foreach (ToolStripItem i in s.Items)
+            {
+                if (!i.Available) continue;
+                var p = i.GetPreferredSize(Size.Empty);
+                along += vertical ? p.Height + i.Margin.Vertical : p.Width + i.Margin.Horizontal;
+                across = Math.Max(across, vertical ? p.Width + i.Margin.Horizontal : p.Height + i.Margin.Vertical);
+            }
+            return vertical ? new Size(across + s.Padding.Horizontal, along + s.Padding.Vertical) : new Size(along + s.Padding.Horizontal, across + s.Padding.Vertical);
         }
     }
 
@@ -560,6 +578,7 @@ namespace DevExpress.XtraBars
             foreach (var d in DockControls) d.Rows.Clear();
             foreach (var b in sorted) b.Place(form, DockControls.For(b.DockStyle == BarDockStyle.Standalone ? BarDockStyle.Top : b.DockStyle));
             foreach (var d in DockControls) d.Fit();
+            form.PerformLayout();
         }
     }
 
