@@ -351,7 +351,7 @@ namespace DevExpress.XtraBars
                 if (strip == null)
                 {
                     bool main = Manager?.MainMenu == this, status = Manager?.StatusBar == this;
-                    strip = main ? new MenuStrip() : status ? new StatusStrip { SizingGrip = OptionsBar.DrawSizeGrip } : new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
+                    strip = main ? new AltMenuStrip() : status ? new StatusStrip { SizingGrip = OptionsBar.DrawSizeGrip } : new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
                     strip.Dock = System.Windows.Forms.DockStyle.None;
                     strip.AutoSize = true;
                     strip.Text = Text;
@@ -426,6 +426,12 @@ namespace DevExpress.XtraBars
         }
 
         internal void ShowFloating(bool show) { if (floatForm != null && dockStyle == BarDockStyle.None && visible) { if (show) floatForm.Show(); else floatForm.Hide(); } }
+
+        // The main menu opens on its mnemonics only with Alt, as a Windows menu bar does (Mono's MenuStrip takes the bare letter).
+        class AltMenuStrip : MenuStrip
+        {
+            protected override bool ProcessMnemonic(char charCode) { return (ModifierKeys & Keys.Alt) != 0 && base.ProcessMnemonic(charCode); }
+        }
     }
 
     public class Bars : List<Bar>
