@@ -82,7 +82,7 @@ namespace DevExpress.XtraTab
         TabHeaderLocation headerLocation;
         DefaultBoolean showTabHeader = DefaultBoolean.Default;
         int firstHeader;
-        bool overflow;
+        bool overflow, scaling;
         Rectangle headerArea;
         readonly Dictionary<XtraTabPage, Rectangle> headers = new Dictionary<XtraTabPage, Rectangle>();
 
@@ -234,7 +234,10 @@ namespace DevExpress.XtraTab
         }
 
         protected override void OnLayout(LayoutEventArgs e) { base.OnLayout(e); if (e.AffectedControl == this) LayoutPages(); }
-        protected override void OnResize(EventArgs e) { base.OnResize(e); LayoutPages(); }
+        protected override void OnResize(EventArgs e) { base.OnResize(e); if (!scaling) LayoutPages(); }
+        // A form's auto-scale scales the selected page and what is on it after this control: resizing the page first
+        // would move its anchored controls, which the scale then moves again.
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified) { scaling = true; base.ScaleControl(factor, specified); scaling = false; }
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
