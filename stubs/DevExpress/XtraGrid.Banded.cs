@@ -227,6 +227,18 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
             }
         }
 
+        // One row a band level, as drawn: each band's caption above the first of its columns.
+        internal override void AddBandRows(List<object[]> rows)
+        {
+            foreach (BandInfo bi in bandLayout)
+            {
+                int c = layout.FindIndex(ci => ci.X == bi.X);
+                if (c < 0) continue;
+                while (rows.Count <= bi.Level) rows.Add(new object[layout.Count]);
+                rows[bi.Level][c] = bi.Band.Caption;
+            }
+        }
+
         internal override void CalcBandHit(Point p, GridHitInfo h)
         {
             var bh = h as BandedGridHitInfo;

@@ -743,6 +743,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         internal virtual void DrawBands(GraphicsCache cache) { }
+        internal virtual void AddBandRows(List<object[]> rows) { }
         #endregion
 
         #region input
@@ -855,19 +856,20 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
         #endregion
 
-        // Writes the shown columns (caption row first) and rows, in displayed order, to an .xls workbook.
+        // Writes the header as shown (the band rows, then the column captions when the column headers show) and the
+        // shown columns of the rows, in displayed order, to an .xls workbook.
         public void ExportToXls(string filePath) { ExportToXls(filePath, new DevExpress.XtraPrinting.XlsExportOptions()); }
         public void ExportToXls(string filePath, DevExpress.XtraPrinting.XlsExportOptions options)
         {
             CalcLayout();
             var rows = new List<object[]>();
-            var head = new object[layout.Count];
-            for (int c = 0; c < layout.Count; c++)
+            AddBandRows(rows);
+            if (OptionsView.ShowColumnHeaders)
             {
-                GridColumn col = layout[c].Column;
-                head[c] = col.Caption != "" ? col.Caption : (col as DevExpress.XtraGrid.Views.BandedGrid.BandedGridColumn)?.OwnerBand?.Caption ?? col.FieldName;
+                var head = new object[layout.Count];
+                for (int c = 0; c < layout.Count; c++) head[c] = layout[c].Column.OptionsColumn.ShowCaption ? layout[c].Column.Caption : "";
+                rows.Add(head);
             }
-            rows.Add(head);
             for (int r = 0; r < RowCount; r++)
             {
                 var cells = new object[layout.Count];

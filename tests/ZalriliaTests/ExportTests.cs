@@ -162,17 +162,19 @@ namespace ZalriliaTests
             }
             Assert.Equal(new[] { "导出完成！" }, messages);
 
-            // The day bars from the day before the start to the end, newest first, under the caption's header row.
+            // The day bars from the day before the start to the end, newest first, under the header rows the grid shows.
             string[] expected = data.Days.Where(d => d.Time >= start.Date.AddDays(-1) && d.Time <= end && d.Volume > 0)
                 .OrderByDescending(d => d.Time).Select(d => d.Time.ToString("yyyy-MM-dd") + " " + ((decimal)d.Close).ToString("f3")).ToArray();
             Assert.True(expected.Length > 5);
             List<string[]> rows = XlsRows(file);
-            string[] header = rows[0];
-            // 日期, then 开盘 最高 最低 收盘 成交量 成交额, each headed by its unit band: the goods' currency for prices and turnover.
+            // The title, then 日期 and 开盘 最高 最低 收盘 成交量 成交额, these under their unit bands: the goods' currency for
+            // prices and turnover.
+            Assert.StartsWith(goods.Name + "日线数据", rows[0].Single());
+            Assert.Equal(new[] { "日期", "开盘", "最高", "最低", "收盘", "成交量", "成交额" }, rows[1]);
             string unit = "(" + goods.PriceCurrency + ")";
-            Assert.Equal(new[] { "日期", unit, unit, unit, unit, "", unit }, header);
+            Assert.Equal(new[] { unit, unit, unit, unit, "", unit }, rows[2]);
             const int date = 0, close = 4;
-            Assert.Equal(expected, rows.Skip(1).Select(r => r[date] + " " + r[close]).ToArray());
+            Assert.Equal(expected, rows.Skip(3).Select(r => r[date] + " " + r[close]).ToArray());
         }
 
         [Fact]
@@ -205,11 +207,13 @@ namespace ZalriliaTests
                 host.Close();
             }
 
+            // The title band, then the column captions.
             List<string[]> rows = XlsRows(file);
-            int time = Array.IndexOf(rows[0], "时间"), price = Array.IndexOf(rows[0], "价格"), volume = Array.IndexOf(rows[0], "成交量");
-            Assert.True(time >= 0 && price >= 0 && volume >= 0, string.Join(",", rows[0]));
+            Assert.StartsWith(goods.Name + "分笔数据", rows[0].Single());
+            int time = Array.IndexOf(rows[1], "时间"), price = Array.IndexOf(rows[1], "价格"), volume = Array.IndexOf(rows[1], "成交量");
+            Assert.True(time >= 0 && price >= 0 && volume >= 0, string.Join(",", rows[1]));
             Assert.Equal(trades.Select(t => t.Time.ToString("HH:mm:ss") + " " + t.Price.ToString("0.###") + " " + t.Volume).OrderBy(s => s).ToArray(),
-                rows.Skip(1).Select(r => r[time] + " " + decimal.Parse(r[price]).ToString("0.###") + " " + r[volume]).OrderBy(s => s).ToArray());
+                rows.Skip(2).Select(r => r[time] + " " + decimal.Parse(r[price]).ToString("0.###") + " " + r[volume]).OrderBy(s => s).ToArray());
         }
     }
 }
