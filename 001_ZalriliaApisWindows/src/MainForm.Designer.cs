@@ -366,6 +366,7 @@ namespace Zalrilia.Apis.Windows
             // 状态栏 (barStatus)
             // 
             this.miUserName = Item(new BarStaticItem(), "miUserName", "");
+            this.miUserName.Alignment = BarItemLinkAlignment.Right;
             this.miOperateState = Item(new BarStaticItem(), "miOperateState", "就绪");
             this.miMarquee = Item(new BarEditItem(), "miMarquee", "");
             this.miMarquee.Edit = this.repositoryItemMarqueeProgressBar1;
@@ -373,6 +374,7 @@ namespace Zalrilia.Apis.Windows
             this.miMarquee.Visibility = BarItemVisibility.Never;
             // Hovering it offers the re-login or the timed-out quote links (barManager1_HighlightedLinkChanged).
             this.barButtonItem4 = Btn("barButtonItem4", "系统信息", this.barButtonItem4_ItemClick);
+            this.barButtonItem4.Alignment = BarItemLinkAlignment.Right;
             // 
             // menus and bars
             // 

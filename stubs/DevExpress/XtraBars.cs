@@ -14,6 +14,7 @@ namespace DevExpress.XtraBars
     // The values are cast from combo-box indexes: keep them.
     public enum BarDockStyle { None = 0, Left = 1, Top = 2, Right = 3, Bottom = 4, Standalone = 5 }
     [Flags] public enum BarCanDockStyle { None = 0, Floating = 1, Left = 2, Top = 4, Right = 8, Bottom = 16, Standalone = 32, All = 63 }
+    public enum BarItemLinkAlignment { Default, Left, Right }
 
     public class ItemClickEventArgs : EventArgs
     {
@@ -68,6 +69,8 @@ namespace DevExpress.XtraBars
 
         public BarManager Manager { get; set; }
         public string Name { get; set; } = "";
+        // Right: its links sit at the right end of a bar, the first one rightmost.
+        public BarItemLinkAlignment Alignment { get; set; }
         public int Id { get; set; }
         public object Tag { get; set; }
         public string Description { get; set; }
@@ -351,7 +354,7 @@ namespace DevExpress.XtraBars
                 if (strip == null)
                 {
                     bool main = Manager?.MainMenu == this, status = Manager?.StatusBar == this;
-                    strip = main ? new AltMenuStrip() : status ? new StatusStrip { SizingGrip = OptionsBar.DrawSizeGrip } : new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
+                    strip = main ? new AltMenuStrip() : status ? new StatusStrip { SizingGrip = OptionsBar.DrawSizeGrip, Padding = new Padding(1, 0, OptionsBar.DrawSizeGrip ? 14 : 1, 0) } : new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
                     strip.Dock = System.Windows.Forms.DockStyle.None;
                     strip.AutoSize = true;
                     strip.Text = Text;
@@ -374,6 +377,7 @@ namespace DevExpress.XtraBars
                 if (info.Item == null) continue;
                 if (info.Item.Manager == null) info.Item.Manager = Manager;
                 var link = info.Item.CreateLink(info.BeginGroup, main, status);
+                link.View.Alignment = info.Item.Alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
                 shown.Add(link);
                 if (info.BeginGroup && strip.Items.Count > 0) strip.Items.Add(new ToolStripSeparator());
                 strip.Items.Add(link.View);
@@ -385,7 +389,7 @@ namespace DevExpress.XtraBars
         {
             var s = Strip;
             bool vertical = dockStyle == BarDockStyle.Left || dockStyle == BarDockStyle.Right;
-            s.LayoutStyle = vertical ? ToolStripLayoutStyle.VerticalStackWithOverflow : strip is StatusStrip ? ToolStripLayoutStyle.Table : ToolStripLayoutStyle.HorizontalStackWithOverflow;
+            s.LayoutStyle = vertical ? ToolStripLayoutStyle.VerticalStackWithOverflow : ToolStripLayoutStyle.HorizontalStackWithOverflow;
             if (dockStyle == BarDockStyle.None && form != null)
             {
                 if (floatForm == null || floatForm.IsDisposed)
@@ -469,7 +473,10 @@ namespace DevExpress.XtraBars
             fitting = false;
         }
 
-        // The size a strip's items take. Mono's ToolStrip.GetPreferredSize follows the strip's current size instead.
+        static readonly int minHeight = new ToolStrip().Height;
+
+        // The size a strip's items take, a horizontal bar at least as tall as an empty tool strip (bars of one font have
+        // one height, whatever their text). Mono's ToolStrip.GetPreferredSize follows the strip's current size instead.
         internal static Size Measure(ToolStrip s)
         {
             bool vertical = s.LayoutStyle == ToolStripLayoutStyle.VerticalStackWithOverflow;
@@ -481,7 +488,7 @@ namespace DevExpress.XtraBars
                 along += vertical ? p.Height + i.Margin.Vertical : p.Width + i.Margin.Horizontal;
                 across = Math.Max(across, vertical ? p.Width + i.Margin.Horizontal : p.Height + i.Margin.Vertical);
             }
-            return vertical ? new Size(across + s.Padding.Horizontal, along + s.Padding.Vertical) : new Size(along + s.Padding.Horizontal, across + s.Padding.Vertical);
+            return vertical ? new Size(across + s.Padding.Horizontal, along + s.Padding.Vertical) : new Size(along + s.Padding.Horizontal, Math.Max(minHeight, across + s.Padding.Vertical));
         }
     }
 
