@@ -14,6 +14,7 @@ namespace DevExpress.XtraBars
     // The values are cast from combo-box indexes: keep them.
     public enum BarDockStyle { None = 0, Left = 1, Top = 2, Right = 3, Bottom = 4, Standalone = 5 }
     [Flags] public enum BarCanDockStyle { None = 0, Floating = 1, Left = 2, Top = 4, Right = 8, Bottom = 16, Standalone = 32, All = 63 }
+    public enum BarItemLinkAlignment { Default, Left, Right }
 
     public class ItemClickEventArgs : EventArgs
     {
@@ -67,7 +68,9 @@ namespace DevExpress.XtraBars
         internal readonly List<BarItemLink> links = new List<BarItemLink>();
 
         public BarManager Manager { get; set; }
-        public string Name { get; set; }
+        public string Name { get; set; } = "";
+        // Right: its links sit at the right end of a bar, the first one rightmost.
+        public BarItemLinkAlignment Alignment { get; set; }
         public int Id { get; set; }
         public object Tag { get; set; }
         public string Description { get; set; }
@@ -351,7 +354,7 @@ namespace DevExpress.XtraBars
                 if (strip == null)
                 {
                     bool main = Manager?.MainMenu == this, status = Manager?.StatusBar == this;
-                    strip = main ? new MenuStrip() : status ? new StatusStrip { SizingGrip = OptionsBar.DrawSizeGrip } : new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
+                    strip = main ? new AltMenuStrip() : status ? new StatusStrip { SizingGrip = OptionsBar.DrawSizeGrip, Padding = new Padding(1, 0, OptionsBar.DrawSizeGrip ? 14 : 1, 0) } : new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
                     strip.Dock = System.Windows.Forms.DockStyle.None;
                     strip.AutoSize = true;
                     strip.Text = Text;
@@ -374,6 +377,7 @@ namespace DevExpress.XtraBars
                 if (info.Item == null) continue;
                 if (info.Item.Manager == null) info.Item.Manager = Manager;
                 var link = info.Item.CreateLink(info.BeginGroup, main, status);
+                link.View.Alignment = info.Item.Alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
                 shown.Add(link);
                 if (info.BeginGroup && strip.Items.Count > 0) strip.Items.Add(new ToolStripSeparator());
                 strip.Items.Add(link.View);
@@ -385,19 +389,22 @@ namespace DevExpress.XtraBars
         {
             var s = Strip;
             bool vertical = dockStyle == BarDockStyle.Left || dockStyle == BarDockStyle.Right;
-            s.LayoutStyle = vertical ? ToolStripLayoutStyle.VerticalStackWithOverflow : strip is StatusStrip ? ToolStripLayoutStyle.Table : ToolStripLayoutStyle.HorizontalStackWithOverflow;
+            s.LayoutStyle = vertical ? ToolStripLayoutStyle.VerticalStackWithOverflow : ToolStripLayoutStyle.HorizontalStackWithOverflow;
             if (dockStyle == BarDockStyle.None && form != null)
             {
                 if (floatForm == null || floatForm.IsDisposed)
                 {
-                    floatForm = new Form { FormBorderStyle = FormBorderStyle.FixedToolWindow, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Text = Text, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+                    floatForm = new Form { FormBorderStyle = FormBorderStyle.FixedToolWindow, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual, Text = Text };
                     floatForm.FormClosing += (o, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; Visible = false; } };
                     floatForm.Owner = form;
                 }
                 floatForm.Location = floatLocation;
                 if (s.Parent != floatForm) { s.Parent?.Controls.Remove(s); floatForm.Controls.Add(s); }
-                s.Dock = System.Windows.Forms.DockStyle.Top;
-                s.AutoSize = true;
+                s.Dock = System.Windows.Forms.DockStyle.Fill;
+                s.AutoSize = false;
+                // FloatSize is the floating bar's size, grown where its items need more (DevExpress wraps them instead).
+                var size = BarDockControl.Measure(s);
+                floatForm.ClientSize = new Size(Math.Max(size.Width, FloatSize.Width), Math.Max(size.Height, FloatSize.Height));
                 s.Visible = visible;
                 if (visible && form.Visible) floatForm.Show(); else floatForm.Hide();
                 return;
@@ -423,6 +430,12 @@ namespace DevExpress.XtraBars
         }
 
         internal void ShowFloating(bool show) { if (floatForm != null && dockStyle == BarDockStyle.None && visible) { if (show) floatForm.Show(); else floatForm.Hide(); } }
+
+        // The main menu opens on its mnemonics only with Alt, as a Windows menu bar does (Mono's MenuStrip takes the bare letter).
+        class AltMenuStrip : MenuStrip
+        {
+            protected override bool ProcessMnemonic(char charCode) { return (ModifierKeys & Keys.Alt) != 0 && base.ProcessMnemonic(charCode); }
+        }
     }
 
     public class Bars : List<Bar>
@@ -452,12 +465,30 @@ namespace DevExpress.XtraBars
             foreach (var s in Rows)
             {
                 if (s.Parent != this || !(s.Tag is Bar b && b.Visible)) continue;
-                var pref = s.GetPreferredSize(Size.Empty);
+                var pref = Measure(s);
                 if (Vertical) { s.SetBounds(pos, 0, pref.Width, Height); pos += pref.Width; }
                 else { s.SetBounds(0, pos, Width, pref.Height); pos += pref.Height; }
             }
             if (Vertical) Width = pos; else Height = pos;
             fitting = false;
+        }
+
+        static readonly int minHeight = new ToolStrip().Height;
+
+        // The size a strip's items take, a horizontal bar at least as tall as an empty tool strip (bars of one font have
+        // one height, whatever their text). Mono's ToolStrip.GetPreferredSize follows the strip's current size instead.
+        internal static Size Measure(ToolStrip s)
+        {
+            bool vertical = s.LayoutStyle == ToolStripLayoutStyle.VerticalStackWithOverflow;
+            int along = 0, across = 0;
+            foreach (ToolStripItem i in s.Items)
+            {
+                if (!i.Available) continue;
+                var p = i.GetPreferredSize(Size.Empty);
+                along += vertical ? p.Height + i.Margin.Vertical : p.Width + i.Margin.Horizontal;
+                across = Math.Max(across, vertical ? p.Width + i.Margin.Horizontal : p.Height + i.Margin.Vertical);
+            }
+            return vertical ? new Size(across + s.Padding.Horizontal, along + s.Padding.Vertical) : new Size(along + s.Padding.Horizontal, Math.Max(minHeight, across + s.Padding.Vertical));
         }
     }
 
@@ -560,6 +591,7 @@ namespace DevExpress.XtraBars
             foreach (var d in DockControls) d.Rows.Clear();
             foreach (var b in sorted) b.Place(form, DockControls.For(b.DockStyle == BarDockStyle.Standalone ? BarDockStyle.Top : b.DockStyle));
             foreach (var d in DockControls) d.Fit();
+            form.PerformLayout();
         }
     }
 

@@ -140,9 +140,16 @@ namespace ZalriliaTests
         [Fact]
         public void AMarketMenuEntryOpensTheQuoteListOfThatMarket()
         {
-            // The HK market menu ("021") lists the modes of the server's MarketDetail table that the user may see.
-            BarItem entry = ((BarSubItem)f.Item("miHCate")).LinksPersistInfo.Select(l => l.Item).Single(i => i.Caption == "港股主板");
+            // The HK market menu ("021") lists the modes of the server's MarketDetail table that the user may see. The user
+            // opens 行情 → 港股 and points at the entry, an item made at run time (MainForm's hover handler reads its name).
+            var quote = (ToolStripMenuItem)((ToolStrip)f.Bar("barMainMenu").OwnerControl).Items.Cast<ToolStripItem>().Single(i => i.Text == "行情(&Q)");
+            quote.ShowDropDown();
+            var hk = (ToolStripMenuItem)quote.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "港股");
+            hk.ShowDropDown();
+            ToolStripItem entry = hk.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "港股主板");
+            Ui.Call(entry, "OnMouseEnter", EventArgs.Empty);
             entry.PerformClick();
+            f.Bars.CloseMenus();
             Application.DoEvents();
             var list = Assert.IsAssignableFrom<IQuoteListOperate>(f.Form.ActiveMdiChild);
             Assert.Contains("港股主板", f.Form.ActiveMdiChild.Text);
@@ -353,9 +360,10 @@ namespace ZalriliaTests
     }
 
     /// <summary>
-    /// The program in a child process: its own start (uid=demo, demo lacking module 030017 with ModuleState="Hide"),
-    /// then 系统 → 退出 answered with OK (ZalriliaTests.Program.RunProgramAndClose). MainForm's closing stops every link
-    /// and chart and exits the application, so it cannot run in the test process.
+    /// The program in a child process: its own start through the login form (demo/demo, the server list pointed at the
+    /// test server; demo lacking module 030017 with ModuleState="Hide"), then 系统 → 退出 answered with OK
+    /// (ZalriliaTests.Program.RunProgramAndClose). MainForm's closing stops every link and chart and exits the
+    /// application, so it cannot run in the test process.
     /// </summary>
     public sealed class ClosedProgram
     {
@@ -366,11 +374,15 @@ namespace ZalriliaTests
         public ClosedProgram()
         {
             using (var server = new TestServer(dir => MainFormFixture.WithoutModule(dir, "030017", "Hide")))
-            using (var child = new Child(App, "ZalriliaTests.exe", "mainform uid=demo pwd=demo server=127.0.0.1:" + server.Port))
             {
-                ProgramStartTests.WaitFor(() => child.HasExited, child, "the program did not end");
-                ExitCode = child.ExitCode;
-                Output = child.Output;
+                string list = Path.Combine(App, "Config", "ServerList.config");
+                File.WriteAllText(list, File.ReadAllText(list).Replace("9010", server.Port.ToString()));
+                using (var child = new Child(App, "ZalriliaTests.exe", "mainform"))
+                {
+                    ProgramStartTests.WaitFor(() => child.HasExited, child, "the program did not end");
+                    ExitCode = child.ExitCode;
+                    Output = child.Output;
+                }
             }
         }
     }
