@@ -157,8 +157,8 @@ namespace Zalrilia.Apis.Data
             = new Dictionary<GoodsBase, List<GoodsChangeDetail>>();
 
         /// <summary>
-        /// Holds the newest history entry for the IsLastChange predicate; it is set inside the lock
-        /// in MergeDetail before the search runs.
+        /// Holds the history's last entry (its oldest: the lists run newest first) for the IsLastChange
+        /// predicate; it is set inside the lock in MergeDetail before the search runs.
         /// </summary>
         static GoodsChangeDetail lastChangeHis;
 
@@ -211,9 +211,10 @@ namespace Zalrilia.Apis.Data
             if (changeDetail == null)
                 throw new ArgumentNullException("changeDetail");
 
+            // The list runs newest first, as MergeDetail takes the history: a new trade goes in front.
             if (goodsChangeDictionary.ContainsKey(goods))
                 lock (syncObj)
-                    goodsChangeDictionary[goods].Add(changeDetail);
+                    goodsChangeDictionary[goods].Insert(0, changeDetail);
         }
 
         /// <summary>

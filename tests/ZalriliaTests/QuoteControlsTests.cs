@@ -132,14 +132,17 @@ namespace ZalriliaTests
             DateTime t0 = DateTime.Today.AddHours(10);
             var list = new List<GoodsChangeDetail> { new GoodsChangeDetail(t0.AddSeconds(30), 22m, 300), new GoodsChangeDetail(t0, 21m, 100), new GoodsChangeDetail(t0.AddSeconds(10), 21.5m, 200) };
             tab.SetGoodsChange(new GoodsChangeDetailEventArgs(goods, list));
-            Assert.Equal(new[] { t0, t0.AddSeconds(10), t0.AddSeconds(30) }, changes.DataSource.ConvertAll(d => d.Time));
+            // The rows run in time order; the list itself (it may be shared with other windows) is left as it is.
+            Func<List<GoodsChangeDetail>> shown = () => (List<GoodsChangeDetail>)Ui.Call(changes, "Rows");
+            Assert.Equal(new[] { t0, t0.AddSeconds(10), t0.AddSeconds(30) }, shown().ConvertAll(d => d.Time));
+            Assert.Equal(new[] { t0.AddSeconds(30), t0, t0.AddSeconds(10) }, list.ConvertAll(d => d.Time));
 
             var detail = new GoodsChangeDetail(t0.AddSeconds(20), 21.8m, 50);
             var tik = new TikQuote { Goods = goods, Time = detail.Time };
             tab.UpdateTik(new UpdateTikQuoteEventArgs(goods, tik, detail));
             tab.UpdateTik(new UpdateTikQuoteEventArgs(goods, tik, detail));
             Assert.Equal(4, changes.DataSource.Count);
-            Assert.Same(detail, changes.DataSource[2]);
+            Assert.Same(detail, shown()[2]);
         }
     }
 }

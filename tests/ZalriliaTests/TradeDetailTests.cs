@@ -6,7 +6,9 @@ using System.Windows.Forms;
 using Xunit;
 using Zalrilia.Apis.CommBiz;
 using Zalrilia.Apis.CommonControl;
+using Zalrilia.Apis.CommonControl.Quote;
 using Zalrilia.Apis.Data;
+using Zalrilia.Apis.Management;
 using Zalrilia.Apis.TradeDetail;
 using Zalrilia.Stubs.QuoteServer;
 
@@ -71,6 +73,47 @@ namespace ZalriliaTests
             }
             finally
             {
+                host.Close();
+            }
+        }
+
+        [Fact]
+        public void TheTwoDetailViewsOfAGoodsKeepItsTradeListWhole()
+        {
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "00001");
+            GoodsData data = Data(goods);
+            // The list as it is kept: each trade once, newest first.
+            Func<IEnumerable<GoodsChangeDetail>, string[]> asKept = list => list.Select(d => d.Time.ToString("HH:mm:ss") + " " + d.Price.ToString("0.000") + " " + d.Volume).ToArray();
+            Form trades = TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.GoodsChange);
+            Form host = CachedServer.ShowMdi(trades);
+            int replies = 0;
+            EventHandler<GoodsChangeDetailEventArgs> counted = (s, e) => { if (e.Goods.Equals(goods)) replies++; };
+            QuoteGoodsManager.GoodsChangeResponse += counted;
+            try
+            {
+                List<GoodsChangeDetail> list = WaitForTrades(trades, data.Ticks.Count);
+                Tick last = data.Ticks.Last();
+                data.Ticks.Add(new Tick { Time = last.Time.AddSeconds(5), Price = last.Price, Volume = 2000, Dir = 'B' });
+                LinkerManager.RequestNotifyQuote(new Collection<QuoteGoods> { goods });
+                WaitForTrades(trades, data.Ticks.Count);
+
+                // 一档行情 of the same goods asks for the latest trades, which merge into the same list.
+                replies = 0;
+                Form quote = TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.Quote);
+                quote.MdiParent = host;
+                quote.Show();
+                PriceChangeView tabTrades = Ui.Field<PriceChangeView>(Ui.Field<PriceDetailTabControl>(quote, "m_Tabs"), "priceChangeList1");
+                Ui.WaitFor(() => replies == 1 && tabTrades.DataSource == list, "the latest trades did not arrive");
+                Assert.Same(list, GoodsChangeManager.GetDetail(goods));
+                Assert.Equal(Enumerable.Reverse(Trades(data.Ticks)), asKept(list));
+
+                // 一档行情 switched to another goods lets go of the list without emptying it.
+                Assert.Same(quote, TradeDetailManager.OpenTradeDetail(QuoteCategoryManager.FindGoods("17", "600602"), TradeDetailType.Quote));
+                Assert.Equal(Enumerable.Reverse(Trades(data.Ticks)), asKept(list));
+            }
+            finally
+            {
+                QuoteGoodsManager.GoodsChangeResponse -= counted;
                 host.Close();
             }
         }

@@ -34,7 +34,10 @@ namespace Zalrilia.Apis.CommonControl.Quote
             }
         }
 
-        /// <summary>The tick list shown (held by reference, kept in time order).</summary>
+        /// <summary>
+        /// The tick list shown, held by reference and never reordered: it may be GoodsChangeManager's list of
+        /// the goods (newest first), which other views share and MergeDetail keeps.
+        /// </summary>
         [DefaultValue(null), Browsable(false)]
         public List<GoodsChangeDetail> DataSource
         {
@@ -42,13 +45,6 @@ namespace Zalrilia.Apis.CommonControl.Quote
             set
             {
                 m_DataSource = value;
-                if (m_DataSource != null)
-                {
-                    lock (m_DataSource)
-                    {
-                        SortByTime(m_DataSource);
-                    }
-                }
                 MoveLastPage();
             }
         }
@@ -93,8 +89,8 @@ namespace Zalrilia.Apis.CommonControl.Quote
         }
 
         /// <summary>
-        /// Adds the tick's trade at its time position unless the list already holds it (the list may
-        /// be GoodsChangeManager's, which has it already), and follows it if the last page was shown.
+        /// Adds the tick's trade as the newest unless the list already holds it (the list may be
+        /// GoodsChangeManager's, which has it already), and follows it if the last page was shown.
         /// </summary>
         public void UpdateTik(UpdateTikQuoteEventArgs tik)
         {
@@ -111,12 +107,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
             {
                 if (!m_DataSource.Contains(tik.ChangeDetail))
                 {
-                    int i = m_DataSource.Count;
-                    while (i > 0 && m_DataSource[i - 1].Time > tik.ChangeDetail.Time)
-                    {
-                        i--;
-                    }
-                    m_DataSource.Insert(i, tik.ChangeDetail);
+                    m_DataSource.Insert(0, tik.ChangeDetail);
                 }
             }
             if (atEnd)
@@ -126,7 +117,19 @@ namespace Zalrilia.Apis.CommonControl.Quote
             RefreshView();
         }
 
-        /// <summary>A new snapshot changes the previous close the prices are coloured against.</summary>
+        /// <summary>The rows shown, oldest at the top: a copy of the list (newest first) read backwards, sorted where it is not.</summary>
+        private List<GoodsChangeDetail> Rows()
+        {
+            List<GoodsChangeDetail> rows;
+            lock (m_DataSource)
+            {
+                rows = new List<GoodsChangeDetail>(m_DataSource);
+            }
+            rows.Reverse();
+            SortByTime(rows);
+            return rows;
+        }
+
         private static void SortByTime(List<GoodsChangeDetail> list)
         {
             for (int i = 1; i < list.Count; i++)
@@ -172,15 +175,11 @@ namespace Zalrilia.Apis.CommonControl.Quote
             {
                 return;
             }
-            GoodsChangeDetail[] rows;
-            lock (m_DataSource)
-            {
-                rows = m_DataSource.ToArray();
-            }
+            List<GoodsChangeDetail> rows = Rows();
             int rh = RowHeight, cw = m_AllowFlow ? ColumnWidth : ClientSize.Width;
             int perCol = Math.Max(1, ClientSize.Height / rh);
             int cols = m_AllowFlow ? Math.Max(1, ClientSize.Width / cw) : 1;
-            for (int n = 0; n < perCol * cols && m_TopIndex + n < rows.Length; n++)
+            for (int n = 0; n < perCol * cols && m_TopIndex + n < rows.Count; n++)
             {
                 GoodsChangeDetail d = rows[m_TopIndex + n];
                 int x = (n / perCol) * cw, y = (n % perCol) * rh;

@@ -238,9 +238,9 @@ namespace Zalrilia.Apis.CommonControl.Quote
         /// </summary>
         public void QuoteClear()
         {
+            // The trade list may be GoodsChangeManager's, shown in other windows too: let go of it, do not empty it.
             if (priceChangeList1.DataSource != null)
             {
-                priceChangeList1.DataSource.Clear();
                 priceChangeList1.DataSource = null;
             }
             if (priceVolumeView1.DataSource != null)
