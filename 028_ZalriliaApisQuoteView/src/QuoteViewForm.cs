@@ -170,13 +170,11 @@ namespace Zalrilia.Apis.QuoteView
         /// <summary>0 straight line, 1 golden section, 2 percentage, 3 right angle: drawing is switched on and the draw tool asked for.</summary>
         public void DrawLine(int lintype)
         {
-            LineType = lintype;
+            m_Chart.LineType = lintype;
             m_Chart.AllowDrawLine = true;
             SetChartDisplayState(true);
             Raise(OpenDrawTool, EventArgs.Empty);
         }
-
-        public int LineType { get; private set; }
 
         public void ViewRehabilitation(Rehanotation re)
         {

@@ -1,8 +1,9 @@
 // Stand-in for the COM chart renderer (FINANCEPRICELib.PriceChartClass, an outside program that
 // cannot run here). It implements the interop's PriceChart: it keeps the wares, views and price
-// data it is given, draws a plain price line with the ware's name into each view window, and
-// raises RequestHistoryPrice when a shown view has no data. It draws the news marks it is given and the
-// investment-log entries of the user folder at their bars, and a click on one raises its menu message.
+// data it is given, draws a plain price line (bars for K-line cycles) under a caption with the ware's name,
+// cycle, 复权 mode and drawing line into each view window, and raises RequestHistoryPrice when a shown view
+// has no data. It draws the news marks it is given and the investment-log entries of the user folder at
+// their bars, and a click on one raises its menu message.
 // QuoteChartManager uses it where creating the COM class fails (always under Mono).
 using System;
 using System.Collections.Generic;
@@ -18,7 +19,11 @@ namespace FINANCEPRICELib
     public class PriceChartStandIn : PriceChart
     {
         // Frame messages that the program's QuoteChart posts (its FUN_* codes) and WM_SHOWWINDOW.
-        public const int FunAddIndex = 0x501, FunRemoveIndex = 0x502, FunAreaVisible = 0x503, FunDrawState = 0x504, FunSetDate = 0x505;
+        public const int FunAddIndex = 0x501, FunRemoveIndex = 0x502, FunAreaVisible = 0x503, FunDrawState = 0x504, FunSetDate = 0x505,
+            FunRehabilitation = 0x507, FunLineType = 0x508;
+        // The names of the 复权 modes (in the program's Rehanotation order) and of the drawing lines.
+        static readonly string[] RehabilitationNames = { "不复权", "向前复权", "向后复权", "动态复权", "双复权" };
+        static readonly string[] LineNames = { "直线", "黄金分割线", "百分比线", "直角线" };
         // OnMenuMessage type raised on a double click on a bar: open that day's intraday chart (param yyyyMMdd).
         public const int MenuHistoryMinute = 1;
         // OnMenuMessage types raised by a click on a mark (param: the news or log id).
@@ -35,7 +40,7 @@ namespace FINANCEPRICELib
 
         class View
         {
-            public int HWnd, Exchange, Cycle;
+            public int HWnd, Exchange, Cycle, Rehabilitation, LineType;
             public string Ware;
             public bool Shown, DrawState;
             public DateTime? Date;
@@ -82,6 +87,24 @@ namespace FINANCEPRICELib
             View v;
             return m_Views.TryGetValue(hWnd, out v) ? v.Indices.AsReadOnly() : new List<string>().AsReadOnly();
         }
+
+        /// <summary>The caption line a view shows: the ware's name, the cycle, the 复权 mode and, while drawing, the line.</summary>
+        public string GetViewCaption(int hWnd)
+        {
+            View v;
+            return m_Views.TryGetValue(hWnd, out v) ? Caption(v) : string.Empty;
+        }
+
+        string Caption(View v)
+        {
+            WareAttribute w;
+            string name = m_Wares.TryGetValue(WareKey(v.Exchange, v.Ware), out w) && !string.IsNullOrEmpty(w.WareName) ? w.WareName : v.Ware;
+            string cycle = v.Cycle <= 0 ? "分时" : v.Cycle < 1440 ? v.Cycle + "分" : v.Cycle < 10080 ? "日线" : v.Cycle < 43200 ? "周线" : "月线";
+            string text = name + "  " + cycle + "  " + NameOf(RehabilitationNames, v.Rehabilitation);
+            return v.DrawState ? text + "  " + NameOf(LineNames, v.LineType) : text;
+        }
+
+        static string NameOf(string[] names, int i) { return i >= 0 && i < names.Length ? names[i] : i.ToString(); }
 
         static string WareKey(int exchange, string ware) { return exchange + ":" + ware; }
 
@@ -185,6 +208,8 @@ namespace FINANCEPRICELib
             }
             else if (dwMessage == FunAreaVisible) v.Areas[wParam] = lParam != 0;
             else if (dwMessage == FunDrawState) v.DrawState = wParam != 0;
+            else if (dwMessage == FunRehabilitation) v.Rehabilitation = wParam;
+            else if (dwMessage == FunLineType) v.LineType = wParam;
             Invalidate(v);
         }
 
@@ -353,9 +378,9 @@ namespace FINANCEPRICELib
             DateTime time;
             if (dbNew <= 0 || !DateTime.TryParse(bstrTime, CultureInfo.InvariantCulture, DateTimeStyles.None, out time)) return;
             string prefix = WareKey(lExchangeCode, strWare) + ":";
+            // The first tick of a ware only tells the day's volume so far (its trades are in the history).
             double prevVolume;
-            m_DayVolume.TryGetValue(prefix, out prevVolume);
-            double added = dbVolume >= prevVolume ? dbVolume - prevVolume : dbVolume;
+            double added = !m_DayVolume.TryGetValue(prefix, out prevVolume) ? 0 : dbVolume >= prevVolume ? dbVolume - prevVolume : dbVolume;
             m_DayVolume[prefix] = dbVolume;
             foreach (KeyValuePair<string, List<Bar>> s in m_Prices)
             {
@@ -392,9 +417,12 @@ namespace FINANCEPRICELib
 
         public void UpdateCustomIndexTick(string strIndexName, double dbData, string bstrTime) { }
 
-        // Hands back a series in the same record layout it was received in, two decimals.
+        // Hands back a series in the same record layout it was received in, with the ware's decimals.
         public void ExportHistoryPrice(int hWnd, int lExchangeCode, string bstrWareCode, string bstrStart, string bstrEnd, int lCycle, out object pvarData, out int plLength)
         {
+            WareAttribute ware;
+            int decimals = m_Wares.TryGetValue(WareKey(lExchangeCode, bstrWareCode ?? ""), out ware) ? ware.DecimalPoint : 2;
+            double scale = Math.Pow(10, decimals);
             MemoryStream ms = new MemoryStream();
             BinaryWriter w = new BinaryWriter(ms);
             byte[] code = new byte[7];
@@ -402,14 +430,14 @@ namespace FINANCEPRICELib
             w.Write((byte)(lCycle <= 0 ? 't' : 'i'));
             w.Write((byte)lExchangeCode);
             w.Write(code);
-            w.Write((byte)2);
+            w.Write((byte)decimals);
             View v;
             List<Bar> bars;
             if (m_Views.TryGetValue(hWnd, out v) && m_Prices.TryGetValue(SeriesKey(v), out bars))
                 foreach (Bar b in bars)
                 {
                     w.Write((int)(b.Time - Base1970).TotalSeconds);
-                    foreach (double p in new[] { b.Open, b.High, b.Low, b.Close }) w.Write((int)Math.Round(p * 100));
+                    foreach (double p in new[] { b.Open, b.High, b.Low, b.Close }) w.Write((int)Math.Round(p * scale));
                     w.Write(b.Volume);
                     w.Write(b.Cash);
                 }
@@ -485,23 +513,21 @@ namespace FINANCEPRICELib
             if (v.Window != null && !v.Window.IsDisposed) v.Window.Invalidate();
         }
 
-        // Black background, the ware's name and cycle, a close-price line and, when the view has
+        // Black background, the caption, a close-price line (intraday) or bars (K-line cycles) and, when the view has
         // sub-indices, a lower pane with volume bars (VOL) or the MACD difference line.
         void Draw(View v, Graphics g)
         {
             Rectangle r = v.Window.ClientRectangle;
             g.Clear(Color.Black);
-            WareAttribute w;
-            string name = m_Wares.TryGetValue(WareKey(v.Exchange, v.Ware), out w) && !string.IsNullOrEmpty(w.WareName) ? w.WareName : v.Ware;
-            string cycle = v.Cycle <= 0 ? "分时" : v.Cycle < 1440 ? v.Cycle + "分" : v.Cycle < 10080 ? "日线" : v.Cycle < 43200 ? "周线" : "月线";
             using (Font f = new Font(FontFamily.GenericSansSerif, 9f))
-                g.DrawString(name + "  " + cycle, f, Brushes.WhiteSmoke, 2, 2);
+                g.DrawString(Caption(v), f, Brushes.WhiteSmoke, 2, 2);
             List<Bar> bars;
             if (!m_Prices.TryGetValue(SeriesKey(v), out bars) || bars.Count == 0 || r.Width < 10 || r.Height < 30) return;
             int subHeight = v.Indices.Count > 0 ? r.Height / 4 : 0;
             Rectangle main = new Rectangle(r.Left + 2, r.Top + 18, r.Width - 4, r.Height - 20 - subHeight);
             double[] closes = new List<Bar>(bars).ConvertAll(b => b.Close).ToArray();
-            DrawLine(g, Pens.Yellow, closes, main);
+            if (v.Cycle > 0) DrawBars(g, bars, main);
+            else DrawLine(g, Pens.Yellow, closes, main);
             DrawMarks(v, g, bars, main);
             if (subHeight == 0) return;
             Rectangle sub = new Rectangle(main.Left, main.Bottom + 2, main.Width, subHeight - 2);
@@ -528,6 +554,24 @@ namespace FINANCEPRICELib
                     dif[i] = e12 - e26;
                 }
                 DrawLine(g, Pens.White, dif, sub);
+            }
+        }
+
+        // A bar per period: its high-low line and its open-close body, red up and green down.
+        static void DrawBars(Graphics g, List<Bar> bars, Rectangle area)
+        {
+            double min = double.MaxValue, max = double.MinValue;
+            foreach (Bar b in bars) { min = Math.Min(min, b.Low); max = Math.Max(max, b.High); }
+            if (max <= min) { max = min + 1; min -= 1; }
+            Func<double, float> y = p => area.Bottom - (float)((p - min) / (max - min) * area.Height);
+            float step = (float)area.Width / bars.Count;
+            for (int i = 0; i < bars.Count; i++)
+            {
+                Bar b = bars[i];
+                Brush brush = b.Close >= b.Open ? Brushes.Red : Brushes.Lime;
+                float x = area.Left + i * step, top = y(Math.Max(b.Open, b.Close)), bottom = y(Math.Min(b.Open, b.Close));
+                g.FillRectangle(brush, x + step / 2, y(b.High), 1f, Math.Max(1f, y(b.Low) - y(b.High)));
+                g.FillRectangle(brush, x, top, Math.Max(1f, step - 1), Math.Max(1f, bottom - top));
             }
         }
 

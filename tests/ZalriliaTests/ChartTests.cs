@@ -66,11 +66,22 @@ namespace ZalriliaTests
                 Assert.Equal(10.4, bars[4].Close, 6);
 
                 goods.Open = 10.3m; goods.High = 10.7m; goods.Low = 10.2m; goods.Preclose = 10.3m; goods.Last = 10.55m; goods.Volume = 5000;
+                goods.Turnover = 52750m; goods.TotalVolume = 880000; goods.TotalTurnover = 9250000m;
                 QuoteChartManager.UpdateTick(new UpdateTikQuoteEventArgs(goods, new TikQuote { Goods = goods, Time = DateTime.Today.AddHours(14) }, null));
                 bars = renderer.GetViewPrices(chart.ViewHanlde);
                 Assert.Equal(5, bars.Count);
                 Assert.Equal(10.55, bars[4].Close, 6);
                 Assert.Equal(10.7, bars[4].High, 6);
+                // The day bar holds the day's volume and amount, not the last trade's.
+                Assert.Equal(880000.0, bars[4].Volume, 6);
+                Assert.Equal(9250000.0, bars[4].Cash, 6);
+
+                // 复权 and the drawing tool's line reach the renderer, which shows them.
+                chart.CurrRehanotation = Rehanotation.ReBefore;
+                chart.LineType = 1;
+                chart.DrawState = true;
+                chart.UpdateDrawState();
+                Assert.Equal("浦发银行  日线  向前复权  黄金分割线", renderer.GetViewCaption(chart.ViewHanlde));
 
                 chart.ChangeChartAnalyseCycle(CycleType.Min5);
                 Assert.Equal(2, requests.Count);

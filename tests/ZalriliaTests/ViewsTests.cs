@@ -20,9 +20,11 @@ namespace ZalriliaTests
     {
         private readonly List<ReqViewHisArgs> requests = new List<ReqViewHisArgs>();
         private readonly PriceChartStandIn renderer;
+        private readonly CachedServer fixture;
 
         public ViewsTests(CachedServer fixture)
         {
+            this.fixture = fixture;
             // As MainForm: the renderer gets the user's folder (its investment log is drawn on the charts).
             QuoteChartManager.Init(Zalrilia.Apis.Users.UserManager.UserConfigDirectory, Path.Combine(TestPaths.NewTempDir(), "smart.xml"));
             renderer = Assert.IsType<PriceChartStandIn>(QuoteChartManager.Renderer);
@@ -180,6 +182,32 @@ namespace ZalriliaTests
                 Assert.Same(next, operate.MainGoods);
                 Assert.Same(next, form.Chart.Goods);
                 WaitForHistory(new[] { form.Chart });
+            }
+            finally
+            {
+                host.Close();
+            }
+        }
+
+        [Fact]
+        public void MinuteChartAsksForMinuteBarsAndShowsThem()
+        {
+            // As 行情 → 打开分钟 opens it.
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("17", "600602");
+            var form = (QuoteViewForm)QuoteViewManager.Open(goods, CycleType.Minute, null, -1);
+            Form host = CachedServer.ShowMdi(form);
+            try
+            {
+                WaitForHistory(new[] { form.Chart });
+                ReqViewHisArgs request;
+                lock (requests) request = Assert.Single(requests, r => r.WareCode == goods.GoodsCode);
+                Assert.Equal(((char)QuoteHistoryRequestType.时间戳).ToString(), request.ReqType);
+                // Minute bars over days, where 分时 asks for its one day.
+                Assert.True(DateTime.Parse(request.EndTime) - DateTime.Parse(request.StartTime) > TimeSpan.FromDays(1), request.StartTime);
+                var minutes = Zalrilia.Stubs.QuoteServer.MarketData.Aggregate(fixture.Server.Server.Market.Goods[goods.Id].Ticks, 1);
+                Assert.Equal(minutes.Select(b => b.Time.ToString("HH:mm") + " " + b.Close.ToString("0.00")),
+                    renderer.GetViewPrices(form.Chart.ViewHanlde).Select(b => b.Time.ToString("HH:mm") + " " + b.Close.ToString("0.00")));
+                Assert.StartsWith(goods.Name + "  1分", renderer.GetViewCaption(form.Chart.ViewHanlde));
             }
             finally
             {

@@ -18,7 +18,8 @@ namespace Zalrilia.Apis.CommonControl.Quote
         /// <summary>ChangeIndex function: switch to the cycle (or main index) named by the index text.</summary>
         public const int FUN_CHANGE_STYLE_CYCLE = 0x500;
         // Frame messages posted to the renderer (the stand-in knows the same codes).
-        const int FUN_ADD_INDEX = 0x501, FUN_REMOVE_INDEX = 0x502, FUN_AREA_VISIBLE = 0x503, FUN_DRAW_STATE = 0x504, FUN_SET_DATE = 0x505;
+        const int FUN_ADD_INDEX = 0x501, FUN_REMOVE_INDEX = 0x502, FUN_AREA_VISIBLE = 0x503, FUN_DRAW_STATE = 0x504, FUN_SET_DATE = 0x505,
+            FUN_REHABILITATION = 0x507, FUN_LINE_TYPE = 0x508;
         const int WM_SHOWWINDOW = 0x18;
 
         // The cycles of the cycle tool, in F8 order.
@@ -30,6 +31,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
         private QuoteGoods m_Goods;
         private CycleType m_CycleType = CycleType.Day;
         private int m_ViewHandle;
+        private Rehanotation m_Rehanotation;
         private bool m_IsHidCycTool;
         private readonly List<string> m_Indices = new List<string>();
         private readonly Dictionary<ChartArea, bool> m_Areas = new Dictionary<ChartArea, bool>();
@@ -102,7 +104,19 @@ namespace Zalrilia.Apis.CommonControl.Quote
         public DateTime? KLineMinuteDate { get; set; }
         public bool IsSetPreClose { get; set; }
         public bool IsVialMenu { get; set; }
-        public Rehanotation CurrRehanotation { get; set; }
+        /// <summary>复权: the renderer is told each change.</summary>
+        public Rehanotation CurrRehanotation
+        {
+            get { return m_Rehanotation; }
+            set
+            {
+                m_Rehanotation = value;
+                if (m_ViewHandle != 0)
+                    QuoteChartManager.Renderer.PostFrameMessage(m_ViewHandle, FUN_REHABILITATION, (int)value, 0);
+            }
+        }
+        /// <summary>The drawing tool's line, sent with the draw state: 0 straight, 1 golden section, 2 percentage, 3 right angle.</summary>
+        public int LineType { get; set; }
         public MainIndex MainViewIndex { get; set; }
         public int ViewCount { get; set; }
         #endregion
@@ -124,7 +138,8 @@ namespace Zalrilia.Apis.CommonControl.Quote
                 r.PostFrameMessage(h, FUN_AREA_VISIBLE, (int)a.Key, a.Value ? 1 : 0);
             foreach (string index in m_Indices)
                 r.PostFrameMessage2(h, FUN_ADD_INDEX, index, string.Empty);
-            r.PostFrameMessage(h, FUN_DRAW_STATE, DrawState ? 1 : 0, AllowDrawLine ? 1 : 0);
+            r.PostFrameMessage(h, FUN_REHABILITATION, (int)m_Rehanotation, 0);
+            UpdateDrawState();
             r.PostFrameMessage(h, WM_SHOWWINDOW, 1, 0);
         }
 
@@ -133,7 +148,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
         {
             switch (cyc)
             {
-                case CycleType.OneMinute: case CycleType.Min1: return 1;
+                case CycleType.OneMinute: case CycleType.Min1: case CycleType.Minute: return 1;
                 case CycleType.Min3: return 3;
                 case CycleType.Min5: case CycleType.FiveMinute: return 5;
                 case CycleType.Min10: return 10;
@@ -146,7 +161,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
                 case CycleType.Min240: return 240;
                 case CycleType.FiveDay: return -5;
                 case CycleType.Tick: case CycleType.Time: case CycleType.Line: case CycleType.LineDay:
-                case CycleType.MINUTE: case CycleType.Minute: return -1;
+                case CycleType.MINUTE: return -1;
                 case CycleType.Week: return 10080;
                 case CycleType.Month: return 43200;
                 case CycleType.Quarter: return 3 * 43200;
@@ -216,8 +231,9 @@ namespace Zalrilia.Apis.CommonControl.Quote
 
         public void UpdateDrawState()
         {
-            if (m_ViewHandle != 0)
-                QuoteChartManager.Renderer.PostFrameMessage(m_ViewHandle, FUN_DRAW_STATE, DrawState ? 1 : 0, AllowDrawLine ? 1 : 0);
+            if (m_ViewHandle == 0) return;
+            QuoteChartManager.Renderer.PostFrameMessage(m_ViewHandle, FUN_LINE_TYPE, LineType, 0);
+            QuoteChartManager.Renderer.PostFrameMessage(m_ViewHandle, FUN_DRAW_STATE, DrawState ? 1 : 0, AllowDrawLine ? 1 : 0);
         }
 
         public void HideCycTool()

@@ -187,7 +187,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
             Run(delegate { Renderer.ResponseHistoryPrice(data, data.Length); });
         }
 
-        /// <summary>A tick of a charted goods updates the renderer's last bar.</summary>
+        /// <summary>A tick of a charted goods updates the renderer's last bar (with the day's volume and amount so far).</summary>
         public static void UpdateTick(UpdateTikQuoteEventArgs e)
         {
             QuoteGoods g = e.Goods;
@@ -196,7 +196,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
             Run(delegate
             {
                 Renderer.UpdateTickPrice3(g.GoodsCode, (double)g.Bid, (double)g.Ask, (double)g.High, (double)g.Low, (double)g.Last, (double)g.Preclose, (double)g.Open,
-                    g.Volume, g.OpenInterest, g.BidVolume, g.AskVolume, time.ToString("yyyy-MM-dd HH:mm:ss"), ExchangeOf(g), (double)g.Turnover);
+                    g.TotalVolume, g.OpenInterest, g.BidVolume, g.AskVolume, time.ToString("yyyy-MM-dd HH:mm:ss"), ExchangeOf(g), (double)g.TotalTurnover);
             });
         }
 
