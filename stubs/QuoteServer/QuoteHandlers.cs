@@ -117,6 +117,8 @@ namespace Zalrilia.Stubs.QuoteServer
             int.TryParse(r["DataLen"], out len);
             DateTime start = Time(r["StartTime"]) ?? g.TradeDate, end = Time(r["EndTime"]) ?? g.TradeDate.AddDays(1).AddTicks(-1);
             if (end.TimeOfDay == TimeSpan.Zero && r["EndTime"] != null && r["EndTime"].Length <= 10) end = end.AddDays(1).AddTicks(-1);
+            QuoteServer.Log(s, "history " + type + " of " + g.Key + " from " + start.ToString("yyyy-MM-dd HH:mm:ss") + " to " + end.ToString("yyyy-MM-dd HH:mm:ss")
+                + (len > 0 ? ", last " + len : ", all"));
             List<Tick> ticks = g.Ticks.Where(t => t.Time >= start && t.Time <= end).ToList();
             switch (type)
             {
