@@ -1454,6 +1454,12 @@ namespace Zalrilia.Apis.Management
                         {
                             if (data.Length <= 10)
                             { return; }
+                            // As for the snapshots: with nothing on screen there is no goods to match (and
+                            // the loop below threw, so the reply's other listeners never got it).
+                            if (m_VisibleReadOnly == null)
+                            {
+                                return;
+                            }
                             string ex = data[1].ToString();
                             int subLen = 6;
                             byte[] bytes = new byte[subLen];
