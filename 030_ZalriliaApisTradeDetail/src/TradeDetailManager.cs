@@ -16,7 +16,16 @@ namespace Zalrilia.Apis.TradeDetail
             if (goods == null) return null;
             TradeDetailForm form;
             if (!s_Forms.TryGetValue(type, out form) || form.IsDisposed)
+            {
                 s_Forms[type] = form = new TradeDetailForm(type);
+                // A closed form has let go of its goods and replies (an MDI child closed while hidden is not
+                // disposed): the next request makes a new one.
+                form.FormClosed += (sender, e) =>
+                {
+                    TradeDetailForm current;
+                    if (s_Forms.TryGetValue(type, out current) && current == sender) s_Forms.Remove(type);
+                };
+            }
             form.SetGoods(goods);
             return form;
         }
