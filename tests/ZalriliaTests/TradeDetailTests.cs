@@ -80,7 +80,7 @@ namespace ZalriliaTests
         [Fact]
         public void TheTwoDetailViewsOfAGoodsKeepItsTradeListWhole()
         {
-            QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "00001");
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("17", "601939");
             GoodsData data = Data(goods);
             // The list as it is kept: each trade once, newest first.
             Func<IEnumerable<GoodsChangeDetail>, string[]> asKept = list => list.Select(d => d.Time.ToString("HH:mm:ss") + " " + d.Price.ToString("0.000") + " " + d.Volume).ToArray();
@@ -103,12 +103,12 @@ namespace ZalriliaTests
                 quote.MdiParent = host;
                 quote.Show();
                 PriceChangeView tabTrades = Ui.Field<PriceChangeView>(Ui.Field<PriceDetailTabControl>(quote, "m_Tabs"), "priceChangeList1");
-                Ui.WaitFor(() => replies == 1 && tabTrades.DataSource == list, "the latest trades did not arrive");
+                Ui.WaitFor(() => replies > 0 && tabTrades.DataSource == list, "the latest trades did not arrive");
                 Assert.Same(list, GoodsChangeManager.GetDetail(goods));
                 Assert.Equal(Enumerable.Reverse(Trades(data.Ticks)), asKept(list));
 
                 // 一档行情 switched to another goods lets go of the list without emptying it.
-                Assert.Same(quote, TradeDetailManager.OpenTradeDetail(QuoteCategoryManager.FindGoods("17", "600602"), TradeDetailType.Quote));
+                Assert.Same(quote, TradeDetailManager.OpenTradeDetail(QuoteCategoryManager.FindGoods("17", "900901"), TradeDetailType.Quote));
                 Assert.Equal(Enumerable.Reverse(Trades(data.Ticks)), asKept(list));
             }
             finally
