@@ -66,12 +66,12 @@ namespace Zalrilia.Apis.TradeDetail
 
         public QuoteGoods MainGoods { get { return m_Goods; } }
 
-        /// <summary>GoodsChange: List&lt;GoodsChangeDetail&gt;; GoodsPriceVolume: PriceVolumeRate; Quote: null.</summary>
+        /// <summary>GoodsChange: List&lt;GoodsChangeDetail&gt; as shown, oldest first (the export reads it so); GoodsPriceVolume: PriceVolumeRate; Quote: null.</summary>
         public object DataSource
         {
             get
             {
-                if (m_Change != null) return m_Change.DataSource;
+                if (m_Change != null) return m_Change.DataSource == null ? null : m_Change.Rows();
                 if (m_Volume != null) return m_Volume.DataSource;
                 return null;
             }

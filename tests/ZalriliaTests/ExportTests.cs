@@ -209,7 +209,8 @@ namespace ZalriliaTests
 
             // The title band, then the column captions.
             List<string[]> rows = XlsRows(file);
-            Assert.StartsWith(goods.Name + "分笔数据", rows[0].Single());
+            DateTime first = trades.Min(t => t.Time), last = trades.Max(t => t.Time);
+            Assert.Equal(goods.Name + "分笔数据—" + first.ToString("yyyyMMdd(HHmm-") + last.ToString("HHmm)"), rows[0].Single());
             int time = Array.IndexOf(rows[1], "时间"), price = Array.IndexOf(rows[1], "价格"), volume = Array.IndexOf(rows[1], "成交量");
             Assert.True(time >= 0 && price >= 0 && volume >= 0, string.Join(",", rows[1]));
             Assert.Equal(trades.Select(t => t.Time.ToString("HH:mm:ss") + " " + t.Price.ToString("0.###") + " " + t.Volume).OrderBy(s => s).ToArray(),

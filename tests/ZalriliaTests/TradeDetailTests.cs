@@ -38,7 +38,7 @@ namespace ZalriliaTests
             return ticks.Select(t => t.Time.ToString("HH:mm:ss") + " " + ((decimal)t.Price).ToString("0.000") + " " + t.Volume).ToArray();
         }
 
-        /// <summary>The trades the form lists once they are there (the list of the goods asked for).</summary>
+        /// <summary>The trades the form lists once they are there, as shown (oldest first).</summary>
         internal static List<GoodsChangeDetail> WaitForTrades(Form form, int count)
         {
             IQuoteDetailOperate detail = (IQuoteDetailOperate)form;
@@ -91,7 +91,8 @@ namespace ZalriliaTests
             QuoteGoodsManager.GoodsChangeResponse += counted;
             try
             {
-                List<GoodsChangeDetail> list = WaitForTrades(trades, data.Ticks.Count);
+                WaitForTrades(trades, data.Ticks.Count);
+                List<GoodsChangeDetail> list = GoodsChangeManager.GetDetail(goods);
                 Tick last = data.Ticks.Last();
                 data.Ticks.Add(new Tick { Time = last.Time.AddSeconds(5), Price = last.Price, Volume = 2000, Dir = 'B' });
                 LinkerManager.RequestNotifyQuote(new Collection<QuoteGoods> { goods });

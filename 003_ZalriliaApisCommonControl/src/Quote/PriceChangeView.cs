@@ -118,7 +118,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
         }
 
         /// <summary>The rows shown, oldest at the top: a copy of the list (newest first) read backwards, sorted where it is not.</summary>
-        private List<GoodsChangeDetail> Rows()
+        internal List<GoodsChangeDetail> Rows()
         {
             List<GoodsChangeDetail> rows;
             lock (m_DataSource)
