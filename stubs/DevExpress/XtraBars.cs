@@ -304,7 +304,7 @@ namespace DevExpress.XtraBars
         public bool DrawSizeGrip { get; set; }
     }
 
-    // A bar: a ToolStrip (MenuStrip for the main menu, StatusStrip for the status bar) in its dock control, or in a small tool window when floating.
+    // A bar: a ToolStrip (MenuStrip for the main menu, StatusStrip for the status bar, in the 8.25 pt default font as DevExpress draws it) in its dock control, or in a small tool window when floating.
     public class Bar : ISupportXtraAnimation
     {
         bool visible = true;
@@ -354,7 +354,7 @@ namespace DevExpress.XtraBars
                 if (strip == null)
                 {
                     bool main = Manager?.MainMenu == this, status = Manager?.StatusBar == this;
-                    strip = main ? new AltMenuStrip() : status ? new StatusStrip { SizingGrip = OptionsBar.DrawSizeGrip, Padding = new Padding(1, 0, OptionsBar.DrawSizeGrip ? 14 : 1, 0) } : new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
+                    strip = main ? new AltMenuStrip() : status ? new StatusStrip { Font = Control.DefaultFont, SizingGrip = OptionsBar.DrawSizeGrip, Padding = new Padding(1, 0, OptionsBar.DrawSizeGrip ? 14 : 1, 0) } : new ToolStrip { GripStyle = ToolStripGripStyle.Hidden };
                     strip.Dock = System.Windows.Forms.DockStyle.None;
                     strip.AutoSize = true;
                     strip.Text = Text;
