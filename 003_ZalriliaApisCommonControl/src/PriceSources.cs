@@ -162,18 +162,19 @@ namespace Zalrilia.Apis.CommonControl
         /// </summary>
         public static void CustomDrawCell(QuoteCategory category, QuoteGoods goods, CustomDrawCellEventArgs e)
         {
-            DrawCell(goods, e, true);
+            DrawCell(goods, e, m_DefaultColor.Normal);
         }
 
         /// <summary>
-        /// 绘制报价单元格，只设颜色、保留表格的显示文本
+        /// 绘制报价单元格，用于白底的表格（衍生证、牛熊证查询）：平盘的值保留表格自己的前景色
         /// </summary>
         public static void CustomDrawCellDefault(QuoteCategory category, QuoteGoods goods, CustomDrawCellEventArgs e)
         {
-            DrawCell(goods, e, false);
+            if (e == null || e.DrawArgs == null) return;
+            DrawCell(goods, e, e.DrawArgs.Appearance.ForeColor);
         }
 
-        static void DrawCell(QuoteGoods goods, CustomDrawCellEventArgs e, bool setText)
+        static void DrawCell(QuoteGoods goods, CustomDrawCellEventArgs e, Color normal)
         {
             if (goods == null || e == null || e.DrawArgs == null || e.DrawArgs.Column == null) return;
             string field = FieldOf(goods, e);
@@ -216,8 +217,8 @@ namespace Zalrilia.Apis.CommonControl
                     text = AmountFormat(Convert.ToDecimal(typeof(QuoteGoods).GetProperty(field).GetValue(goods, null)), goods);
                     break;
             }
-            e.DrawArgs.Appearance.ForeColor = color;
-            if (setText && text != null) e.DrawArgs.DisplayText = text;
+            e.DrawArgs.Appearance.ForeColor = color == m_DefaultColor.Normal ? normal : color;
+            if (text != null) e.DrawArgs.DisplayText = text;
         }
 
         /// <summary>
