@@ -135,7 +135,23 @@ namespace DevExpress.XtraTabbedMdi
         {
             if (client == null || f.IsDisposed) return;
             if (f.WindowState != FormWindowState.Normal) f.WindowState = FormWindowState.Normal;
+            if (f.Bounds == client.ClientRectangle) return;
+            // Mono lays the anchored children of a scrolling panel out in its scrolled area, which keeps whatever once
+            // overflowed it (a form scaled to Mono's font is larger than its page): they are fitted with scrolling off.
+            var scrolling = new List<ScrollableControl>();
+            FindScrolling(f, scrolling);
+            foreach (var c in scrolling) c.AutoScroll = false;
             f.Bounds = client.ClientRectangle;
+            foreach (var c in scrolling) c.AutoScroll = true;
+        }
+
+        static void FindScrolling(Control parent, List<ScrollableControl> found)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is ScrollableControl s && s.AutoScroll) found.Add(s);
+                FindScrolling(c, found);
+            }
         }
 
         void AddPage(Form f)
@@ -169,6 +185,7 @@ namespace DevExpress.XtraTabbedMdi
             var f = parent.ActiveMdiChild;
             if (f == null) return;
             AddPage(f);
+            Fit(f);
             SetSelected(Pages[f]);
         }
 
