@@ -358,18 +358,23 @@ namespace Zalrilia.Apis.QuoteDataOperate
         {
             if (panelStat.Visible)
                 return;
-            panelStat.Height = 72;
+            // The result makes room before the panel shows: under Mono the scrolling panelLeft would otherwise grow
+            // by the panel's height and put it below the visible area. The panel is as tall as its tallest box (72 px
+            // in the designer), as the form has scaled it.
+            int height = groupBox2.Bottom + 1;
+            panelResult.Height -= height;
+            panelStat.Height = height;
             panelStat.Visible = true;
-            panelResult.Height -= panelStat.Height;
             BuildStatTable();
             AddItemsToJQYZ();
         }
 
         private void btnClose_Click(object sender, EventArgs e)
         {
-            panelResult.Height += panelStat.Height;
+            int height = panelStat.Height;
             panelStat.Visible = false;
             panelStat.Height = 0;
+            panelResult.Height += height;
             gridControl2.Height = 0;
         }
 
