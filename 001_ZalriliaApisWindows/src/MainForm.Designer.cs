@@ -421,11 +421,12 @@ namespace Zalrilia.Apis.Windows
             this.barPrint.FloatLocation = new System.Drawing.Point(733, 0);
             this.barPrint.FloatSize = new System.Drawing.Size(234, 22);
             Links(this.barPrint.LinksPersistInfo, miPrintPreview, miPrint2File, chkBlack2White);
-            // the news lane (quoteNewsLane1) lies over this bar, the quote static bar over the status bar
-            this.barNewsRect = NewBar("barNewsRect", "新闻条", BarDockStyle.Bottom, 0, true);
+            // the news lane (quoteNewsLane1) lies over this bar, the quote static bar over the status bar; both take the last
+            // bottom rows, below any tool bar docked at the bottom (rows 1 and 2)
+            this.barNewsRect = NewBar("barNewsRect", "新闻条", BarDockStyle.Bottom, 3, true);
             this.barNewsRect.OptionsBar.UseWholeRow = true;
             Links(this.barNewsRect.LinksPersistInfo, Item(new BarStaticItem(), "barNewsSpace", " "));
-            this.barStatus = NewBar("barStatus", "状态栏", BarDockStyle.Bottom, 1, true);
+            this.barStatus = NewBar("barStatus", "状态栏", BarDockStyle.Bottom, 4, true);
             this.barStatus.OptionsBar.UseWholeRow = true;
             Links(this.barStatus.LinksPersistInfo, miUserName, miOperateState, miMarquee, barButtonItem4);
             // 
