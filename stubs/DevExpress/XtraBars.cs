@@ -111,7 +111,8 @@ namespace DevExpress.XtraBars
         protected virtual ToolStripItem CreateView(BarItemLink link, bool inMenu, bool inStatus)
         {
             ToolStripItem v = inMenu ? new ToolStripMenuItem() : inStatus ? (ToolStripItem)new ToolStripStatusLabel { IsLink = false } : new ToolStripButton();
-            v.Click += (s, e) => OnClick(link);
+            // A menu closes, and what it covered is drawn again, before its item's click is raised.
+            v.Click += (s, e) => { if (inMenu) { Manager?.CloseMenus(); Application.DoEvents(); } OnClick(link); };
             return v;
         }
 
