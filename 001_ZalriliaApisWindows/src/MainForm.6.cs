@@ -786,7 +786,7 @@ namespace Zalrilia.Apis.Windows
 			Rectangle rect = ActiveMdiChild.Bounds;
 			Bitmap image = new Bitmap(rect.Width, rect.Height);
 			Graphics g = Graphics.FromImage(image);
-			Point p = ActiveMdiChild.PointToScreen(rect.Location);
+			Point p = ActiveMdiChild.Parent.PointToScreen(rect.Location);
 
 			// The image is copied from the screen, so anything covering the child at that moment
 			// is captured too.

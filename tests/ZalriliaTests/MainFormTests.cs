@@ -259,6 +259,39 @@ namespace ZalriliaTests
         }
 
         [Fact]
+        public void PrintToFileSavesTheActiveWindowWithItsCaptionInTheCascadeLayout()
+        {
+            QuoteGoodsManager.MainGoods = QuoteCategoryManager.FindGoods("81", "00939");
+            Form chart = Click("barButtonItem8");
+            string desktop = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+            Directory.CreateDirectory(desktop);
+            string[] before = Directory.GetFiles(desktop, "*.bmp");
+            try
+            {
+                Click("miCarry");
+                chart.Location = new System.Drawing.Point(40, 30);
+                Application.DoEvents();
+                UsersTests.Drive(() => Click("miPrint2File"), ExportTests.Answer(new System.Collections.Generic.List<string>()));
+                string file = Directory.GetFiles(desktop, "*.bmp").Except(before).Single();
+                System.Drawing.Rectangle window = chart.Parent.RectangleToScreen(chart.Bounds);
+                using (var saved = new System.Drawing.Bitmap(file))
+                using (var screen = new System.Drawing.Bitmap(window.Width, window.Height))
+                {
+                    using (var g = System.Drawing.Graphics.FromImage(screen)) g.CopyFromScreen(window.Location, System.Drawing.Point.Empty, window.Size);
+                    Assert.Equal(window.Size, saved.Size);
+                    // The caption's row: the window's position in the MDI area is not counted twice.
+                    for (int x = 0; x < window.Width; x += 4) Assert.Equal(screen.GetPixel(x, 4), saved.GetPixel(x, 4));
+                }
+                File.Delete(file);
+            }
+            finally
+            {
+                Click("barCheckItem20");
+                Close(chart);
+            }
+        }
+
+        [Fact]
         public void MinimizingHidesMainFormBehindTheTrayAndTheRollingStripUntilTheStripCloses()
         {
             // Xvfb runs no window manager, so nothing iconifies the window: the state a window manager reports is set on
