@@ -139,7 +139,7 @@ namespace Zalrilia.Apis.CommonControl
             {
                 details = new Collection<QuoteCategoryDetail>();
                 foreach (string field in new[] { "MarketCode", "Name", "Last", "Change", "ChangeRate", "Bid", "Ask", "Volume", "TotalVolume", "Open", "Preclose", "High", "Low", "TotalTurnover", "Amplitude" })
-                    details.Add(new QuoteCategoryDetail(field, field == "Name" ? 90 : 70, true));
+                    details.Add(new QuoteCategoryDetail(field, field == "Name" || field.EndsWith("Volume") || field == "TotalTurnover" ? 90 : 70, true));
             }
             columns.Clear();
             int visibleIndex = 0;

@@ -736,8 +736,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             CustomDrawCell?.Invoke(this, e);
             if (e.Handled) return;
             app.FillRectangle(cache, bounds);
-            if (value is Color color && !color.IsEmpty)
-                using (var b = new SolidBrush(color)) cache.Graphics.FillRectangle(b, bounds.X + 3, bounds.Y + 3, Math.Min(16, bounds.Width - 6), bounds.Height - 6);
+            if (value is Color color)
+            {
+                if (!color.IsEmpty)
+                    using (var b = new SolidBrush(color)) cache.Graphics.FillRectangle(b, bounds.X + 3, bounds.Y + 3, Math.Min(16, bounds.Width - 6), bounds.Height - 6);
+            }
             else app.DrawString(cache, e.DisplayText, Rectangle.Inflate(bounds, -2, 0));
             if (OptionsView.ShowVertLines) cache.Graphics.DrawLine(SystemPens.ControlLight, bounds.Right - 1, bounds.Y, bounds.Right - 1, bounds.Bottom);
         }
