@@ -12,7 +12,7 @@ namespace Zalrilia.Apis.CommonControl
     /// <summary>
     /// 重新登录: the prompt MainForm shows by the connection status while the link to the central
     /// server is lost. It logs on again with the selected user (the password box holds the saved one);
-    /// IsSendedRequest is set once it has asked.
+    /// IsSendedRequest is set while its request waits for the reply.
     /// </summary>
     public class ReLoginFrom : Form
     {
@@ -57,11 +57,11 @@ namespace Zalrilia.Apis.CommonControl
             m_State.Text = "正在登录…";
             Task.Run(() => ReLogOn(pwd)).ContinueWith(t =>
             {
+                IsSendedRequest = false;
                 if (IsDisposed) return;
                 if (t.Result == LogOnState.Succeed) { Close(); return; }
                 m_State.Text = t.Result == null ? "服务器没有响应。" : "登录被拒绝。";
                 m_LogOn.Enabled = true;
-                IsSendedRequest = false;
             }, TaskScheduler.FromCurrentSynchronizationContext());
         }
     }

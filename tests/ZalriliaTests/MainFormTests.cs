@@ -357,6 +357,24 @@ namespace ZalriliaTests
             }
         }
 
+        /// <summary>At each server outage, hovering 系统信息 offers the re-login form, which logs on once the server is back.</summary>
+        [Fact]
+        public void TheReLoginFormIsOfferedAndLogsOnAtEachOutage()
+        {
+            BarItemLink link = Ui.Field<System.Collections.Generic.List<BarItemLink>>(f.Item("barButtonItem4"), "links")[0];
+            for (int outage = 1; outage <= 2; outage++)
+            {
+                f.Server.Server.Dispose();
+                Ui.WaitFor(() => !Ui.Field<bool>(f.Form, "IsEnadble"), "outage " + outage + " went unnoticed");
+                Ui.Call(f.Form, "barManager1_HighlightedLinkChanged", f.Bars, new HighlightedLinkChangedEventArgs(link, null));
+                ReLoginFrom form = Ui.Field<ReLoginFrom>(f.Form, "fr");
+                Assert.True(form.Visible, "no re-login form at outage " + outage);
+                f.Server.Restart();
+                Ui.Field<TextBox>(form, "m_Password").Text = "demo";
+                Ui.Field<Button>(form, "m_LogOn").PerformClick();
+                Ui.WaitFor(() => form.IsDisposed && Ui.Field<bool>(f.Form, "IsEnadble"), "the re-login did not log on at outage " + outage);
+            }
+        }
     }
 
     /// <summary>

@@ -48,6 +48,13 @@ namespace ZalriliaTests
             ApplicationParamater.ServerList = list;
         }
 
+        /// <summary>After Server was disposed (an outage), a new server on the same port and data.</summary>
+        public void Restart()
+        {
+            Server = new Zalrilia.Stubs.QuoteServer.QuoteServer(Port, DataDir);
+            Server.Start();
+        }
+
         /// <summary>A loopback port that nothing listens on.</summary>
         public static short ClosedPort()
         {
