@@ -699,7 +699,7 @@ namespace Zalrilia.Apis.Windows
             {
                 IQuoteDetailOperate qvw = (IQuoteDetailOperate)this.ActiveMdiChild;
                 QuoteGoods gs = qvw.MainGoods;
-                this.ShowMdi(QuoteRelevance.RelevanceManager.Open(Zalrilia.Apis.Management.QuoteGoodsManager.MainGoods));
+                this.ShowMdi(QuoteRelevance.RelevanceManager.Open(gs));
             }
         }
 
