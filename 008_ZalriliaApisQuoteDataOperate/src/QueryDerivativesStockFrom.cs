@@ -1116,12 +1116,12 @@ namespace Zalrilia.Apis.QuoteDataOperate
             {
                 if (this.rbnGGGou.Checked == true)
                 {
-                    p = " ( Direction='" + 'P' + "' )  And";
+                    p = " ( Direction='" + 'C' + "' )  And";
                     where += p;
                 }
                 else if (this.rbnGGGu.Checked == true)
                 {
-                    p = " (Direction='" + 'C' + "' )  And";
+                    p = " (Direction='" + 'P' + "' )  And";
                     where += p;
                 }
             }

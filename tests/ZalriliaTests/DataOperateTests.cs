@@ -120,8 +120,17 @@ namespace ZalriliaTests
                 ComboBox stocks = Field<ComboBox>(form, "cboStocks");
                 Assert.Equal(new[] { "81 00001", "81 HSI" }, stocks.Items.Cast<comboboxitem>().Select(i => i.value).ToArray());
                 stocks.SelectedIndex = 1;
-                Field<Button>(form, "btnQueryStock").PerformClick();
+                Button query = Field<Button>(form, "btnQueryStock");
+                query.PerformClick();
                 Assert.Equal(new[] { "81 67890", "81 68001" }, Field<Collection<Zalrilia.Apis.Data.QuoteGoods>>(form, "reqQuotes").Select(g => g.Id).OrderBy(id => id).ToArray());
+                // 认购 chooses the bull certificate, 认沽 the bear one.
+                foreach (var pick in new[] { ("rbnGGGou", "81 67890"), ("rbnGGGu", "81 68001") })
+                {
+                    WaitFor(() => query.Enabled, "the query did not end");
+                    Field<RadioButton>(form, pick.Item1).Checked = true;
+                    query.PerformClick();
+                    Assert.Equal(pick.Item2, Assert.Single(Field<Collection<Zalrilia.Apis.Data.QuoteGoods>>(form, "reqQuotes")).Id);
+                }
             }
             finally
             {
