@@ -85,13 +85,23 @@ namespace Zalrilia.Stubs.QuoteServer
                 SendBytes(s, request, w => goods.ForEach(g => Market(s).Snapshot(w, g, g.Ticks.Count)));
         }
 
-        /// <summary>Subscribes the named goods: their latest tick goes out at once as a push.</summary>
+        /// <summary>
+        /// Subscribes the named goods: a goods' latest tick goes out at once as a push, unless this link was sent it
+        /// already; then the renewed subscription gets the current quote as a snapshot reply, since the program counts
+        /// every pushed tick of a goods without volume (an index) as a new trade.
+        /// </summary>
         static void Notify(Session s, Datagram request)
         {
             List<GoodsData> goods = Named(s, request).ToList();
+            List<GoodsData> renewed = goods.Where(g => s.Pushed.ContainsKey(g.Key) && s.Pushed[g.Key] == g.Ticks.Count).ToList();
+            goods = goods.Except(renewed).ToList();
+            goods.ForEach(g => s.Pushed[g.Key] = g.Ticks.Count);
             if (goods.Count > 0)
                 SendBytes(s, new Datagram { Tag = (byte)PrimaryFunction.QuoteMessage, SessionId = request.SessionId },
                     w => goods.ForEach(g => Market(s).Snapshot(w, g, g.Ticks.Count)));
+            if (renewed.Count > 0)
+                SendBytes(s, new Datagram { Tag = (byte)PrimaryFunction.HisQuote, Tag2 = (ushort)QuoteHistoryRequestType.ShareHistoryCombinationQuery, SessionId = request.SessionId },
+                    w => renewed.ForEach(g => Market(s).Snapshot(w, g, g.Ticks.Count)));
         }
 
         static DateTime? Time(string s)

@@ -1,6 +1,7 @@
 // Stand-in for the quote/central server: one client link, read and written with the program's own
 // frame codec (Zalrilia.Communication.Resolver).
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using Zalrilia.Communication;
@@ -29,6 +30,8 @@ namespace Zalrilia.Stubs.QuoteServer
         /// <summary>The user logged on through this link, or null.</summary>
         public string UserId { get; set; }
         public DateTime LastHeartbeat { get; set; }
+        /// <summary>Per goods key, the tick count up to which its latest tick was pushed on this link.</summary>
+        internal readonly Dictionary<string, int> Pushed = new Dictionary<string, int>();
 
         public void Send(Datagram datagram)
         {
