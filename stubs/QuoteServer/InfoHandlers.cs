@@ -324,7 +324,7 @@ namespace Zalrilia.Stubs.QuoteServer
 
         /// <summary>
         /// Rows (Type, ID = factor, Compare, Value, Date) after a head row (Type "", ID "0" with the quoted codes in
-        /// Compare, or "1" for the whole market): the goods of the factors' exchange that meet every condition
+        /// Compare, or "1" with a fixed range's key, see InRange): the goods of the factors' exchange that meet every condition
         /// (Compare &gt;, &lt;, &gt;=, &lt;=, = against Value; none = all), answered as a head row with the exchange in
         /// StockCode and the range's size in ID, then StockCode, ID, Value, Date per goods and factor.
         /// </summary>
@@ -340,8 +340,9 @@ namespace Zalrilia.Stubs.QuoteServer
             string exchange = (string)factors[0].Attribute("Exchange");
             string premission = "," + s.Server.Users.Premission(s.UserId, "QuotePremission");
             string codes = range != null && range["ID"] == "0" ? range["Compare"] ?? "" : null;
+            string fixedRange = range != null && range["ID"] == "1" ? range["Compare"] : null;
             List<GoodsData> goods = m.Goods.Values.Where(g => g.Exchange == exchange && premission.Contains("," + g.Exchange + "_" + g.Sort + "_")
-                && (codes == null || codes.Contains("'" + g.Code + "'"))).OrderBy(g => g.Code).ToList();
+                && (codes == null || codes.Contains("'" + g.Code + "'")) && (fixedRange == null || InRange(m, g, fixedRange))).OrderBy(g => g.Code).ToList();
             List<XmlDataRow> rows = new List<XmlDataRow> { Row("StockCode", exchange, "ID", goods.Count, "Value", "", "Date", "") };
             foreach (GoodsData g in goods)
             {
@@ -367,6 +368,29 @@ namespace Zalrilia.Stubs.QuoteServer
                     rows.Add(Row("StockCode", g.Code, "ID", conds[i]["ID"], "Value", values[i], "Date", conds[i]["Date"]));
             }
             Reply(s, request, null, "Data", rows);
+        }
+
+        /// <summary>
+        /// Whether a goods is in a fixed range of 条件选股 (the keys of ConditionSelecedStockFrom's list), chosen as the HK
+        /// extraction ranges choose them: 1 港股 (main board and GEM), 2 A+H (the H side of an AH pair), 3 主板, 4 创业板,
+        /// 5 国企股 (H shares, Sort2 1), 6 红筹股 (Sort2 2), 7 发行未上市 (ListStatus 3), 8 上市六个月 (listed in the 180 days
+        /// before the trade date).
+        /// </summary>
+        static bool InRange(MarketData m, GoodsData g, string range)
+        {
+            bool stock = g.Sort == 10 || g.Sort == 11;
+            switch (range.Trim())
+            {
+                case "1": return stock;
+                case "2": return m.Table("AHGoods").Elements("Row").Any(r => (string)r.Attribute("HExchange") == g.Exchange && (string)r.Attribute("HCode") == g.Code);
+                case "3": return g.Sort == 10;
+                case "4": return g.Sort == 11;
+                case "5": return stock && (string)g.Row.Attribute("Sort2") == "1";
+                case "6": return stock && (string)g.Row.Attribute("Sort2") == "2";
+                case "7": return (string)g.Row.Attribute("ListStatus") == "3";
+                case "8": return Time((string)g.Row.Attribute("ListingDate"), DateTime.MinValue) >= g.TradeDate.AddDays(-180);
+                default: return true;
+            }
         }
 
         /// <summary>
