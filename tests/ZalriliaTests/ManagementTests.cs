@@ -93,6 +93,11 @@ namespace ZalriliaTests
         {
             NoticeManager.NewModifyTime = DateTime.MinValue.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             NoticeManager.NoticePath = System.IO.Path.Combine(TestPaths.NewTempDir(), "NoticeInfo.dat");
+            // ShowNoticeForm asks again and builds the form at once, which takes the notices NoticeManager holds; a reply
+            // that comes while the form is being built (before its window exists) does not reach it. So the notices are
+            // waited for first, as they have come from the start's request when a user opens 系统公告.
+            LinkerManager.RequestNotice(PremissionHelper.UserGroupCode, DateTime.MinValue);
+            WaitFor(() => NoticeManager.Notices.Count == 2, "the notices did not come");
             var owner = new Form { ShowInTaskbar = false };
             owner.Show();
             string[] shown = null;
