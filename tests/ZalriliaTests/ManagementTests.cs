@@ -53,7 +53,9 @@ namespace ZalriliaTests
                     Tick last = data.Ticks.Last();
                     data.Ticks.Add(new Tick { Time = last.Time.AddSeconds(5), Price = last.Price + 0.5, Volume = 1000, Dir = 'B' });
                     LinkerManager.RequestNotifyQuote(new Collection<QuoteGoods> { goods });
-                    WaitFor(() => { lock (updates) return updates.Any(u => u.Goods.Equals(goods)); }, "no TikQuoteUpdate");
+                    // The subscription of AddGoods pushes the day's last tick, which may come only now (the goods kept its
+                    // last price from an earlier class, so the wait above did not wait for it): wait for the pushed tick.
+                    WaitFor(() => { lock (updates) return updates.Any(u => u.Goods.Equals(goods) && (decimal)u.TikQuote.TikValue[QuoteTikPart.Last] == dayLast + 0.5m); }, "no TikQuoteUpdate of the pushed tick");
                     Assert.Equal(dayLast + 0.5m, goods.Last);
                 }
                 finally
