@@ -90,7 +90,9 @@ namespace Zalrilia.Apis.CommonControl.Quote
 
         /// <summary>
         /// Adds the tick's trade as the newest unless the list already holds it (the list may be
-        /// GoodsChangeManager's, which has it already), and follows it if the last page was shown.
+        /// GoodsChangeManager's, which has it already, or its history copy once MergeDetail has taken the
+        /// history: trades are matched on time, price and volume, as MergeDetail matches them), and follows
+        /// it if the last page was shown.
         /// </summary>
         public void UpdateTik(UpdateTikQuoteEventArgs tik)
         {
@@ -105,7 +107,8 @@ namespace Zalrilia.Apis.CommonControl.Quote
             }
             lock (m_DataSource)
             {
-                if (!m_DataSource.Contains(tik.ChangeDetail))
+                GoodsChangeDetail c = tik.ChangeDetail;
+                if (!m_DataSource.Exists(d => d.Time == c.Time && d.Price == c.Price && d.Volume == c.Volume))
                 {
                     m_DataSource.Insert(0, tik.ChangeDetail);
                 }
