@@ -269,7 +269,7 @@ namespace ZalriliaTests
             try
             {
                 Click("miCarry");
-                chart.Location = new System.Drawing.Point(40, 30);
+                chart.Bounds = new System.Drawing.Rectangle(40, 30, 400, 300);   // on the screen wherever MainForm is
                 Application.DoEvents();
                 UsersTests.Drive(() => Click("miPrint2File"), ExportTests.Answer(new System.Collections.Generic.List<string>()));
                 string file = Directory.GetFiles(desktop, "*.bmp").Except(before).Single();

@@ -53,8 +53,14 @@ namespace ZalriliaTests
                 }
             };
             timer.Start();
-            modal();
-            timer.Stop();
+            try
+            {
+                modal();
+            }
+            finally
+            {
+                timer.Stop();
+            }
             if (failure != null) throw new Exception("a dialog step failed", failure);
             Assert.Equal(steps.Length, done);
         }
