@@ -92,13 +92,12 @@ namespace Zalrilia.Apis.QuoteDataOperate {
             break;
           case "1":
             if (String.IsNullOrEmpty(ss[1])) {
-              // ListingDate is compared as a day count from 1900-01-01, so today's offset minus
-              // 365 keeps stocks listed within the last year. For example, day 45000 gives a
-              // threshold of 44635. Stocks whose ListingStatus is '3' are kept whatever their
-              // date.
+              // ListingDate holds the server's date text, so the day 365 days back (a day count
+              // from 1900-01-01) is compared as its yyyy-MM-dd text, which orders as the dates do.
+              // Stocks whose ListingStatus is '3' are kept whatever their date.
               ts = DateTime.Now - DateTime.Parse("1900-01-01");
               iListingDate = ts.Days - 365;
-              return GetStocksFromWareBasic(" ( Exchange='17' Or Exchange='18' ) And ( ListingDate >= " + iListingDate + " Or ListingStatus = '3' ) ");//近一年新上市
+              return GetStocksFromWareBasic(" ( Exchange='17' Or Exchange='18' ) And ( ListingDate >= '" + DateTime.Parse("1900-01-01").AddDays(iListingDate).ToString("yyyy-MM-dd") + "' Or ListingStatus = '3' ) ");//近一年新上市
             }
             if (ss[1] == "2") {
               i = 365;
@@ -110,7 +109,7 @@ namespace Zalrilia.Apis.QuoteDataOperate {
               }
               ts = DateTime.Now - DateTime.Parse("1900-01-01");
               iDate = ts.Days - i;
-              return GetStocksFromWareBasic("( Exchange='17' Or Exchange='18' ) And ListingDate >= " + iDate);
+              return GetStocksFromWareBasic("( Exchange='17' Or Exchange='18' ) And ListingDate >= '" + DateTime.Parse("1900-01-01").AddDays(iDate).ToString("yyyy-MM-dd") + "'");
             }
             if (ss[1] == "3") {
               return GetStocksFromWareBasic(" ( Exchange='17' Or Exchange='18' ) And ListingStatus = '3'");
@@ -271,7 +270,7 @@ namespace Zalrilia.Apis.QuoteDataOperate {
             if (String.IsNullOrEmpty(ss[1])) {
               ts = DateTime.Now - DateTime.Parse("1900-01-01");
               iListingDate = ts.Days - 365;
-              return GetStocksFromWareBasic(" ( Exchange='81' ) And ( ListingDate >= " + iListingDate + " Or ListingStatus = '3' ) ");//近一年新上市
+              return GetStocksFromWareBasic(" ( Exchange='81' ) And ( ListingDate >= '" + DateTime.Parse("1900-01-01").AddDays(iListingDate).ToString("yyyy-MM-dd") + "' Or ListingStatus = '3' ) ");//近一年新上市
             }
 
             if (ss[1] == "2") {
@@ -281,7 +280,7 @@ namespace Zalrilia.Apis.QuoteDataOperate {
               }
               ts = DateTime.Now - DateTime.Parse("1900-01-01");
               iDate = ts.Days - iInputDate;
-              return GetStocksFromWareBasic("( Exchange='81' ) And ListingDate >= " + iDate);
+              return GetStocksFromWareBasic("( Exchange='81' ) And ListingDate >= '" + DateTime.Parse("1900-01-01").AddDays(iDate).ToString("yyyy-MM-dd") + "'");
             }
 
             if (ss[1] == "3") {

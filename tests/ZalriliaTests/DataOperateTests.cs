@@ -101,6 +101,14 @@ namespace ZalriliaTests
                 DataTable stat = Field<DataTable>(form, "dtStatTable");
                 string Text(decimal d) => ((double)d).ToString("0.00");
                 Assert.Equal(new[] { Text(last1 + last2), Text(Math.Max(last1, last2)) }, stat.Rows.Cast<DataRow>().Select(r => (string)r[pid]).ToArray());
+
+                // 新股 → 上市12个月 adds the market's goods listed in the last 12 months of 30 days (ListingDate is date text).
+                TreeView range = Field<TreeView>(form, "tvRange");
+                TreeNode months12 = range.Nodes.Cast<TreeNode>().First(n => n.Text == "新股").Nodes.Cast<TreeNode>().First(n => n.Text == "上市12个月");
+                months12.Checked = true;
+                Call(form, "tvRange_AfterCheck", range, new TreeViewEventArgs(months12, TreeViewAction.ByMouse));
+                var listed = fixture.Server.Server.Market.Goods.Values.Where(g => g.Exchange == exchange && DateTime.Parse((string)g.Row.Attribute("ListingDate")) >= DateTime.Today.AddDays(-360));
+                Assert.Equal(new[] { code1, code2 }.Concat(listed.Select(g => g.Code)).OrderBy(c => c), Field<DataTable>(form, "dtTable").Rows.Cast<DataRow>().Select(r => (string)r["Code"]).OrderBy(c => c));
             }
             finally
             {
