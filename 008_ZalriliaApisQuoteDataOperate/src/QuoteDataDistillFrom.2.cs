@@ -173,6 +173,11 @@ namespace Zalrilia.Apis.QuoteDataOperate {
                   }
                 }
               }
+              else {
+                // The parent's tag ("6;;") stands for every plate, so it takes their goods together.
+                goodslst = new List<Goods>();
+                foreach (Plate pplate in UserManager.CustomPlate) goodslst.AddRange(pplate.GoodsList);
+              }
               if (goodslst != null && goodslst.Count > 0) {
                 sss = new StockSimpleInfo[goodslst.Count];
 
@@ -296,6 +301,7 @@ namespace Zalrilia.Apis.QuoteDataOperate {
             // Any non-empty ss[1] selects a prefix match on SectorCode, so a parent sector code
             // also pulls in all of its sub-sectors.
             return GetStocksFromWareBasic(" ( Exchange='81') And SectorCode like '" + ss[2] + "%'");//新兴行业选
+          case "4":
           case "5":
             if (UserManager.CustomPlate.Count > 0) {
               goodslst = null;
@@ -305,6 +311,11 @@ namespace Zalrilia.Apis.QuoteDataOperate {
                     goodslst = pplate.GoodsList;
                   }
                 }
+              }
+              else {
+                // The parent's tag ("4;;") stands for every plate, so it takes their goods together.
+                goodslst = new List<Goods>();
+                foreach (Plate pplate in UserManager.CustomPlate) goodslst.AddRange(pplate.GoodsList);
               }
               if (goodslst != null && goodslst.Count > 0) {
                 sss = new StockSimpleInfo[goodslst.Count];

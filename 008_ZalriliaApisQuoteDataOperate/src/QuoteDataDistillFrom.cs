@@ -553,9 +553,8 @@ namespace Zalrilia.Apis.QuoteDataOperate
                             {
                                 TreeNode n = new TreeNode();
                                 n.Text = item.Name;
-                                // The HK personal-board parent is tagged "4;" but its children get
-                                // the prefix "5;1;". Anything that parses these tags must use the
-                                // child prefix.
+                                // The HK personal-board parent is tagged "4;;" and its children
+                                // "5;1;code"; GetCheckedNodeWares reads both.
                                 n.Tag = "5;1;" + item.Code;
                                 n.Checked = e.Node.Checked;
                                 e.Node.Nodes.Add(n);
