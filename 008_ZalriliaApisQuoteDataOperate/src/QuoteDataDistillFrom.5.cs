@@ -365,6 +365,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
             panelResult.Height -= height;
             panelStat.Height = height;
             panelStat.Visible = true;
+            gridControl2.Visible = true;
             BuildStatTable();
             AddItemsToJQYZ();
         }
@@ -375,7 +376,8 @@ namespace Zalrilia.Apis.QuoteDataOperate
             panelStat.Visible = false;
             panelStat.Height = 0;
             panelResult.Height += height;
-            gridControl2.Height = 0;
+            // Hidden, not shrunk: the docked table got its height back with figures RefreshStat no longer updates.
+            gridControl2.Visible = false;
         }
 
         /// <summary>The statistics table: StatName and one column per factor band.</summary>
