@@ -185,6 +185,7 @@ namespace Zalrilia.Apis.Users
                     this.lstGoods.DataSource = null;
                     plate.GoodsList.Remove(goods);
                     this.labelPlateName.Text = plate.Name + " (" + plate.GoodsList.Count + ")";;
+                    ((CurrencyManager)this.lstGoods.BindingContext[plate.GoodsList]).Refresh();
                     this.lstGoods.DataSource = plate.GoodsList;
                 }
             }
@@ -199,6 +200,7 @@ namespace Zalrilia.Apis.Users
                 this.lstGoods.DataSource = null;
                 plate.GoodsList.Clear();
                 this.labelPlateName.Text = plate.Name + " (" + plate.GoodsList.Count + ")";
+                ((CurrencyManager)this.lstGoods.BindingContext[plate.GoodsList]).Refresh();
                 this.lstGoods.DataSource = plate.GoodsList;
             }
         }

@@ -52,6 +52,8 @@ namespace Zalrilia.Apis.Users
             lstGoods.DataSource = null;
             if (plate != null)
             {
+                // The list's manager keeps its position when the list shrinks; Mono would select past the end.
+                ((CurrencyManager)lstGoods.BindingContext[plate.GoodsList]).Refresh();
                 lstGoods.DataSource = plate.GoodsList;
                 lstGoods.DisplayMember = "Name";
             }
