@@ -62,9 +62,10 @@ namespace Zalrilia.Apis.QuoteList
                 MessageDialog.Show(this, "至少需要选择一个栏目！");
                 return;
             }
-            // The current column set takes the choice at once, as the saved file does at the next log-on.
+            // The current column set takes the choice at once, as the saved file does at the next log-on. A category
+            // the server gives no head (自选股 and the user's plates) gets one, or the list's rebuild kept its columns.
             QuoteCategoryHead head = QuoteCategoryManager.CurrentSource.Find(m_Category) ?? QuoteCategoryManager.Default.Find(m_Category);
-            if (head != null) QuoteCategoryManager.CurrentSource[head] = m_NotarizeList;
+            QuoteCategoryManager.CurrentSource[head ?? new QuoteCategoryHead(m_Category, string.Empty, string.Empty)] = m_NotarizeList;
             DialogResult = DialogResult.OK;
         }
 
