@@ -691,7 +691,7 @@ namespace Zalrilia.Apis.Windows
 			IMulitViewOperate mi = ActiveMdiChild as IMulitViewOperate;
 			QuoteGoods goods = mi.MainGoods;
 			if (goods != null)
-				ShowMdi(QuoteViewManager.Open(goods, CycleType.Minute, null, -1));
+				ShowMdi(QuoteViewManager.Open(goods, CycleType.Time, null, -1));
 		}
 
 		/// <summary>
