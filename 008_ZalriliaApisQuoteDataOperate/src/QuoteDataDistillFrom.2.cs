@@ -92,13 +92,12 @@ namespace Zalrilia.Apis.QuoteDataOperate {
             break;
           case "1":
             if (String.IsNullOrEmpty(ss[1])) {
-              // ListingDate is compared as a day count from 1900-01-01, so today's offset minus
-              // 365 keeps stocks listed within the last year. For example, day 45000 gives a
-              // threshold of 44635. Stocks whose ListingStatus is '3' are kept whatever their
-              // date.
+              // ListingDate holds the server's date text, so the day 365 days back (a day count
+              // from 1900-01-01) is compared as its yyyy-MM-dd text, which orders as the dates do.
+              // Stocks whose ListingStatus is '3' are kept whatever their date.
               ts = DateTime.Now - DateTime.Parse("1900-01-01");
               iListingDate = ts.Days - 365;
-              return GetStocksFromWareBasic(" ( Exchange='17' Or Exchange='18' ) And ( ListingDate >= " + iListingDate + " Or ListingStatus = '3' ) ");//近一年新上市
+              return GetStocksFromWareBasic(" ( Exchange='17' Or Exchange='18' ) And ( ListingDate >= '" + DateTime.Parse("1900-01-01").AddDays(iListingDate).ToString("yyyy-MM-dd") + "' Or ListingStatus = '3' ) ");//近一年新上市
             }
             if (ss[1] == "2") {
               i = 365;
@@ -110,7 +109,7 @@ namespace Zalrilia.Apis.QuoteDataOperate {
               }
               ts = DateTime.Now - DateTime.Parse("1900-01-01");
               iDate = ts.Days - i;
-              return GetStocksFromWareBasic("( Exchange='17' Or Exchange='18' ) And ListingDate >= " + iDate);
+              return GetStocksFromWareBasic("( Exchange='17' Or Exchange='18' ) And ListingDate >= '" + DateTime.Parse("1900-01-01").AddDays(iDate).ToString("yyyy-MM-dd") + "'");
             }
             if (ss[1] == "3") {
               return GetStocksFromWareBasic(" ( Exchange='17' Or Exchange='18' ) And ListingStatus = '3'");
@@ -173,6 +172,11 @@ namespace Zalrilia.Apis.QuoteDataOperate {
                     goodslst = pplate.GoodsList;
                   }
                 }
+              }
+              else {
+                // The parent's tag ("6;;") stands for every plate, so it takes their goods together.
+                goodslst = new List<Goods>();
+                foreach (Plate pplate in UserManager.CustomPlate) goodslst.AddRange(pplate.GoodsList);
               }
               if (goodslst != null && goodslst.Count > 0) {
                 sss = new StockSimpleInfo[goodslst.Count];
@@ -271,7 +275,7 @@ namespace Zalrilia.Apis.QuoteDataOperate {
             if (String.IsNullOrEmpty(ss[1])) {
               ts = DateTime.Now - DateTime.Parse("1900-01-01");
               iListingDate = ts.Days - 365;
-              return GetStocksFromWareBasic(" ( Exchange='81' ) And ( ListingDate >= " + iListingDate + " Or ListingStatus = '3' ) ");//近一年新上市
+              return GetStocksFromWareBasic(" ( Exchange='81' ) And ( ListingDate >= '" + DateTime.Parse("1900-01-01").AddDays(iListingDate).ToString("yyyy-MM-dd") + "' Or ListingStatus = '3' ) ");//近一年新上市
             }
 
             if (ss[1] == "2") {
@@ -281,7 +285,7 @@ namespace Zalrilia.Apis.QuoteDataOperate {
               }
               ts = DateTime.Now - DateTime.Parse("1900-01-01");
               iDate = ts.Days - iInputDate;
-              return GetStocksFromWareBasic("( Exchange='81' ) And ListingDate >= " + iDate);
+              return GetStocksFromWareBasic("( Exchange='81' ) And ListingDate >= '" + DateTime.Parse("1900-01-01").AddDays(iDate).ToString("yyyy-MM-dd") + "'");
             }
 
             if (ss[1] == "3") {
@@ -297,6 +301,7 @@ namespace Zalrilia.Apis.QuoteDataOperate {
             // Any non-empty ss[1] selects a prefix match on SectorCode, so a parent sector code
             // also pulls in all of its sub-sectors.
             return GetStocksFromWareBasic(" ( Exchange='81') And SectorCode like '" + ss[2] + "%'");//新兴行业选
+          case "4":
           case "5":
             if (UserManager.CustomPlate.Count > 0) {
               goodslst = null;
@@ -306,6 +311,11 @@ namespace Zalrilia.Apis.QuoteDataOperate {
                     goodslst = pplate.GoodsList;
                   }
                 }
+              }
+              else {
+                // The parent's tag ("4;;") stands for every plate, so it takes their goods together.
+                goodslst = new List<Goods>();
+                foreach (Plate pplate in UserManager.CustomPlate) goodslst.AddRange(pplate.GoodsList);
               }
               if (goodslst != null && goodslst.Count > 0) {
                 sss = new StockSimpleInfo[goodslst.Count];
