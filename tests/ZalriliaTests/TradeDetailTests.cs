@@ -108,6 +108,14 @@ namespace ZalriliaTests
                 Assert.Same(list, GoodsChangeManager.GetDetail(goods));
                 Assert.Equal(Enumerable.Reverse(Trades(data.Ticks)), asKept(list));
 
+                // A trade pushed now is the last row shown of the long 分笔 list.
+                data.Ticks.Add(new Tick { Time = last.Time.AddSeconds(9), Price = last.Price, Volume = 1000, Dir = 'S' });
+                LinkerManager.RequestNotifyQuote(new Collection<QuoteGoods> { goods });
+                Ui.WaitFor(() => list.Count == data.Ticks.Count, "the pushed trade did not arrive");
+                int page = (int)Ui.Call(tabTrades, "get_PageSize");
+                Assert.True(list.Count > page);
+                Ui.WaitFor(() => Ui.Field<int>(tabTrades, "m_TopIndex") == list.Count - page, "the pushed trade is not shown at the list's end");
+
                 // 一档行情 switched to another goods lets go of the list without emptying it.
                 Assert.Same(quote, TradeDetailManager.OpenTradeDetail(QuoteCategoryManager.FindGoods("17", "900901"), TradeDetailType.Quote));
                 Assert.Equal(Enumerable.Reverse(Trades(data.Ticks)), asKept(list));

@@ -100,7 +100,8 @@ namespace Zalrilia.Apis.CommonControl.Quote
             {
                 return;
             }
-            bool atEnd = m_TopIndex >= Count - PageSize;
+            // At the end of the list as it was before this trade, which GoodsChangeManager's list already holds.
+            bool atEnd = m_TopIndex >= Count - PageSize - (m_DataSource != null && m_DataSource.Contains(tik.ChangeDetail) ? 1 : 0);
             if (m_DataSource == null)
             {
                 m_DataSource = new List<GoodsChangeDetail>();
