@@ -17,6 +17,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
         private List<GoodsChangeDetail> m_DataSource;
         private bool m_AllowFlow;
         private int m_TopIndex;
+        private int m_PageSize;
 
         [DefaultValue(null), Browsable(false)]
         public QuoteGoods Goods
@@ -151,10 +152,13 @@ namespace Zalrilia.Apis.CommonControl.Quote
             }
         }
 
+        /// <summary>A view that showed the newest trade (by the page it had) keeps showing it.</summary>
         protected override void OnResize(EventArgs e)
         {
+            bool atEnd = m_TopIndex >= Count - m_PageSize;
             base.OnResize(e);
-            m_TopIndex = Math.Max(0, Math.Min(m_TopIndex, Count - PageSize));
+            m_PageSize = PageSize;
+            m_TopIndex = Math.Max(0, atEnd ? Count - m_PageSize : Math.Min(m_TopIndex, Count - m_PageSize));
         }
 
         protected override void OnMouseWheel(MouseEventArgs e)
