@@ -150,7 +150,7 @@ namespace Zalrilia.Apis.CommonControl
                 column.Name = "col" + detail.FieldName;
                 string caption = Properties.Resources.ResourceManager.GetString("GoodsField_" + detail.FieldName, Properties.Resources.Culture);
                 column.Caption = string.IsNullOrEmpty(caption) ? detail.FieldName : caption;
-                column.Width = detail.Width;
+                column.Width = (int)Math.Round(detail.Width * Widening(columns.View.Appearance.Row.Font));
                 columns.Add(column);
                 column.Visible = detail.Visible;
                 if (detail.Visible) column.VisibleIndex = visibleIndex++;
@@ -238,8 +238,15 @@ namespace Zalrilia.Apis.CommonControl
             return null;
         }
 
+        /// <summary>列宽随行字体加宽的倍数：字体大于数值字体时按字号之比</summary>
+        static float Widening(Font rowFont)
+        {
+            return rowFont == null ? 1f : Math.Max(1f, rowFont.Size / RowValueFont.Size);
+        }
+
         /// <summary>
-        /// 报价表格的字体样式：行用数值字体（小号减 1 磅、大号加 2 磅、斜体），列头用列头字体
+        /// 报价表格的字体样式：行用数值字体（小号减 1 磅、大号加 2 磅、斜体），列头用列头字体；
+        /// 字体大于数值字体时列随字体加宽，换回时还原
         /// </summary>
         public static void ApplyFontStyle(GridView view, QuoteGridFontStyle style)
         {
@@ -255,6 +262,8 @@ namespace Zalrilia.Apis.CommonControl
                 case QuoteGridFontStyle.Grid: value = RowFieldFont; size = value.Size; fontStyle = value.Style; break;
             }
             Font font = new Font(value.FontFamily, size, fontStyle);
+            float widen = Widening(font) / Widening(view.Appearance.Row.Font);
+            foreach (GridColumn column in view.Columns) column.Width = (int)Math.Round(column.Width * widen);
             view.Appearance.Row.Font = font;
             view.Appearance.FocusedRow.Font = font;
             view.Appearance.HeaderPanel.Font = RowHeadFont;

@@ -115,6 +115,7 @@ namespace DevExpress.XtraGrid.Columns
     {
         readonly GridView view;
         public GridColumnCollection(GridView view) { this.view = view; }
+        public GridView View { get { return view; } }
         public GridColumn this[int index] { get { return (GridColumn)List[index]; } }
 
         // Looks a column up by its field name; null when there is none.
