@@ -25,6 +25,9 @@ namespace Zalrilia.Apis.CommonControl.Quote
         // The cycles of the cycle tool, in F8 order.
         static readonly CycleType[] ToolCycles = { CycleType.Time, CycleType.Min1, CycleType.Min5, CycleType.Min15, CycleType.Min30, CycleType.Min60, CycleType.Day, CycleType.Week, CycleType.Month };
         static readonly string[] ToolNames = { "分时", "1分", "5分", "15分", "30分", "60分", "日线", "周线", "月线" };
+        // The keyboard wizard's cycle rows that are no minute count (CacheManager's cycle values): 即时线, 分时图, 日线, 周线, 月线, 季线, 年线.
+        static readonly Dictionary<int, CycleType> WizardCycles = new Dictionary<int, CycleType> { { 0, CycleType.Tick }, { 2, CycleType.Time },
+            { 1120, CycleType.Day }, { 1140, CycleType.Week }, { 1150, CycleType.Month }, { 1160, CycleType.Quarter }, { 1170, CycleType.Year } };
 
         protected Panel m_listView1;
         private ToolStrip m_CycTool;
@@ -186,13 +189,18 @@ namespace Zalrilia.Apis.CommonControl.Quote
         }
 
         /// <summary>
-        /// FUN_CHANGE_STYLE_CYCLE with a cycle (minutes such as "5", or a CycleType name) switches
+        /// FUN_CHANGE_STYLE_CYCLE with a cycle (a wizard cycle value, minutes such as "5", or a CycleType name) switches
         /// the cycle; any other function or index text is posted to the renderer.
         /// </summary>
         public void ChangeIndex(int fun, string index, string param)
         {
             int minutes;
             CycleType cyc;
+            if (fun == FUN_CHANGE_STYLE_CYCLE && int.TryParse(index, out minutes) && WizardCycles.TryGetValue(minutes, out cyc))
+            {
+                ChangeChartAnalyseCycle(cyc);
+                return;
+            }
             if (fun == FUN_CHANGE_STYLE_CYCLE && int.TryParse(index, out minutes) && minutes > 0)
             {
                 foreach (CycleType c in Enum.GetValues(typeof(CycleType)))
