@@ -658,7 +658,7 @@ namespace Zalrilia.Apis.PlusView
         {
             if (e.Button == MouseButtons.Right)
             {
-                popupMenu1.ShowPopup(e.Location);
+                popupMenu1.ShowPopup(quoteChart1.PointToScreen(e.Location));
             }
         }
 
@@ -666,7 +666,7 @@ namespace Zalrilia.Apis.PlusView
         {
             if (e.Button == MouseButtons.Right)
             {
-                popupMenu1.ShowPopup(e.Location);
+                popupMenu1.ShowPopup(quoteChart2.PointToScreen(e.Location));
             }
         }
 
