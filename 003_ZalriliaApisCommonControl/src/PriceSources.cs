@@ -239,7 +239,7 @@ namespace Zalrilia.Apis.CommonControl
         }
 
         /// <summary>列宽随行字体加宽的倍数：字体大于数值字体时按字号之比</summary>
-        static float Widening(Font rowFont)
+        public static float Widening(Font rowFont)
         {
             return rowFont == null ? 1f : Math.Max(1f, rowFont.Size / RowValueFont.Size);
         }

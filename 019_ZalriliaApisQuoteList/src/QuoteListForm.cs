@@ -758,7 +758,8 @@ namespace Zalrilia.Apis.QuoteList
             {
                 if (column.Visible)
                 {
-                    categoryDetail = new QuoteCategoryDetail(column.FieldName, column.Width, column.Visible);
+                    // The dialog takes the widths as saved, without the widening of a larger font.
+                    categoryDetail = new QuoteCategoryDetail(column.FieldName, (int)Math.Round(column.Width / PriceSources.Widening(Columns.View.Appearance.Row.Font)), column.Visible);
                     details.Add(categoryDetail);
                 }
             }
