@@ -88,7 +88,7 @@ namespace Zalrilia.Stubs.QuoteServer
         /// <summary>
         /// Subscribes the named goods: a goods' latest tick goes out at once as a push, unless this link was sent it
         /// already; then the renewed subscription gets the current quote as a snapshot reply, since the program counts
-        /// every pushed tick of a goods without volume (an index) as a new trade.
+        /// every pushed tick of a goods without volume as a new trade.
         /// </summary>
         static void Notify(Session s, Datagram request)
         {
