@@ -160,9 +160,12 @@ namespace Zalrilia.Stubs.QuoteServer
             w.Write(ticks.Sum(t => t.Price * t.Volume));                           // @69 turnover
             double px = last != null ? last.Price : pre;
             int lot = Math.Max(1, g.BoardLot);
-            for (int k = 0; k < 5; k++) w.Write((float)Math.Round(px - g.PriceStep * (k + 1), g.Decimals)); // @77 bids
+            // The last trade's side is at its price (the best bid for a tick marked S, the best ask for B), so the program
+            // derives the trade's direction from the quote.
+            double bid = last != null && last.Dir == 'S' ? px : px - g.PriceStep, ask = last != null && last.Dir == 'B' ? px : px + g.PriceStep;
+            for (int k = 0; k < 5; k++) w.Write((float)Math.Round(bid - g.PriceStep * k, g.Decimals));        // @77 bids
             for (int k = 0; k < 5; k++) w.Write(lot * (1 + (ticks.Count + k * 7) % 9));                     // @97
-            for (int k = 0; k < 5; k++) w.Write((float)Math.Round(px + g.PriceStep * (k + 1), g.Decimals)); // @117 asks
+            for (int k = 0; k < 5; k++) w.Write((float)Math.Round(ask + g.PriceStep * k, g.Decimals));        // @117 asks
             for (int k = 0; k < 5; k++) w.Write(lot * (1 + (ticks.Count + k * 5) % 11));                    // @137
             w.Write((float)(g.IsFuture ? pre : 0));                                // @157 presettle
             w.Write((float)(g.IsFuture && last != null ? last.Price : 0));         // @161 settle

@@ -30,12 +30,12 @@ namespace ZalriliaTests
 
         private static string[] Trades(IEnumerable<GoodsChangeDetail> list)
         {
-            return list.OrderBy(d => d.Time).Select(d => d.Time.ToString("HH:mm:ss") + " " + d.Price.ToString("0.000") + " " + d.Volume).ToArray();
+            return list.OrderBy(d => d.Time).Select(d => d.Time.ToString("HH:mm:ss") + " " + d.Price.ToString("0.000") + " " + d.Volume + " " + d.DirectionTag).ToArray();
         }
 
         private static string[] Trades(IEnumerable<Tick> ticks)
         {
-            return ticks.Select(t => t.Time.ToString("HH:mm:ss") + " " + ((decimal)t.Price).ToString("0.000") + " " + t.Volume).ToArray();
+            return ticks.Select(t => t.Time.ToString("HH:mm:ss") + " " + ((decimal)t.Price).ToString("0.000") + " " + t.Volume + " " + t.Dir).ToArray();
         }
 
         /// <summary>The trades the form lists once they are there, as shown (oldest first).</summary>
@@ -59,7 +59,7 @@ namespace ZalriliaTests
                 Assert.Same(goods, ((IQuoteDetailOperate)form).MainGoods);
                 Assert.Equal(Trades(data.Ticks), Trades(WaitForTrades(form, data.Ticks.Count)));
 
-                // A pushed trade is added to the list.
+                // A pushed trade is added to the list, with the direction its quote gives it (a sell at the best bid).
                 Tick last = data.Ticks.Last();
                 data.Ticks.Add(new Tick { Time = last.Time.AddSeconds(7), Price = last.Price + 0.05, Volume = 3000, Dir = 'S' });
                 LinkerManager.RequestNotifyQuote(new Collection<QuoteGoods> { goods });
@@ -83,7 +83,7 @@ namespace ZalriliaTests
             QuoteGoods goods = QuoteCategoryManager.FindGoods("17", "601939");
             GoodsData data = Data(goods);
             // The list as it is kept: each trade once, newest first.
-            Func<IEnumerable<GoodsChangeDetail>, string[]> asKept = list => list.Select(d => d.Time.ToString("HH:mm:ss") + " " + d.Price.ToString("0.000") + " " + d.Volume).ToArray();
+            Func<IEnumerable<GoodsChangeDetail>, string[]> asKept = list => list.Select(d => d.Time.ToString("HH:mm:ss") + " " + d.Price.ToString("0.000") + " " + d.Volume + " " + d.DirectionTag).ToArray();
             Form trades = TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.GoodsChange);
             Form host = CachedServer.ShowMdi(trades);
             int replies = 0;
