@@ -340,9 +340,10 @@ namespace Zalrilia.Stubs.QuoteServer
             string exchange = (string)factors[0].Attribute("Exchange");
             string premission = "," + s.Server.Users.Premission(s.UserId, "QuotePremission");
             string codes = range != null && range["ID"] == "0" ? range["Compare"] ?? "" : null;
+            // The fixed ranges are the HK board's (ConditionSelecedStockFrom's list); other exchanges' goods are not narrowed.
             string fixedRange = range != null && range["ID"] == "1" ? range["Compare"] : null;
             List<GoodsData> goods = m.Goods.Values.Where(g => g.Exchange == exchange && premission.Contains("," + g.Exchange + "_" + g.Sort + "_")
-                && (codes == null || codes.Contains("'" + g.Code + "'")) && (fixedRange == null || InRange(m, g, fixedRange))).OrderBy(g => g.Code).ToList();
+                && (codes == null || codes.Contains("'" + g.Code + "'")) && (fixedRange == null || g.Exchange != "81" || InRange(m, g, fixedRange))).OrderBy(g => g.Code).ToList();
             List<XmlDataRow> rows = new List<XmlDataRow> { Row("StockCode", exchange, "ID", goods.Count, "Value", "", "Date", "") };
             foreach (GoodsData g in goods)
             {
