@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Zalrilia.Communication;
 using Zalrilia.Messages;
@@ -322,11 +323,15 @@ namespace Zalrilia.Stubs.QuoteServer
             }
         }
 
+        /// <summary>A {ID} or {ID,period} of a 自定义指标 formula; the stand-in's factors have no periods.</summary>
+        static readonly Regex FormulaFactor = new Regex(@"\{\s*(\w+)[^}]*\}");
+
         /// <summary>
         /// Rows (Type, ID = factor, Compare, Value, Date) after a head row (Type "", ID "0" with the quoted codes in
         /// Compare, or "1" with a fixed range's key, see InRange): the goods of the factors' exchange that meet every condition
         /// (Compare &gt;, &lt;, &gt;=, &lt;=, = against Value; none = all), answered as a head row with the exchange in
-        /// StockCode and the range's size in ID, then StockCode, ID, Value, Date per goods and factor.
+        /// StockCode and the range's size in ID, then StockCode, ID, Value, Date per goods and factor. A 自定义指标 row
+        /// (Type "1") has its formula in ID; its value is the formula computed with each {ID} factor's value put in.
         /// </summary>
         static void FactorValues(Session s, Datagram request)
         {
@@ -335,7 +340,9 @@ namespace Zalrilia.Stubs.QuoteServer
             XmlDataTable rowsIn = MessageDataResolver.ToXmlDataSet(request).FirstOrDefault(t => t.Name == "Rows") ?? new XmlDataTable("Rows");
             XmlDataRow range = rowsIn.FirstOrDefault(c => string.IsNullOrEmpty(c["Type"]));
             List<XmlDataRow> conds = rowsIn.Where(c => c != range).ToList();
-            List<XElement> factors = conds.Select(c => m.Factors.Elements("Factor").FirstOrDefault(f => (string)f.Attribute("ID") == c["ID"])).ToList();
+            Func<string, XElement> factor = id => m.Factors.Elements("Factor").FirstOrDefault(f => (string)f.Attribute("ID") == id);
+            List<XElement> factors = conds.SelectMany(c => c["Type"] == "1"
+                ? FormulaFactor.Matches(c["ID"] ?? "").Cast<Match>().Select(x => factor(x.Groups[1].Value)).DefaultIfEmpty() : new[] { factor(c["ID"]) }).ToList();
             if (factors.Count == 0 || factors.Any(f => f == null)) { QuoteHandlers.Error(s, request, "UnknownFactor"); return; }
             string exchange = (string)factors[0].Attribute("Exchange");
             string premission = "," + s.Server.Users.Premission(s.UserId, "QuotePremission");
@@ -345,9 +352,12 @@ namespace Zalrilia.Stubs.QuoteServer
             List<GoodsData> goods = m.Goods.Values.Where(g => g.Exchange == exchange && premission.Contains("," + g.Exchange + "_" + g.Sort + "_")
                 && (codes == null || codes.Contains("'" + g.Code + "'")) && (fixedRange == null || g.Exchange != "81" || InRange(m, g, fixedRange))).OrderBy(g => g.Code).ToList();
             List<XmlDataRow> rows = new List<XmlDataRow> { Row("StockCode", exchange, "ID", goods.Count, "Value", "", "Date", "") };
+            Func<GoodsData, string, double> valueOf = (g, id) => Factor(g, (string)factor(id).Attribute("Source"));
             foreach (GoodsData g in goods)
             {
-                List<double> values = factors.Select(f => Factor(g, (string)f.Attribute("Source"))).ToList();
+                List<double> values = conds.Select(c => c["Type"] == "1"
+                    ? Formula.Evaluate(FormulaFactor.Replace(c["ID"], x => "(" + valueOf(g, x.Groups[1].Value).ToString("0.###############", Inv) + ")"))
+                    : valueOf(g, c["ID"])).ToList();
                 bool ok = true;
                 for (int i = 0; i < conds.Count; i++)
                 {
@@ -391,6 +401,111 @@ namespace Zalrilia.Stubs.QuoteServer
                 case "7": return (string)g.Row.Attribute("ListStatus") == "3";
                 case "8": return Time((string)g.Row.Attribute("ListingDate"), DateTime.MinValue) >= g.TradeDate.AddDays(-180);
                 default: return true;
+            }
+        }
+
+        /// <summary>
+        /// A 自定义指标 formula with its factors' values put in, computed: numbers, + - * /, brackets and the functions the
+        /// form's formula editor offers (abs, square, sqrt, round(x, n), log10, log = ln, exp, sin, cos, tan, cot, pi()).
+        /// </summary>
+        sealed class Formula
+        {
+            readonly string text;
+            int pos;
+
+            Formula(string text) { this.text = text; }
+
+            public static double Evaluate(string text)
+            {
+                Formula f = new Formula(text);
+                double v = f.Sum();
+                if (f.Peek() != '\0') throw new FormatException("unexpected '" + text.Substring(f.pos) + "' in " + text);
+                return v;
+            }
+
+            char Peek()
+            {
+                while (pos < text.Length && char.IsWhiteSpace(text[pos])) pos++;
+                return pos < text.Length ? text[pos] : '\0';
+            }
+
+            bool Take(char c)
+            {
+                if (Peek() != c) return false;
+                pos++;
+                return true;
+            }
+
+            void Expect(char c)
+            {
+                if (!Take(c)) throw new FormatException("'" + c + "' expected at " + pos + " in " + text);
+            }
+
+            double Sum()
+            {
+                double v = Product();
+                while (true)
+                    if (Take('+')) v += Product();
+                    else if (Take('-')) v -= Product();
+                    else return v;
+            }
+
+            double Product()
+            {
+                double v = Operand();
+                while (true)
+                    if (Take('*')) v *= Operand();
+                    else if (Take('/')) v /= Operand();
+                    else return v;
+            }
+
+            double Operand()
+            {
+                if (Take('-')) return -Operand();
+                if (Take('+')) return Operand();
+                if (Take('('))
+                {
+                    double v = Sum();
+                    Expect(')');
+                    return v;
+                }
+                int start = pos;
+                if (char.IsLetter(Peek()))
+                {
+                    while (pos < text.Length && char.IsLetterOrDigit(text[pos])) pos++;
+                    string name = text.Substring(start, pos - start);
+                    Expect('(');
+                    List<double> a = new List<double>();
+                    if (!Take(')'))
+                    {
+                        do a.Add(Sum()); while (Take(','));
+                        Expect(')');
+                    }
+                    return Call(name.ToLowerInvariant(), a);
+                }
+                while (pos < text.Length && (char.IsDigit(text[pos]) || text[pos] == '.' || char.ToLower(text[pos]) == 'e'
+                    || (text[pos] == '-' || text[pos] == '+') && char.ToLower(text[pos - 1]) == 'e')) pos++;
+                return double.Parse(text.Substring(start, pos - start), NumberStyles.Float, Inv);
+            }
+
+            static double Call(string name, List<double> a)
+            {
+                switch (name)
+                {
+                    case "pi": return Math.PI;
+                    case "abs": return Math.Abs(a[0]);
+                    case "square": return a[0] * a[0];
+                    case "sqrt": return Math.Sqrt(a[0]);
+                    case "round": return Math.Round(a[0], a.Count > 1 ? (int)a[1] : 0, MidpointRounding.AwayFromZero);
+                    case "log10": return Math.Log10(a[0]);
+                    case "log": return Math.Log(a[0]);
+                    case "exp": return Math.Exp(a[0]);
+                    case "sin": return Math.Sin(a[0]);
+                    case "cos": return Math.Cos(a[0]);
+                    case "tan": return Math.Tan(a[0]);
+                    case "cot": return 1 / Math.Tan(a[0]);
+                    default: throw new FormatException("unknown function " + name);
+                }
             }
         }
 

@@ -30,6 +30,8 @@ namespace ZalriliaTests
         [Fact]
         public void ConditionSelectionListsTheGoodsThatMeetTheFactorCondition()
         {
+            // The user's 自定义指标 涨跌 * 2 as the formula editor saves it ({2} is the HK market's 涨跌).
+            Zalrilia.Apis.Users.UserManager.SaveCustomFactor(new Collection<Zalrilia.Apis.Data.CustomFactor> { new Zalrilia.Apis.Data.CustomFactor("zf2", "", "{2}  *  2", "涨跌  *  2") });
             ConditionSelecedStockFrom form = DataOperateManager.OpenConditSelecedStock();
             form.Show();
             try
@@ -39,8 +41,14 @@ namespace ZalriliaTests
                 // 现价 of the HK market (factor 1), 大于 the middle of two goods' prices.
                 factors.SelectedIndex = factors.Items.Cast<comboboxitem>().ToList().FindIndex(i => i.value.StartsWith("1|"));
                 Call(form, "AddFactor");
+                // zf2 from the 自定义指标组, only shown.
+                ComboBox groups = Field<ComboBox>(form, "cbeFactors");
+                WaitFor(() => "havezdyzb".Equals(groups.Tag), "the custom factor group did not show");
+                groups.SelectedIndex = groups.Items.Count - 1;
+                factors.SelectedIndex = 0;
+                Call(form, "AddFactor");
                 double limit = (Last("81", "00001") + Last("81", "00939")) / 2;
-                SelecedIndex condition = Assert.Single(Field<Collection<SelecedIndex>>(form, "selecedIndexList"));
+                SelecedIndex condition = Field<Collection<SelecedIndex>>(form, "selecedIndexList")[0];
                 condition.M_operator = "大于";
                 condition.Value = limit.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 Field<Button>(form, "btnsbExecuteQuery").PerformClick();
@@ -50,10 +58,13 @@ namespace ZalriliaTests
                 Assert.Contains(shown.Rows.Cast<DataRow>(), r => (string)r["StockCode"] == "00001" && (string)r["StockName"] == "港岛实业");
                 Assert.DoesNotContain(shown.Rows.Cast<DataRow>(), r => (string)r["StockCode"] == "00939");
                 Assert.All(shown.Rows.Cast<DataRow>(), r => Assert.True(Convert.ToDouble(r["0tmp1"]) > limit));
+                Zalrilia.Stubs.QuoteServer.GoodsData g = fixture.Server.Server.Market.Goods["81 00001"];
+                Assert.Equal(2 * (Last("81", "00001") - g.PreClose), Convert.ToDouble(shown.Rows.Cast<DataRow>().First(r => (string)r["StockCode"] == "00001")["1tmp{2}  *  2"]), 3);
             }
             finally
             {
                 form.Close();
+                Zalrilia.Apis.Users.UserManager.SaveCustomFactor(new Collection<Zalrilia.Apis.Data.CustomFactor>());
             }
         }
 
