@@ -15,6 +15,7 @@ namespace DevExpress.XtraEditors
         {
             this.properties = properties; Inner = inner;
             inner.Dock = DockStyle.Fill;
+            inner.PreviewKeyDown += (s, e) => OnPreviewKeyDown(e);
             inner.KeyDown += (s, e) => OnKeyDown(e);
             inner.KeyPress += (s, e) => OnKeyPress(e);
             inner.Leave += (s, e) => OnLeave(e);

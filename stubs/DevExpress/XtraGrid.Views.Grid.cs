@@ -187,7 +187,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         int focusedRow = -1, topRow, leftCoord, lockUpdate, syncingScroll;
         GridColumn focusedColumn, sizingColumn, pressedColumn;
         int sizingStartX, sizingStartWidth;
-        BaseEdit editor; int editRow; GridColumn editColumn; bool closingEditor; ToolTip errorTip;
+        BaseEdit editor; int editRow; GridColumn editColumn; bool closingEditor;
         static readonly ObjectPainter headerPainter = new GridHeaderPainter(), indicatorPainter = new GridIndicatorPainter();
 
         // Layout, in control coordinates; column X values are offsets from the first column.
@@ -902,6 +902,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             c.Bounds = bounds;
             object value = GetRowCellValue(focusedRow, col);
             c.EditValue = value is DBNull ? null : value;
+            // Enter and Esc end the editing, before a form's AcceptButton or CancelButton takes them.
+            c.PreviewKeyDown += (s, e) => e.IsInputKey |= e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape;
             c.KeyDown += (s, e) =>
             {
                 if (e.KeyCode == Keys.Enter) { CloseEditor(true); e.Handled = e.SuppressKeyPress = true; }
@@ -929,7 +931,10 @@ namespace DevExpress.XtraGrid.Views.Grid
                     catch (FormatException ex) { e.Valid = false; e.ErrorText = ex.Message; }
                     if (!e.Valid && !leaving)
                     {
-                        (errorTip ?? (errorTip = new ToolTip())).Show(e.ErrorText ?? "Invalid value", editor, 0, editor.Height, 3000);
+                        // The error stays until it is read (a box owned by the grid's form); the editor stays open for correction.
+                        Form form = GridControl.FindForm();
+                        MessageBox.Show(form, e.ErrorText ?? "Invalid value", form?.Text ?? "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        editor.Focus();
                         return false;
                     }
                     if (e.Valid && !Equals(value, GetRowCellValue(editRow, editColumn))) SetRowCellValue(editRow, editColumn, value);
