@@ -386,7 +386,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
 
                 if ((!string.IsNullOrEmpty(this.txtGGBLStart.Text)) && !string.IsNullOrEmpty(this.txtGGBLEnd.Text))
                 {
-                    gg = gg.FindAll(goods => (goods.RealLeverageRate >= this.GetDoubleByString(this.txtGGBLStart.Text)) && (goods.RealLeverageRate <= this.GetDoubleByString(this.txtGGBLEnd.Text)));
+                    gg = gg.FindAll(goods => (goods.LeverageRate >= this.GetDoubleByString(this.txtGGBLStart.Text)) && (goods.LeverageRate <= this.GetDoubleByString(this.txtGGBLEnd.Text)));
                 }
 
                 #endregion
@@ -413,7 +413,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
 
                 if ((!string.IsNullOrEmpty(this.txtJHLBStart.Text)) && !string.IsNullOrEmpty(this.txtJHLBEnd.Text))
                 {
-                    gg = gg.FindAll(goods => (goods.OutstandingQuantity >= this.GetDoubleByString(this.txtJHLBStart.Text)) && (goods.OutstandingQuantity <= this.GetDoubleByString(this.txtJHLBEnd.Text)));
+                    gg = gg.FindAll(goods => (goods.OutRate >= this.GetDoubleByString(this.txtJHLBStart.Text)) && (goods.OutRate <= this.GetDoubleByString(this.txtJHLBEnd.Text)));
                 }
 
                 #endregion
@@ -422,7 +422,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
 
                 if ((!string.IsNullOrEmpty(this.txtVolumeStart.Text)) && !string.IsNullOrEmpty(this.txtVolumeEnd.Text))
                 {
-                    gg = gg.FindAll(goods => (goods.OutstandingQuantity >= this.GetDoubleByString(this.txtVolumeStart.Text)) && (goods.OutstandingQuantity <= this.GetDoubleByString(this.txtVolumeEnd.Text)));
+                    gg = gg.FindAll(goods => (goods.TotalVolume >= this.GetDoubleByString(this.txtVolumeStart.Text)) && (goods.TotalVolume <= this.GetDoubleByString(this.txtVolumeEnd.Text)));
                 }
 
                 #endregion
@@ -431,7 +431,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
 
                 if ((!string.IsNullOrEmpty(this.txtDCZStart.Text)) && !string.IsNullOrEmpty(this.txtDCZEnd.Text))
                 {
-                    gg = gg.FindAll(goods => (goods.OutstandingQuantity >= this.GetDoubleByString(this.txtDCZStart.Text)) && (goods.OutstandingQuantity <= this.GetDoubleByString(this.txtDCZEnd.Text)));
+                    gg = gg.FindAll(goods => (goods.Delta >= this.GetDoubleByString(this.txtDCZStart.Text)) && (goods.Delta <= this.GetDoubleByString(this.txtDCZEnd.Text)));
                 }
 
                 #endregion

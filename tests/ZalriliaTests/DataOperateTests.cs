@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
@@ -139,7 +140,7 @@ namespace ZalriliaTests
         }
 
         [Fact]
-        public void DerivativesQueryOpensWithTheUnderlyingsOfTheWarrants()
+        public void DerivativesQueryFiltersTheWarrantsOfTheUnderlyingByTheirFigures()
         {
             QueryDerivativesStockFrom form = DataOperateManager.OpenQueryDerivativesStock();
             form.Show();
@@ -151,6 +152,23 @@ namespace ZalriliaTests
                 Assert.Equal("81 00001", only.value);
                 Assert.Equal("00001 港岛实业", only.text);
                 Assert.Same(only, stocks.SelectedItem);
+
+                // 执行选股 with one range box (or 价内/价外) filled: 12345's figures come from its data and its
+                // underlying 00001 at 68.05 (strike 85, ratio 10, price 0.175).
+                Button query = Field<Button>(form, "btnQueryStock");
+                Func<string, string, string, string, string[]> listed = (box, from, to, state) =>
+                {
+                    Field<TextBox>(form, box + "Start").Text = from;
+                    Field<TextBox>(form, box + "End").Text = to;
+                    Field<RadioButton>(form, state).Checked = true;
+                    query.PerformClick();
+                    WaitFor(() => query.Enabled, "the query did not end");
+                    Field<TextBox>(form, box + "Start").Text = Field<TextBox>(form, box + "End").Text = "";
+                    return ((List<Zalrilia.Apis.Data.QuoteGoods>)Field<DevExpress.XtraGrid.GridControl>(form, "gridControl1").DataSource).Select(g => g.Id).ToArray();
+                };
+                string[] none = new string[0], warrant = { "81 12345" };
+                Assert.Equal(warrant, listed("txtVolume", "15000000", "16000000", "rbnValueStatusAll"));
+                Assert.Equal(none, listed("txtVolume", "19000000", "20000000", "rbnValueStatusAll"));
             }
             finally
             {
