@@ -169,6 +169,9 @@ namespace ZalriliaTests
                 string[] none = new string[0], warrant = { "81 12345" };
                 Assert.Equal(warrant, listed("txtVolume", "15000000", "16000000", "rbnValueStatusAll"));
                 Assert.Equal(none, listed("txtVolume", "19000000", "20000000", "rbnValueStatusAll"));
+                Assert.Equal(warrant, listed("txtYJL", "27", "28", "rbnValueStatusAll"));
+                Assert.Equal(warrant, listed("txtGGBL", "38", "39", "rbnValueStatusAll"));
+                Assert.Equal(warrant, listed("txtDJBL", "-25", "-24", "rbnValueStatusAll"));
             }
             finally
             {
