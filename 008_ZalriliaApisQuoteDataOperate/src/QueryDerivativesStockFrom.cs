@@ -348,7 +348,8 @@ namespace Zalrilia.Apis.QuoteDataOperate
 
                 // A blank box parses as 0 here. With 价内 and bounds "5"~"", only goods with
                 // PriceArrow Rise and EquivalenceRatio of at least 5 are kept. With 价外, both
-                // bounds must be zero or below, and goods must have PriceArrow Down.
+                // bounds must be zero or below, and goods must have PriceArrow Down and an
+                // EquivalenceRatio of at most the end bound.
                 if (this.rbnValueStatusIn.Checked)
                 {
                     if (StartValue >= 0 && endValue >= 0)
@@ -360,7 +361,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
                 {
                     if (StartValue <= 0 && endValue <= 0)
                     {
-                        gg = gg.FindAll(goods => ((goods.EquivalenceRatio >= this.GetDoubleByString(this.txtDJBLStart.Text)) && ((int)goods.PriceArrow == (int)(WarrantPriceArrow.Down))));
+                        gg = gg.FindAll(goods => ((goods.EquivalenceRatio <= this.GetDoubleByString(this.txtDJBLEnd.Text)) && ((int)goods.PriceArrow == (int)(WarrantPriceArrow.Down))));
                     }
                 }
 

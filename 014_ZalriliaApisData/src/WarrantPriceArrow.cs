@@ -1,4 +1,5 @@
 namespace Zalrilia.Apis.Data
 {
-    public enum WarrantPriceArrow { None, Inside, Outside, Rise, Down }
+    /// <summary>价内/价外 of a warrant. Rise is another name of Inside and Down of Outside.</summary>
+    public enum WarrantPriceArrow { None, Inside, Outside, Rise = Inside, Down = Outside }
 }

@@ -172,6 +172,8 @@ namespace ZalriliaTests
                 Assert.Equal(warrant, listed("txtYJL", "27", "28", "rbnValueStatusAll"));
                 Assert.Equal(warrant, listed("txtGGBL", "38", "39", "rbnValueStatusAll"));
                 Assert.Equal(warrant, listed("txtDJBL", "-25", "-24", "rbnValueStatusAll"));
+                Assert.Equal(none, listed("txtDJBL", "", "", "rbnValueStatusIn"));
+                Assert.Equal(warrant, listed("txtDJBL", "", "", "rbnValueStatusOut"));
             }
             finally
             {
