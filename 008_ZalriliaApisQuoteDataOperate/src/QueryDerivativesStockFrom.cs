@@ -348,7 +348,8 @@ namespace Zalrilia.Apis.QuoteDataOperate
 
                 // A blank box parses as 0 here. With 价内 and bounds "5"~"", only goods with
                 // PriceArrow Rise and EquivalenceRatio of at least 5 are kept. With 价外, both
-                // bounds must be zero or below, and goods must have PriceArrow Down.
+                // bounds must be zero or below, and goods must have PriceArrow Down and an
+                // EquivalenceRatio of at most the end bound.
                 if (this.rbnValueStatusIn.Checked)
                 {
                     if (StartValue >= 0 && endValue >= 0)
@@ -360,7 +361,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
                 {
                     if (StartValue <= 0 && endValue <= 0)
                     {
-                        gg = gg.FindAll(goods => ((goods.EquivalenceRatio >= this.GetDoubleByString(this.txtDJBLStart.Text)) && ((int)goods.PriceArrow == (int)(WarrantPriceArrow.Down))));
+                        gg = gg.FindAll(goods => ((goods.EquivalenceRatio <= this.GetDoubleByString(this.txtDJBLEnd.Text)) && ((int)goods.PriceArrow == (int)(WarrantPriceArrow.Down))));
                     }
                 }
 
@@ -386,7 +387,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
 
                 if ((!string.IsNullOrEmpty(this.txtGGBLStart.Text)) && !string.IsNullOrEmpty(this.txtGGBLEnd.Text))
                 {
-                    gg = gg.FindAll(goods => (goods.RealLeverageRate >= this.GetDoubleByString(this.txtGGBLStart.Text)) && (goods.RealLeverageRate <= this.GetDoubleByString(this.txtGGBLEnd.Text)));
+                    gg = gg.FindAll(goods => (goods.LeverageRate >= this.GetDoubleByString(this.txtGGBLStart.Text)) && (goods.LeverageRate <= this.GetDoubleByString(this.txtGGBLEnd.Text)));
                 }
 
                 #endregion
@@ -413,7 +414,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
 
                 if ((!string.IsNullOrEmpty(this.txtJHLBStart.Text)) && !string.IsNullOrEmpty(this.txtJHLBEnd.Text))
                 {
-                    gg = gg.FindAll(goods => (goods.OutstandingQuantity >= this.GetDoubleByString(this.txtJHLBStart.Text)) && (goods.OutstandingQuantity <= this.GetDoubleByString(this.txtJHLBEnd.Text)));
+                    gg = gg.FindAll(goods => (goods.OutRate >= this.GetDoubleByString(this.txtJHLBStart.Text)) && (goods.OutRate <= this.GetDoubleByString(this.txtJHLBEnd.Text)));
                 }
 
                 #endregion
@@ -422,7 +423,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
 
                 if ((!string.IsNullOrEmpty(this.txtVolumeStart.Text)) && !string.IsNullOrEmpty(this.txtVolumeEnd.Text))
                 {
-                    gg = gg.FindAll(goods => (goods.OutstandingQuantity >= this.GetDoubleByString(this.txtVolumeStart.Text)) && (goods.OutstandingQuantity <= this.GetDoubleByString(this.txtVolumeEnd.Text)));
+                    gg = gg.FindAll(goods => (goods.TotalVolume >= this.GetDoubleByString(this.txtVolumeStart.Text)) && (goods.TotalVolume <= this.GetDoubleByString(this.txtVolumeEnd.Text)));
                 }
 
                 #endregion
@@ -431,7 +432,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
 
                 if ((!string.IsNullOrEmpty(this.txtDCZStart.Text)) && !string.IsNullOrEmpty(this.txtDCZEnd.Text))
                 {
-                    gg = gg.FindAll(goods => (goods.OutstandingQuantity >= this.GetDoubleByString(this.txtDCZStart.Text)) && (goods.OutstandingQuantity <= this.GetDoubleByString(this.txtDCZEnd.Text)));
+                    gg = gg.FindAll(goods => (goods.Delta >= this.GetDoubleByString(this.txtDCZStart.Text)) && (goods.Delta <= this.GetDoubleByString(this.txtDCZEnd.Text)));
                 }
 
                 #endregion
