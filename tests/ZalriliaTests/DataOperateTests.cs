@@ -175,6 +175,9 @@ namespace ZalriliaTests
                 // 执行选股 with one range box (or 价内/价外) filled: 12345's figures come from its data and its
                 // underlying 00001 at 68.05 (strike 85, ratio 10, price 0.175).
                 Button query = Field<Button>(form, "btnQueryStock");
+                // The query waits for each goods' snapshot, which a goods updated within 30 s (on an earlier class's link)
+                // does not ask for, and which this class's new link does not send on subscribing: let them be stale.
+                foreach (string code in new[] { "12345", "00001" }) Zalrilia.Apis.CommonControl.QuoteCategoryManager.FindGoods("81", code).LocalTime = DateTime.MinValue;
                 Func<string, string, string, string, string[]> listed = (box, from, to, state) =>
                 {
                     Field<TextBox>(form, box + "Start").Text = from;
