@@ -28,9 +28,14 @@ namespace ZalriliaTests
             return fixture.Server.Server.Market.Goods[goods.Id];
         }
 
+        private static string Trade(GoodsChangeDetail d)
+        {
+            return d.Time.ToString("HH:mm:ss") + " " + d.Price.ToString("0.000") + " " + d.Volume + " " + d.DirectionTag;
+        }
+
         private static string[] Trades(IEnumerable<GoodsChangeDetail> list)
         {
-            return list.OrderBy(d => d.Time).Select(d => d.Time.ToString("HH:mm:ss") + " " + d.Price.ToString("0.000") + " " + d.Volume + " " + d.DirectionTag).ToArray();
+            return list.OrderBy(d => d.Time).Select(Trade).ToArray();
         }
 
         private static string[] Trades(IEnumerable<Tick> ticks)
@@ -83,7 +88,7 @@ namespace ZalriliaTests
             QuoteGoods goods = QuoteCategoryManager.FindGoods("17", "601939");
             GoodsData data = Data(goods);
             // The list as it is kept: each trade once, newest first.
-            Func<IEnumerable<GoodsChangeDetail>, string[]> asKept = list => list.Select(d => d.Time.ToString("HH:mm:ss") + " " + d.Price.ToString("0.000") + " " + d.Volume + " " + d.DirectionTag).ToArray();
+            Func<IEnumerable<GoodsChangeDetail>, string[]> asKept = list => list.Select(Trade).ToArray();
             Form trades = TradeDetailManager.OpenTradeDetail(goods, TradeDetailType.GoodsChange);
             Form host = CachedServer.ShowMdi(trades);
             int replies = 0;
