@@ -194,11 +194,11 @@ namespace Zalrilia.Apis.CommonControl.Quote
                 int w = cw / 3;
                 Color priceColor = PriceSources.CalcColor(d.Price, m_Goods.Preclose);
                 Color volColor = ForeColor;
-                if (GoodsChangeDetail.Outside.Equals(d.DirectionTag)) volColor = PriceSources.DefaultColor.Up;
-                else if (GoodsChangeDetail.Inside.Equals(d.DirectionTag)) volColor = PriceSources.DefaultColor.Down;
-                TextRenderer.DrawText(e.Graphics, d.Time.ToString("HH:mm:ss"), Font, new Rectangle(x, y, w, rh), ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
-                TextRenderer.DrawText(e.Graphics, PriceSources.PriceFormat(d.Price, m_Goods), Font, new Rectangle(x + w, y, w, rh), priceColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
-                TextRenderer.DrawText(e.Graphics, PriceSources.VolumeFormat(d.Volume, m_Goods), Font, new Rectangle(x + 2 * w, y, w - 2, rh), volColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
+                if (GoodsChangeDetail.Outside == Convert.ToString(d.DirectionTag)) volColor = PriceSources.DefaultColor.Up;
+                else if (GoodsChangeDetail.Inside == Convert.ToString(d.DirectionTag)) volColor = PriceSources.DefaultColor.Down;
+                TextRenderer.DrawText(e.Graphics, d.Time.ToString("HH:mm:ss"), Font, new Rectangle(x, y, w, rh), ForeColor, TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
+                TextRenderer.DrawText(e.Graphics, PriceSources.PriceFormat(d.Price, m_Goods), Font, new Rectangle(x + w, y, w, rh), priceColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
+                TextRenderer.DrawText(e.Graphics, PriceSources.VolumeFormat(d.Volume, m_Goods), Font, new Rectangle(x + 2 * w, y, w - 2, rh), volColor, TextFormatFlags.Right | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
             }
         }
     }
