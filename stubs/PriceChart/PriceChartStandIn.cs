@@ -99,7 +99,7 @@ namespace FINANCEPRICELib
         {
             WareAttribute w;
             string name = m_Wares.TryGetValue(WareKey(v.Exchange, v.Ware), out w) && !string.IsNullOrEmpty(w.WareName) ? w.WareName : v.Ware;
-            string cycle = v.Cycle <= 0 ? "分时" : v.Cycle < 1440 ? v.Cycle + "分" : v.Cycle < 10080 ? "日线" : v.Cycle < 43200 ? "周线" : "月线";
+            string cycle = v.Cycle <= 0 ? "分时" : v.Cycle < 1440 ? v.Cycle + "分" : v.Cycle < 10080 ? "日线" : v.Cycle < 43200 ? "周线" : v.Cycle < 3 * 43200 ? "月线" : v.Cycle < 6 * 43200 ? "季线" : v.Cycle < 12 * 43200 ? "半年线" : "年线";
             string text = name + "  " + cycle + "  " + NameOf(RehabilitationNames, v.Rehabilitation);
             return v.DrawState ? text + "  " + NameOf(LineNames, v.LineType) : text;
         }
