@@ -392,6 +392,15 @@ namespace Zalrilia.Apis.QuoteDataOperate
 
                 #endregion
 
+                #region 实际杠杆
+
+                if ((!string.IsNullOrEmpty(this.txtSJGGStart.Text)) && !string.IsNullOrEmpty(this.txtSJGGEnd.Text))
+                {
+                    gg = gg.FindAll(goods => (goods.RealLeverageRate >= this.GetDoubleByString(this.txtSJGGStart.Text)) && (goods.RealLeverageRate <= this.GetDoubleByString(this.txtSJGGEnd.Text)));
+                }
+
+                #endregion
+
                 #region 隐含波幅
 
                 if ((!string.IsNullOrEmpty(this.txtYSBFStart.Text)) && !string.IsNullOrEmpty(this.txtYSBFEnd.Text))

@@ -409,9 +409,8 @@ namespace Zalrilia.Apis.Data
                             Delta = Change / Tar.Change * 100;
                         // Delta is on a percent scale, so leverage 20.4 with Delta 50 gives 1,020.
                         RealLeverageRate = LeverageRate * Delta;
-                        // The arrow compares the warrant's own price against the underlying's
-                        // price, as given.
-                        PriceArrow = CalcWarrantPriceArrow(Direction, selfprice, tariprice);
+                        // The arrow compares the underlying's price against the strike.
+                        PriceArrow = CalcWarrantPriceArrow(Direction, tariprice, ExercisePrice);
                     }                
                     break;
                 case QuoteCategory.HKCbbc:

@@ -162,6 +162,8 @@ namespace ZalriliaTests
         public void DerivativesQueryFiltersTheWarrantsOfTheUnderlyingByTheirFigures()
         {
             QueryDerivativesStockFrom form = DataOperateManager.OpenQueryDerivativesStock();
+            System.Xml.Linq.XAttribute strike = fixture.Server.Server.Market.Tables.Values.Single(t => (string)t.Attribute("Name") == "HKWarrant")
+                .Elements("Row").Single(r => (string)r.Attribute("WrtCode") == "12345").Attribute("Strike");
             form.Show();
             try
             {
@@ -196,9 +198,15 @@ namespace ZalriliaTests
                 Assert.Equal(warrant, listed("txtDJBL", "-25", "-24", "rbnValueStatusAll"));
                 Assert.Equal(none, listed("txtDJBL", "", "", "rbnValueStatusIn"));
                 Assert.Equal(warrant, listed("txtDJBL", "", "", "rbnValueStatusOut"));
+                Assert.Equal(none, listed("txtSJGG", "100", "200", "rbnValueStatusAll"));
+                Assert.Equal(warrant, listed("txtSJGG", "-1", "1", "rbnValueStatusAll"));
+                // Struck at 60, below 00001's 68.05, the call is in the money.
+                strike.Value = "60";
+                Assert.Equal(warrant, listed("txtDJBL", "", "", "rbnValueStatusIn"));
             }
             finally
             {
+                strike.Value = "85";
                 form.Close();
             }
         }
