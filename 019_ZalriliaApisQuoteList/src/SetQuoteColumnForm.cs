@@ -63,7 +63,7 @@ namespace Zalrilia.Apis.QuoteList
                 return;
             }
             // The current column set takes the choice at once, as the saved file does at the next log-on. A category
-            // the server gives no head (自选股 and the user's plates) gets one, or the list's rebuild kept its columns.
+            // the server gives no head (a list on PriceSources' fallback columns) gets one, or the list's rebuild kept its columns.
             QuoteCategoryHead head = QuoteCategoryManager.CurrentSource.Find(m_Category) ?? QuoteCategoryManager.Default.Find(m_Category);
             QuoteCategoryManager.CurrentSource[head ?? new QuoteCategoryHead(m_Category, string.Empty, string.Empty)] = m_NotarizeList;
             DialogResult = DialogResult.OK;

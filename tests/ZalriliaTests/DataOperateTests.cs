@@ -164,6 +164,7 @@ namespace ZalriliaTests
             QueryDerivativesStockFrom form = DataOperateManager.OpenQueryDerivativesStock();
             System.Xml.Linq.XAttribute strike = fixture.Server.Server.Market.Tables.Values.Single(t => (string)t.Attribute("Name") == "HKWarrant")
                 .Elements("Row").Single(r => (string)r.Attribute("WrtCode") == "12345").Attribute("Strike");
+            string servedStrike = strike.Value;
             form.Show();
             try
             {
@@ -206,7 +207,7 @@ namespace ZalriliaTests
             }
             finally
             {
-                strike.Value = "85";
+                strike.Value = servedStrike;
                 form.Close();
             }
         }
