@@ -459,10 +459,9 @@ namespace Zalrilia.Apis.Windows
                         {
                             quoteGoods = QuoteGoodsManager.MainGoods;
                         }
-                        firstForm = QuoteViewManager.Open(quoteGoods, cycleType, null, -1,SystemFirstPageExtendConfig.OnlyViewMode);
-                        // The cycle is read only after this entry's view is opened. It therefore
-                        // applies to the next SmartTechie entry in the list, and the first one
-                        // always opens with Day. Minute and Day leave the current value unchanged.
+                        // The cycle is read before this entry's view is opened. Tick and Week are
+                        // applied; Minute and Day open with Day.
+                        cycleType = CycleType.Day;
                         switch (from.DefaultCycle)//设置打开页面的周期类型
                         {                  
                             case CycleType.Minute:
@@ -476,6 +475,7 @@ namespace Zalrilia.Apis.Windows
                                 cycleType = CycleType.Week;
                                 break;
                         }                         
+                        firstForm = QuoteViewManager.Open(quoteGoods, cycleType, null, -1,SystemFirstPageExtendConfig.OnlyViewMode);
                         break;
                     case FunctionName.MyStock://我和股票
                         firstForm = null;
@@ -833,6 +833,7 @@ namespace Zalrilia.Apis.Windows
                     BarButtonItem sonmenu = new BarButtonItem();
                     sonmenu.Caption = son.Name;
                     sonmenu.Description = son.Action;
+                    sonmenu.Tag = son;
                     if (son.Visible)
                     {
                         sonmenu.Visibility = BarItemVisibility.Always;

@@ -325,8 +325,10 @@ namespace ZalriliaTests
         [Fact]
         public void TheStartPageLayoutItemOpensTheWindowsOfTheNominalLayout()
         {
-            // The shipped Nominal.config lays out the quote list and the chart of 81 00001.
+            // The shipped Nominal.config lays out the quote list and the chart of 81 00001, here with the week cycle.
             QuoteViewOpenMode mode = ApplicationOptions.Default.QuoteView.OpenMode;
+            FirstPageFrom chartItem = SystemFirstPageExtendConfig.FunctionList.Single(i => i.FunName == FunctionName.SmartTechie);
+            chartItem.DefaultCycle = CycleType.Week;
             Form[] before = f.Form.MdiChildren;
             Click("miNagvit");
             Form[] opened = f.Form.MdiChildren.Except(before).ToArray();
@@ -334,10 +336,12 @@ namespace ZalriliaTests
             {
                 var chart = Assert.IsAssignableFrom<IQuoteViewOperate>(Assert.Single(opened));
                 Assert.Equal("81 00001", chart.MainGoods.Id);
+                Assert.Equal(CycleType.Week, chart.CurrCycleType);
                 Assert.Contains(f.Form.MdiChildren, c => c is IQuoteListOperate);
             }
             finally
             {
+                chartItem.DefaultCycle = CycleType.None;
                 foreach (Form child in opened) Close(child);
                 ApplicationOptions.Default.QuoteView.OpenMode = mode;
             }
