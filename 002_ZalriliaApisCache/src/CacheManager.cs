@@ -63,6 +63,7 @@ namespace Zalrilia.Apis.Cache
         private static System.Timers.Timer m_Timer;
         private static DateTime startTime;
         private static int addinPromission = 0;
+        private static readonly object syncRoot = new object();
 
         #region public Load
         public static void Load(string pathName)
@@ -128,29 +129,32 @@ namespace Zalrilia.Apis.Cache
             // The first timer phase runs on the 60-second interval set in Load. Once more than two
             // minutes of server time have passed, the interval becomes ten minutes, which is at
             // least 500000 ms, so every later tick takes the twelve-hour branch instead.
-            if (m_Timer.Interval < 500000)
+            lock (syncRoot)
             {
-                TimeSpan ts = ApplicationParamater.ServerTimeNow - startTime;
-                if (ts.TotalMinutes > 2)
+                if (m_Timer.Interval < 500000)
                 {
-                    // The interval is raised before the reload so that this branch is never
-                    // entered again for the life of the process.
-                    m_Timer.Interval = 10 * 60 * 1000;
-                    Load(CacheLoadMode.LoadLocalAndSupple);
-                    startTime = ApplicationParamater.ServerTimeNow;
-                    LinkerManager.RequestExchangeDate();
+                    TimeSpan ts = ApplicationParamater.ServerTimeNow - startTime;
+                    if (ts.TotalMinutes > 2)
+                    {
+                        // The interval is raised before the reload so that this branch is never
+                        // entered again for the life of the process.
+                        m_Timer.Interval = 10 * 60 * 1000;
+                        Load(CacheLoadMode.LoadLocalAndSupple);
+                        startTime = ApplicationParamater.ServerTimeNow;
+                        LinkerManager.RequestExchangeDate();
+                    }
                 }
-            }
-            else
-            {
-                TimeSpan ts = ApplicationParamater.ServerTimeNow - startTime;
-                // With ten-minute ticks, a full supple refresh runs on the first tick after twelve
-                // hours of server time. The tick timing can delay that by up to ten minutes.
-                if (ts.TotalHours > 12)
+                else
                 {
-                    Load(CacheLoadMode.LoadLocalAndSupple);
-                    startTime = ApplicationParamater.ServerTimeNow;
-                    LinkerManager.RequestExchangeDate();
+                    TimeSpan ts = ApplicationParamater.ServerTimeNow - startTime;
+                    // With ten-minute ticks, a full supple refresh runs on the first tick after twelve
+                    // hours of server time. The tick timing can delay that by up to ten minutes.
+                    if (ts.TotalHours > 12)
+                    {
+                        Load(CacheLoadMode.LoadLocalAndSupple);
+                        startTime = ApplicationParamater.ServerTimeNow;
+                        LinkerManager.RequestExchangeDate();
+                    }
                 }
             }
         }
@@ -179,7 +183,10 @@ namespace Zalrilia.Apis.Cache
 
             lastCache = cacheType;
 
-            UpdateTable(cacheType, (Data.CommResponse.CacheResponseData)e.Data);
+            lock (syncRoot)
+            {
+                UpdateTable(cacheType, (Data.CommResponse.CacheResponseData)e.Data);
+            }
 
             Console.WriteLine(cacheType);
             int existCount = 0;
@@ -1327,28 +1334,31 @@ namespace Zalrilia.Apis.Cache
             // In-memory structures are built only when goods data is present. The caches are
             // disposed in every case, so after Hang any table that is needed must be reloaded from
             // disk.
-            if (caches.ContainsKey(CacheType.GoodsBaseInfo))
+            lock (syncRoot)
             {
-                MemoryCacheBroker();
-                MemoryCacheRmbExchangeRate();
-                MemoryCacheExchange();
-                MemoryCacheExchangeChange();
-                // This step reads the Exchange table directly, so Exchange must be loaded whenever
-                // GoodsGroupInfo is.
-                MemoryCacheGoodsGroupConfig();
-                MemoryCacheIndexComponent();
-                MemoryCacheQuoteCategory();
-                MemoryCacheSector();
-                // Goods must be built before warrants, financial data and static indexes, because
-                // those read or prune the QuoteMessage table that this step publishes.
-                MemoryCacheGoods();
+                if (caches.ContainsKey(CacheType.GoodsBaseInfo))
+                {
+                    MemoryCacheBroker();
+                    MemoryCacheRmbExchangeRate();
+                    MemoryCacheExchange();
+                    MemoryCacheExchangeChange();
+                    // This step reads the Exchange table directly, so Exchange must be loaded whenever
+                    // GoodsGroupInfo is.
+                    MemoryCacheGoodsGroupConfig();
+                    MemoryCacheIndexComponent();
+                    MemoryCacheQuoteCategory();
+                    MemoryCacheSector();
+                    // Goods must be built before warrants, financial data and static indexes, because
+                    // those read or prune the QuoteMessage table that this step publishes.
+                    MemoryCacheGoods();
 
-                MemoryCacheWarrent();
-                MemoryCacheFinancial();
-                MemoryCacheStaticIndex();
-                MemoryCacheKeysWizard();
+                    MemoryCacheWarrent();
+                    MemoryCacheFinancial();
+                    MemoryCacheStaticIndex();
+                    MemoryCacheKeysWizard();
+                }
+                DisposeAndClear();
             }
-            DisposeAndClear();
         }
         #endregion
 
@@ -1417,6 +1427,7 @@ namespace Zalrilia.Apis.Cache
                     row = warrentTable.NewRow();
                     row["Exchange"] = dr["Exchange"];
                     row["GoodsCode"] = goodsCode;
+                    row["MaturityDate"] = dr["expirydate"];
                     DateTime dtExpiryDate = DateTime.MinValue;
                     if (!DateTimeHelper.TryParse(row["MaturityDate"], out dtExpiryDate))
                     {
