@@ -222,14 +222,10 @@ namespace Zalrilia.Apis.CommonControl
                     ret = false;
                 }
 
-                // A null font on either side is skipped, so a style with no font equals one with
-                // any font.
-                if (this.m_Font != null && other.Font != null)
+                // A null font equals only another null font.
+                if (!object.Equals(this.m_Font, other.Font))
                 {
-                    if (!this.m_Font.Equals(other.Font))
-                    {
-                        ret = false;
-                    }
+                    ret = false;
                 }
 
                 if (!this.m_ForeColor.Equals(other.ForeColor))
@@ -276,9 +272,8 @@ namespace Zalrilia.Apis.CommonControl
         /// <returns></returns>
         public override int GetHashCode()
         {
-            // A null font adds 0 to the hash. Two styles that differ only in one having a null
-            // font compare equal but can hash differently, which matters when used as dictionary
-            // keys.
+            // A null font adds 0 to the hash. Styles that compare equal hash alike, which matters
+            // when used as dictionary keys.
             int f = 0;
 
             if (this.m_Font != null)
