@@ -115,6 +115,9 @@ namespace Zalrilia.Apis.CommonControl
 
             MouseListWheelMode = MouseListWheelMode.OnePage;
 
+            KeyModifiers = 2;
+            MainPress = 112;
+
 
             // These three flags are combined, and Load falls back to the integer 7 for this value,
             // so the flags are expected to sum to 7.
@@ -217,7 +220,7 @@ namespace Zalrilia.Apis.CommonControl
 
                     // The fallback KeyModifiers 2 and MainPress 112 take effect only when a value
                     // fails to parse. If KeyHot is missing, the step throws and the catch keeps
-                    // the current values, which for a new instance are 0 from the constructor.
+                    // the current values, which for a new instance are the constructor's 2 and 112.
                     mode = 112;
                     if (!int.TryParse(optionsFile["configuration"]["Environment"]["Keyboard"]["KeyHot"].Attributes["MainPress"].Value,
                        out mode))
