@@ -312,9 +312,11 @@ namespace Zalrilia.Apis.CommonControl
                 // empty.
                 try
                 {
-                    // Every child of Cultures must carry a Name attribute. A child without one,
-                    // including a comment node, makes this line throw NullReferenceException,
-                    // which the ArgumentException handler does not catch.
+                    // Children without attributes, such as comment nodes, are skipped. Every
+                    // element child of Cultures must carry a Name attribute. An element without
+                    // one makes this line throw NullReferenceException, which the
+                    // ArgumentException handler does not catch.
+                    if (node.Attributes == null) continue;
                     string name = node.Attributes["Name"].Value;
                     if (!string.IsNullOrEmpty(name)) culture = new CultureInfo(name);
                 }
