@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Zalrilia.Apis.Data;
@@ -11,10 +12,15 @@ namespace Zalrilia.Apis.CommonControl.Quote
         /// </summary>
         private QuoteGoods m_Goods;
         private QuoteCategory m_QuoteCategory;
+        private readonly List<string> m_DefaultLabels = new List<string>();
 
         public PriceGoodsValue()
         {
             InitializeComponent();
+            foreach (TextTableViewRow row in textTableView1.Rows)
+            {
+                m_DefaultLabels.Add(row.Cells[0].Text);
+            }
             PriceColorInit();
         }
 
@@ -88,12 +94,18 @@ namespace Zalrilia.Apis.CommonControl.Quote
 
             switch (m_Goods.Category)
             {
-                // For these categories, rows 1, 8, 9, 11–14 and 17 are not written here.
+                // For these categories, rows 1, 8, 9, 11–14 and 17 get their initial labels back and
+                // are left blank.
                 case QuoteCategory.IdcCurrency:
                 case QuoteCategory.Stock:
                 case QuoteCategory.ConvertibleBond:
                 case QuoteCategory.Fund:
                 case QuoteCategory.Warrant:
+                    foreach (int i in new[] { 1, 8, 9, 11, 12, 13, 14, 17 })
+                    {
+                        trs[i].Cells[0].Text = m_DefaultLabels[i];
+                        trs[i].Cells[1].Text = string.Empty;
+                    }
                     break;
                 // Row 9 keeps its label. Only its value comes from LastDps.
                 case QuoteCategory.PrcCurrency:
