@@ -103,9 +103,12 @@ namespace Zalrilia.Apis.Communication
             // The first row creates a table with a fresh random name, so each pack gets a
             // different table name.
             if (_xmlDataTable == null)
+            {
                 _xmlDataTable = new XmlDataTable(Guid.NewGuid().ToString());
-            // Rows added here go to a table that is never put into the data set, so neither Make
-            // method sends them.
+                AddTable(_xmlDataTable);
+            }
+            // Rows added here go to a table that is put into the data set, so MakeDatagramByDataSet
+            // sends them.
             _xmlDataTable.Add(row);
         }
 
