@@ -317,8 +317,11 @@ namespace Zalrilia.Apis.Communication
            {
                // Registers the link for timer repair even if every host then fails, so the timer
                // keeps retrying it.
-               if (!TcpLinkCollect.Contains(this))
-                   TcpLinkCollect.Add(this);
+               lock (checkAndRepairLinkLock)
+               {
+                   if (!TcpLinkCollect.Contains(this))
+                       TcpLinkCollect.Add(this);
+               }
                //将要链接的主机逐一进行链接
                for (int hs = 0, ihslen = HostList.Count; hs < ihslen; hs++)
                {
@@ -385,11 +388,11 @@ namespace Zalrilia.Apis.Communication
         /// <param name="e"></param>
         private void TcpPoint_StateChanged(object sender, CommunicationStateEventArgs e)
         {
-            // Only the Faulted state is reported, and it is passed with flag true.
+            // Only the Faulted state is reported, and it is passed with flag false.
             if (e.State == CommunicationState.Faulted)
             {
                 if (ConnectingInfo != null)
-                    ConnectingInfo(Host, true);
+                    ConnectingInfo(Host, false);
             }
 
         }
@@ -500,8 +503,7 @@ namespace Zalrilia.Apis.Communication
             bool ExitThread = false;
             Thread t = new Thread(() =>
                 {
-                    // Tries up to ReConnectCount times, but the loop keeps going after a success
-                    // and builds a fresh TcpPoint each time without disposing the previous one.
+                    // Tries up to ReConnectCount times and stops at the first success.
                     for (int i = 0; i < ReConnectCount; i++)
                     {
                         try
@@ -566,6 +568,8 @@ namespace Zalrilia.Apis.Communication
                         // Set after every attempt, so the poller stops waiting after the first try
                         // even if later retries are still running.
                         isFinish = true;
+                        if (isSuccess)
+                            break;
                     }
                 });
             t.IsBackground = true;
@@ -625,14 +629,17 @@ namespace Zalrilia.Apis.Communication
         {
             try
             { 
-                // This logs first and throws if TcpPoint is null; the catch then skips the rest,
-                // leaving IsExit unset and the link still registered.
-                AddinConsole.FileLog.Write(string.Format("Time:" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "1网络断开{0}：{1}", TcpPoint.RemoteEndPoint.Address, TcpPoint.RemoteEndPoint.Port));
+                // This logs first, and only when a TcpPoint exists.
+                if (TcpPoint != null)
+                    AddinConsole.FileLog.Write(string.Format("Time:" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "1网络断开{0}：{1}", TcpPoint.RemoteEndPoint.Address, TcpPoint.RemoteEndPoint.Port));
 
                 IsExit = true;
                 //从容器中将数据删除
-                if (TcpLinkCollect.Contains(this))
-                    TcpLinkCollect.Remove(this);
+                lock (checkAndRepairLinkLock)
+                {
+                    if (TcpLinkCollect.Contains(this))
+                        TcpLinkCollect.Remove(this);
+                }
                 if (TcpPoint != null)
                 {
                     TcpPoint.DatagramReceived -= TcpPoint_DatagramReceived;
@@ -706,10 +713,13 @@ namespace Zalrilia.Apis.Communication
             CheckLinkTimer.Stop();
             try
             {
-                for (int i = 0; i < TcpLinkCollect.Count; i++)
+                List<TcpLink> links;
+                lock (checkAndRepairLinkLock)
+                    links = new List<TcpLink>(TcpLinkCollect);
+                for (int i = 0; i < links.Count; i++)
                 {
 
-                    TcpLink link = TcpLinkCollect[i] as TcpLink;
+                    TcpLink link = links[i] as TcpLink;
                     if (link == null)
                         continue;
 
