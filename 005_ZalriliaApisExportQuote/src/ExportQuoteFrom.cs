@@ -47,6 +47,10 @@ namespace Zalrilia.Apis.ExportQuote
         /// after a bind or an export, so late or foreign history responses are dropped.
         /// </summary>
         public static bool IsHasSendRequest = false;
+        /// <summary>
+        /// True while this dialog's own history request awaits its candle reply.
+        /// </summary>
+        private bool m_requestSent;
 
         private QuoteHistoryRequestType RequestType;
         private CycleType m_currCycType;
@@ -321,14 +325,17 @@ namespace Zalrilia.Apis.ExportQuote
                     // responses with no data are dropped silently.
                     if (ar.Length <= 10)
                     {
+                        if (m_requestSent) IsExistResponses = true;
                         return;
                     }
                     // Drops candle data nobody asked for, such as a response for another dialog's
                     // request.
-                    if (!IsHasSendRequest) return;
+                    if (!IsHasSendRequest || !m_requestSent) return;
                     this.aryDates = ar;
                     IsExistResponses = true;
                     this.Invoke(new MethodInvoker(BindDate));
+                    IsHasSendRequest = false;
+                    m_requestSent = false;
                     break;
                 case QuoteHistoryRequestType.TickExchangeChange_IndexChange:
                 case QuoteHistoryRequestType.SingleWareHousSpreadChange:
@@ -743,6 +750,7 @@ namespace Zalrilia.Apis.ExportQuote
                     // Set just before sending so the response handler accepts the reply.
                     // IsExistResponses blocks a second click until it arrives.
                     IsHasSendRequest = true;
+                    m_requestSent = true;
                     IsExistResponses = false;
                     LinkerManager.RequestHisQuoteChart(req);
                 }
@@ -955,6 +963,15 @@ namespace Zalrilia.Apis.ExportQuote
                         m_gbMVol.Visible = false;
                         m_gbUnit5.Visible = false;
                         m_gbUnit6.Visible = false;
+                    }
+                    else
+                    {
+                        m_ChartSum.Visible = true;
+                        m_ChartVolum.Visible = true;
+                        m_gbVol.Visible = true;
+                        m_gbMVol.Visible = true;
+                        m_gbUnit5.Visible = true;
+                        m_gbUnit6.Visible = true;
                     }
                 }
                 else
