@@ -77,7 +77,14 @@ namespace Zalrilia.Apis.StaticBar
                 // An empty index set hides every bar instead of binding it to nothing.
                 if (goodsList.Count == 0)
                 {
-                    bar.Hide();
+                    if (bar.IsHandleCreated && bar.InvokeRequired)
+                    {
+                        bar.Invoke(new MethodInvoker(bar.Hide));
+                    }
+                    else
+                    {
+                        bar.Hide();
+                    }
                 }
                 else
                 {
