@@ -20,7 +20,7 @@ namespace Zalrilia.Apis.PlusView
         /// Events list, and AHViewGoodsKey identifies this view's subscriptions.
         /// </summary>
         private static object tradeDetailOpen = new object();
-        private static object AHViewGoodsKey = new object();
+        private object AHViewGoodsKey = new object();
 
         private Collection<AHGoods> m_GoodsList;
         private AHGoods m_MainGoods;
@@ -105,7 +105,7 @@ namespace Zalrilia.Apis.PlusView
             Collection<GoodsBase> test = new Collection<GoodsBase>();
             test.Add(m_MainGoods.HGoods);
             test.Add(m_MainGoods.AGoods);
-            // Both registrations use the static AHViewGoodsKey. FormClosed removes them under that
+            // Both registrations use this form's AHViewGoodsKey. FormClosed removes them under that
             // same key.
             GoodsChangeManager.AddGoods(AHViewGoodsKey, test);
             QuoteGoodsManager.RequestGoodsChangePreview(m_MainGoods.AGoods, m_MainGoods.HGoods);
@@ -395,7 +395,6 @@ namespace Zalrilia.Apis.PlusView
                 {
                     priceCard2.UpdateLastTik(row);
                     priceDetailTabControl2.UpdateLastTik(row);
-                    break;
                 }
             }
         }
@@ -456,7 +455,7 @@ namespace Zalrilia.Apis.PlusView
                 return ahGoods;
             // Returns null for a null goods, an empty list or no match. Otherwise the first pair
             // whose A or H listing equals goods is returned.
-            if (m_GoodsList.Count == 0)
+            if (m_GoodsList == null || m_GoodsList.Count == 0)
                 return ahGoods;
 
             foreach (AHGoods ahgoods in m_GoodsList)
