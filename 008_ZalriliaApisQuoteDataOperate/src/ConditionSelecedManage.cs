@@ -604,7 +604,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
         {
             // datevalue must start with "yyyy-MM" split by '-'; otherwise int.Parse throws. Months
             // 4–6 give the first quarter report, 7–9 the interim, and 10–12 the third quarter.
-            // Months 1–3 give the annual report labelled with the same year part as the input.
+            // Months 1–3 give the previous year's annual report.
             string strNowBaogao = "";
             if (datevalue != "")
             {
@@ -633,7 +633,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
             else if (BaoGaoType == 3)
                 baotext = BaoDate[0] + "三季报";
             else
-                baotext = BaoDate[0] + "年报";
+                baotext = (YearText - 1).ToString() + "年报";
             return baotext;
         }
 

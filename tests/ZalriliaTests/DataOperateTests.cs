@@ -61,6 +61,8 @@ namespace ZalriliaTests
                 Assert.All(shown.Rows.Cast<DataRow>(), r => Assert.True(Convert.ToDouble(r["0tmp1"]) > limit));
                 Zalrilia.Stubs.QuoteServer.GoodsData g = fixture.Server.Server.Market.Goods["81 00001"];
                 Assert.Equal(2 * (Last("81", "00001") - g.PreClose), Convert.ToDouble(shown.Rows.Cast<DataRow>().First(r => (string)r["StockCode"] == "00001")["1tmp{2}  *  2"]), 3);
+                // A report-period factor asked in February takes the last year's annual report.
+                Assert.Equal("2025年报", ConditionSelecedManage.GetCurentReportText("2026-02-10"));
             }
             finally
             {
