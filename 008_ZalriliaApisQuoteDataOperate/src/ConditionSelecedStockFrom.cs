@@ -917,7 +917,11 @@ namespace Zalrilia.Apis.QuoteDataOperate
             string sIntString = "long|int";
             string strString = "numeric;decimal;double";
             string dateString = "smalldatetime;datetime";
-            // Substring matching applies here as well, so both "int" and "long" end up as Int32.
+            // Substring matching applies here as well. "long" maps to Int64 and "int" to Int32.
+            if (type.ToLower() == "long")
+            {
+                return "System.Int64";
+            }
             if (sIntString.Contains(type.ToLower()))
             {
                 return "System.Int32";
@@ -1096,11 +1100,15 @@ namespace Zalrilia.Apis.QuoteDataOperate
                                 // requested finds no column.
                                 string column = dr["Date"].ToString() + 'l' + "tmp" + dr["ID"].ToString();
                                 string value = dr["Value"].ToString();
+                                if (!dtViewSource.Columns.Contains(column))
+                                {
+                                    continue;
+                                }
                                 if (value.ToUpper() == "N/A" || value == "NULL")
                                 {
-                                    // "N/A" cannot be stored in a double column, so it becomes 0
-                                    // there. Other column types receive the raw text.
-                                    if (dtViewSource.Columns[column].DataType.ToString().ToLower() == "system.double")
+                                    // "N/A" cannot be stored in a numeric column, so it becomes 0
+                                    // there. String columns receive the raw text.
+                                    if (dtViewSource.Columns[column].DataType != typeof(string))
                                     {
                                         value = "0";
                                     }
@@ -1418,8 +1426,9 @@ namespace Zalrilia.Apis.QuoteDataOperate
                 #endregion
                 this.gridView1.BestFitColumns();
             }
-            catch
+            catch (Exception ex)
             {
+                MessageDialog.Show(this, ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -1630,9 +1639,9 @@ namespace Zalrilia.Apis.QuoteDataOperate
                 {
                     return;
                 }
-                // Only double and int cells are reformatted. Three-place strings from FillGirdView
-                // are shown as they are.
-                if (e.Value.GetType() == typeof(double) || e.Value.GetType() == typeof(int))
+                // Only double, int and long cells are reformatted. Three-place strings from
+                // FillGirdView are shown as they are.
+                if (e.Value.GetType() == typeof(double) || e.Value.GetType() == typeof(int) || e.Value.GetType() == typeof(long))
                 {
                     if (checkBox1.Checked)
                     {
