@@ -302,7 +302,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
             }
             string formuladescription = txtFormula.Text;
             string formulatext = txtFormula.Text;
-            string replacestr = formulatext.Replace(" ", "").Replace(" ", "");
+            string replacestr = formulatext;
             // Labels must be replaced before the function names below. Otherwise letters in a
             // label that match a function name would be rewritten first, and the label would no
             // longer match its key.
@@ -313,11 +313,13 @@ namespace Zalrilia.Apis.QuoteDataOperate
                 // expression is checked.
                 replacestr = replacestr.Replace(kv.Key, "(1)");
             }
+            replacestr = replacestr.Replace(" ", "").Replace(" ", "");
             // Each function name becomes "1*", so "abs((1))" is checked as "1*((1))".
             replacestr = replacestr.Replace("abs", "1*");
             replacestr = replacestr.Replace("square", "1*");
             replacestr = replacestr.Replace("sqrt", "1*");
             replacestr = replacestr.Replace("round", "1*");
+            replacestr = replacestr.Replace("log10", "1*");
             replacestr = replacestr.Replace("log", "1*");
             replacestr = replacestr.Replace("ln", "1*");
             replacestr = replacestr.Replace("exp", "1*");
@@ -423,16 +425,18 @@ namespace Zalrilia.Apis.QuoteDataOperate
             }
             string formuladescription = txtFormula.Text;
             string formulatext = txtFormula.Text;
-            string replacestr = formulatext.Replace(" ", "").Replace(" ", "");
+            string replacestr = formulatext;
             foreach (KeyValuePair<string, string> kv in dic)
             {
                 formulatext = formulatext.Replace(kv.Key, kv.Value);
                 replacestr = replacestr.Replace(kv.Key, "(1)");
             }
+            replacestr = replacestr.Replace(" ", "").Replace(" ", "");
             replacestr = replacestr.Replace("abs", "1*");
             replacestr = replacestr.Replace("square", "1*");
             replacestr = replacestr.Replace("sqrt", "1*");
             replacestr = replacestr.Replace("round", "1*");
+            replacestr = replacestr.Replace("log10", "1*");
             replacestr = replacestr.Replace("log", "1*");
             replacestr = replacestr.Replace("ln", "1*");
             replacestr = replacestr.Replace("exp", "1*");
@@ -546,7 +550,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
 
         private void btnlog_Click(object sender, EventArgs e)
         {
-            this.InsertFormulaText("log10( , )", 6);
+            this.InsertFormulaText("log10( )", 6);
         }
 
         private void btnln_Click(object sender, EventArgs e)
