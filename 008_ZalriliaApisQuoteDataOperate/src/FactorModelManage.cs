@@ -128,8 +128,8 @@ namespace Zalrilia.Apis.QuoteDataOperate
         /// <summary>
         /// Builds the controls for the factor's ModelCode, stacking them downward from y. The final
         /// y places the OK and Cancel buttons and sets the form height. All controls are added
-        /// straight to the form, so every RadioButton shares one group and at most one is checked
-        /// at a time.
+        /// straight to the form, so the RadioButtons share one group and at most one is checked at
+        /// a time, except model 5's report-period option, which is kept out of that group.
         /// </summary>
         private static void AddControlsToDialog(string strID, MofiFactorParameFrom frm)
         {
@@ -377,6 +377,10 @@ namespace Zalrilia.Apis.QuoteDataOperate
                                 rbTmp.Size = new System.Drawing.Size(13, 15);
                                 rbTmp.Location = new Point(x1, y1);
                                 frm.Controls.Add(rbTmp);
+                                // The report-period option stays out of the publication-time
+                                // group, so both conditions can be chosen together.
+                                rbTmp.AutoCheck = false;
+                                rbTmp.Click += delegate { rbTmp.Checked = !rbTmp.Checked; };
                                 int x2 = x1 + 15;
                                 Control ctrl = GetBasicControl(FactorControls.ZJ5N);
                                 ctrl.Location = new Point(x2, y1);
@@ -2325,6 +2329,9 @@ namespace Zalrilia.Apis.QuoteDataOperate
                                     {
                                         if (ctrl.Tag != null && ctrl.Tag.ToString() == "pre")
                                         {
+                                            RadioButton rbCtrl = ctrl as RadioButton;
+                                            rbCtrl.Checked = true;
+
                                             foreach (Control c in frm.Controls)
                                             {
                                                 if (c.Tag != null && c.Tag.GetType() == typeof(FactorControls))
@@ -2437,6 +2444,11 @@ namespace Zalrilia.Apis.QuoteDataOperate
                             case "5":
                                 foreach (Control ctrl in frm.Controls)
                                 {
+                                    // A stored report period ticks the report-period option.
+                                    if (ctrl.Tag != null && ctrl.Tag.ToString() == "pre" && !string.IsNullOrEmpty(factor1))
+                                    {
+                                        ((RadioButton)ctrl).Checked = true;
+                                    }
                                     if (ctrl.Tag != null && ctrl.Tag.GetType() == typeof(FactorControls))
                                     {
                                         FactorControls fc = (FactorControls)ctrl.Tag;
@@ -2927,28 +2939,9 @@ namespace Zalrilia.Apis.QuoteDataOperate
                                         }
                                         else if (fc == FactorControls.NZJDB)
                                         {
-                                            // Model 10 stores the full date in factor1, but the
-                                            // period is restored from factor2 through the quarter
-                                            // mapping. factor2 holds the dividend category
-                                            // ("1"–"6"), so a category above 4 matches no period
-                                            // item.
-                                            string strTMP = factor2;
-                                            switch (strTMP)
-                                            {
-                                                case "1":
-                                                    strTMP = "-03-31";
-                                                    break;
-                                                case "2":
-                                                    strTMP = "-06-30";
-                                                    break;
-                                                case "3":
-                                                    strTMP = "-09-30";
-                                                    break;
-                                                case "4":
-                                                    strTMP = "-12-31";
-                                                    break;
-
-                                            }
+                                            // Model 10 stores the full date in factor1, so the
+                                            // period suffix is cut from it, as in model 4.
+                                            string strTMP = factor1.Substring(4, 6);
                                             ComboBox cbo = ctrl as ComboBox;
                                             int i = 0;
                                             for (i = 0; i < cbo.Items.Count; i++)
@@ -3109,9 +3102,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
                     else
                     {
                         factor1 = factor1 + "<='" + nYear + strLastTag + "'";
-                        // With a sort other than "1", factor2 is replaced by "4" instead of being
-                        // appended to.
-                        factor2 = "4";
+                        factor2 = factor2 + "='4'";
                     }
                     text = text + ",最新年报";
                     break;
