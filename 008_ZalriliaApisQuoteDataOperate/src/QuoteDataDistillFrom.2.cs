@@ -224,6 +224,7 @@ namespace Zalrilia.Apis.QuoteDataOperate {
               strWare = ss[2].Split(',');
               strTemp = "";
               foreach (string t in strWare) {
+                if (String.IsNullOrEmpty(t.Replace(" ", ""))) continue;
                 string[] strPart = t.Split('_');
                 strTemp += " ( Exchange='" + strPart[0] + "' And Sort2 ='" + strPart[1] + "') Or";
               }
