@@ -447,7 +447,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
 
                     // Exchange and Code are not factors, so for them the lookup finds nothing and
                     // the method returns here.
-                    DataRow dr = dtSelectedFactors.Rows.Find(fieldName);
+                    DataRow dr = dtSelectedFactors == null ? null : dtSelectedFactors.Rows.Find(fieldName);
                     if (dr == null)
                         return;
                     DataRow[] drs = ConditionSelecedManage.DistillDataCatalog.Select("ID='" + dr["ID"] + "'");
