@@ -223,7 +223,7 @@ namespace Zalrilia.Apis.Data
 
         private void OnTradeDateChanged()
         {
-            // index stays 0, so every entry gets TradeDate's own day.
+            // index counts the midnight wraps seen so far; each entry gets TradeDate plus index days.
             int index = 0;//表示下一天要添加天数的索引
             int pmIndex = 1;
             DateTime preTime = DateTime.MinValue;
@@ -231,11 +231,12 @@ namespace Zalrilia.Apis.Data
             {
                 DateTime dtTemp = m_TradeDate.AddDays(index);
                 #region 处理上下午交易跨天问题
-                // AddDays returns a new value that is discarded here, so times that wrap past
-                // midnight stay on the same day.
+                // A time earlier than the previous one has wrapped past midnight, so it and the
+                // entries after it move to the next day.
                 if (item.DateTime < preTime)//说明当前的时间小于了上一个时间
                 {
-                    dtTemp.AddDays(pmIndex);
+                    index += pmIndex;
+                    dtTemp = m_TradeDate.AddDays(index);
                 }
                 #endregion
                 preTime = item.DateTime;
