@@ -247,6 +247,16 @@ namespace Zalrilia.Apis.Users
             this.Close();
         }
 
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            // Any close other than OK, such as the title-bar close button, undoes the edits too.
+            if (this.DialogResult != DialogResult.OK)
+            {
+                UserManager.LoadUserCustomPlate(UserManager.UserConfigDirectory);
+            }
+            base.OnFormClosing(e);
+        }
+
         private void btnMoveUp_Click(object sender, EventArgs e)
         {
             Plate plate = this.viewPlate.GetRow(this.viewPlate.FocusedRowHandle) as Plate;
