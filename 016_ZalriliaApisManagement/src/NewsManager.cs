@@ -113,35 +113,46 @@ namespace Zalrilia.Apis.Management
             // Exchange codes 17, 18 and 81 that are not futures or options on futures get a store
             // news request and a periodic news request instead of the normal one, so one key here
             // holds two QuoteNews entries.
-            if ((goods.ExchangeCode == "17" || goods.ExchangeCode == "18" || goods.ExchangeCode == "81") && (goods.Sort != GoodsType.Future && goods.Sort != GoodsType.OptionsOnFuture))//国外商品
+            lock (syncObject)
             {
-                //日志
-                QuoteNews qn = new QuoteNews(goods, requestLength);
-                qn.Kind = NewsKind.StoreNews;
-                m_RequestList[key].Add(qn);
-
-                //周期性资讯
-                qn = new QuoteNews(goods, requestLength);
-                qn.Kind = NewsKind.PeriodicNews;
-                m_RequestList[key].Add(qn);
-            }
-            else if (goods.Sort == GoodsType.Currency || goods.Sort == GoodsType.ExchangeForSilver)
-            {
-                // The permission string is matched as a comma-terminated token, so "700700," must
-                // appear with its trailing comma; a user without it gets only the normal request.
-                if (PremissionHelper.NewsPremission.Contains("700700,"))
+                if ((goods.ExchangeCode == "17" || goods.ExchangeCode == "18" || goods.ExchangeCode == "81") && (goods.Sort != GoodsType.Future && goods.Sort != GoodsType.OptionsOnFuture))//国外商品
                 {
-                    //外汇报告
-                    QuoteNews qn = new QuoteNews(goods, requestLength);
-                    qn.Kind = NewsKind.Normal;
-
-                    m_RequestList[key].Add(qn);
-
                     //日志
-                    qn = new QuoteNews(goods, requestLength);
-                    qn.Kind = NewsKind.Good;
-
+                    QuoteNews qn = new QuoteNews(goods, requestLength);
+                    qn.Kind = NewsKind.StoreNews;
                     m_RequestList[key].Add(qn);
+
+                    //周期性资讯
+                    qn = new QuoteNews(goods, requestLength);
+                    qn.Kind = NewsKind.PeriodicNews;
+                    m_RequestList[key].Add(qn);
+                }
+                else if (goods.Sort == GoodsType.Currency || goods.Sort == GoodsType.ExchangeForSilver)
+                {
+                    // The permission string is matched as a comma-terminated token, so "700700," must
+                    // appear with its trailing comma; a user without it gets only the normal request.
+                    if (PremissionHelper.NewsPremission.Contains("700700,"))
+                    {
+                        //外汇报告
+                        QuoteNews qn = new QuoteNews(goods, requestLength);
+                        qn.Kind = NewsKind.Normal;
+
+                        m_RequestList[key].Add(qn);
+
+                        //日志
+                        qn = new QuoteNews(goods, requestLength);
+                        qn.Kind = NewsKind.Good;
+
+                        m_RequestList[key].Add(qn);
+                    }
+                    else
+                    {
+                        //基本资讯
+                        QuoteNews qn = new QuoteNews(goods, requestLength);
+                        qn.Kind = NewsKind.Normal;
+
+                        m_RequestList[key].Add(qn);
+                    }
                 }
                 else
                 {
@@ -152,17 +163,9 @@ namespace Zalrilia.Apis.Management
                     m_RequestList[key].Add(qn);
                 }
             }
-            else
-            {
-                //基本资讯
-                QuoteNews qn = new QuoteNews(goods, requestLength);
-                qn.Kind = NewsKind.Normal;
 
-                m_RequestList[key].Add(qn);
-            }
-
-            // TimeRequest walks m_RequestList outside the lock, so a concurrent Add or Remove can
-            // make the enumeration throw; this call swallows that, but the timer path does not.
+            // TimeRequest copies m_RequestList under the lock before walking it; this call still
+            // swallows any error raised while sending the requests.
             try
             {
                 TimeRequest();
@@ -183,7 +186,7 @@ namespace Zalrilia.Apis.Management
         /// </summary>
         static void TimeRequest()
         {
-            foreach (KeyValuePair<object, System.Collections.ObjectModel.Collection<Data.QuoteNews>> qns in m_RequestList)
+            foreach (KeyValuePair<object, System.Collections.ObjectModel.Collection<Data.QuoteNews>> qns in SnapshotRequests())
             {
                 foreach (Data.QuoteNews qn in qns.Value)
                 {
@@ -217,6 +220,19 @@ namespace Zalrilia.Apis.Management
                     }
                 }
             }
+        }
+
+        private static List<KeyValuePair<object, Collection<QuoteNews>>> SnapshotRequests()
+        {
+            List<KeyValuePair<object, Collection<QuoteNews>>> list = new List<KeyValuePair<object, Collection<QuoteNews>>>();
+            lock (syncObject)
+            {
+                foreach (KeyValuePair<object, Collection<QuoteNews>> qns in m_RequestList)
+                {
+                    list.Add(new KeyValuePair<object, Collection<QuoteNews>>(qns.Key, new Collection<QuoteNews>(new List<QuoteNews>(qns.Value))));
+                }
+            }
+            return list;
         }
 
         /// <summary>
@@ -327,7 +343,7 @@ namespace Zalrilia.Apis.Management
         {
             if (news != null)
             {
-                foreach (KeyValuePair<object, System.Collections.ObjectModel.Collection<Data.QuoteNews>> qns in m_RequestList)
+                foreach (KeyValuePair<object, System.Collections.ObjectModel.Collection<Data.QuoteNews>> qns in SnapshotRequests())
                 {
                     object key = qns.Key;
                     foreach (Data.QuoteNews qn in qns.Value)
