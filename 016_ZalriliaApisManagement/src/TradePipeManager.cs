@@ -71,104 +71,106 @@ namespace Zalrilia.Apis.Management
             byte[] buf = new byte[100];
             byte[] prefix = new byte[4];
             IntPtr ptrHandle = handle.Handle;
-            NamedPipeNative.ReadFile(ptrHandle, prefix, 4u, buf, 0u);
-            
-            // 客户端正常连接但没有发送命令过来也会出问题, 此时 ERROR_MORE_DATA = 234
-            if (NamedPipeNative.GetLastError() == 234)
+            while (true)
             {
-                // 读取数据长度
-                int dataLength = BitConverter.ToInt32(prefix, 0);
-                // 减去已经读过的3个字节
-                dataLength -= 3;
-                if (dataLength > 1)
+                NamedPipeNative.ReadFile(ptrHandle, prefix, 4u, buf, 0u);
+            
+                // 客户端正常连接但没有发送命令过来也会出问题, 此时 ERROR_MORE_DATA = 234
+                if (NamedPipeNative.GetLastError() == 234)
                 {
-                    byte[] data = new byte[dataLength];
-                    // 读取数据
-                    if (NamedPipeNative.ReadFile(ptrHandle, data, (uint)dataLength, buf, 0u))
+                    // 读取数据长度
+                    int dataLength = BitConverter.ToInt32(prefix, 0);
+                    // 减去已经读过的3个字节
+                    dataLength -= 3;
+                    if (dataLength > 1)
                     {
-                        // 读取命令
-                        Int16 command = BitConverter.ToInt16(data, 0);
-                        string cmdData = string.Empty;
-                        // 命令后可能有数据
-                        if (data.Length > 2)
+                        byte[] data = new byte[dataLength];
+                        // 读取数据
+                        if (NamedPipeNative.ReadFile(ptrHandle, data, (uint)dataLength, buf, 0u))
                         {
-                            // 读取命令数据
-                            cmdData = Encoding.UTF8.GetString(data, 2, data.Length - 3);
-                        }
-                        PipeCommandEventArgs pipeCmdEventArgs = new PipeCommandEventArgs((TradeNamedPipeCommand)command, cmdData);
-                        switch (pipeCmdEventArgs.Command)
-                        {
-                            case TradeNamedPipeCommand.Bounds://调整Bounds方法
-                                Rectangle rectangle = Screen.PrimaryScreen.WorkingArea;
-                                double height = rectangle.Height * 0.69;
-                                double CLheight = rectangle.Height - height;//下方height
-                                Rectangle newbounds = new Rectangle(rectangle.X, rectangle.Y + (int)height, rectangle.Width, (int)CLheight);
-                                pipeCmdEventArgs.Data = string.Empty + newbounds.X + ',' + newbounds.Y + ',' + newbounds.Width + ',' + newbounds.Height;
-                                SendCommand(pipeCmdEventArgs);
-                                if (Received != null)
-                                {
-                                    Rectangle upbounds = new Rectangle(rectangle.X, rectangle.Y, rectangle.Width, (int)height);
-                                    pipeCmdEventArgs.Tag = upbounds;
-                                    Received(null, pipeCmdEventArgs);
-                                }
+                            // 读取命令
+                            Int16 command = BitConverter.ToInt16(data, 0);
+                            string cmdData = string.Empty;
+                            // 命令后可能有数据
+                            if (data.Length > 2)
+                            {
+                                // 读取命令数据
+                                cmdData = Encoding.UTF8.GetString(data, 2, data.Length - 3);
+                            }
+                            PipeCommandEventArgs pipeCmdEventArgs = new PipeCommandEventArgs((TradeNamedPipeCommand)command, cmdData);
+                            switch (pipeCmdEventArgs.Command)
+                            {
+                                case TradeNamedPipeCommand.Bounds://调整Bounds方法
+                                    Rectangle rectangle = Screen.PrimaryScreen.WorkingArea;
+                                    double height = rectangle.Height * 0.69;
+                                    double CLheight = rectangle.Height - height;//下方height
+                                    Rectangle newbounds = new Rectangle(rectangle.X, rectangle.Y + (int)height, rectangle.Width, (int)CLheight);
+                                    pipeCmdEventArgs.Data = string.Empty + newbounds.X + ',' + newbounds.Y + ',' + newbounds.Width + ',' + newbounds.Height;
+                                    SendCommand(pipeCmdEventArgs);
+                                    if (Received != null)
+                                    {
+                                        Rectangle upbounds = new Rectangle(rectangle.X, rectangle.Y, rectangle.Width, (int)height);
+                                        pipeCmdEventArgs.Tag = upbounds;
+                                        Received(null, pipeCmdEventArgs);
+                                    }
 
-                                break;
-                            case TradeNamedPipeCommand.Quote:
-                                // 行情命令
-                                string code = pipeCmdEventArgs.Data;
-                                DataRow dr = null;
-                                if (!string.IsNullOrEmpty(code) && code.Length > 0)
-                                {
-                                    int index = 0;
-                                    if (pipeCmdEventArgs.Data.Contains(','.ToString()))
+                                    break;
+                                case TradeNamedPipeCommand.Quote:
+                                    // 行情命令
+                                    string code = pipeCmdEventArgs.Data;
+                                    DataRow dr = null;
+                                    if (!string.IsNullOrEmpty(code) && code.Length > 0)
                                     {
-                                        int separatorIndex = pipeCmdEventArgs.Data.IndexOf(',');
-                                        string indexString = pipeCmdEventArgs.Data.Substring(separatorIndex + 1, 1);
-                                        if (!int.TryParse(indexString, out index))
+                                        int index = 0;
+                                        if (pipeCmdEventArgs.Data.Contains(','.ToString()))
                                         {
-                                            index = 0;
+                                            int separatorIndex = pipeCmdEventArgs.Data.IndexOf(',');
+                                            string indexString = pipeCmdEventArgs.Data.Substring(separatorIndex + 1, Math.Min(1, pipeCmdEventArgs.Data.Length - separatorIndex - 1));
+                                            if (!int.TryParse(indexString, out index))
+                                            {
+                                                index = 0;
+                                            }
+                                            code = pipeCmdEventArgs.Data.Substring(0, separatorIndex);
                                         }
-                                        code = pipeCmdEventArgs.Data.Substring(0, separatorIndex);
+                                        switch (index)
+                                        {
+                                            case 1:
+                                                if (!string.IsNullOrEmpty(QuoteCategoryManager.NominalExchangeCode))
+                                                {
+                                                    dr = Caches.Find(MemoryCacheType.Goods, QuoteCategoryManager.NominalExchangeCode, code);
+                                                }
+                                                break;
+                                            default:
+                                                DataRow[] drs = Caches.Select(MemoryCacheType.Goods, "SecCode='" + code.Replace("'", "''") + "'");
+                                                if (drs.Length > 0)
+                                                {
+                                                    dr = drs[0];
+                                                }
+                                                break;
+                                        }
                                     }
-                                    switch (index)
+                                    if (Received != null && dr!=null)
                                     {
-                                        case 1:
-                                            if (!string.IsNullOrEmpty(QuoteCategoryManager.NominalExchangeCode))
-                                            {
-                                                dr = Caches.Find(MemoryCacheType.Goods, QuoteCategoryManager.NominalExchangeCode, code);
-                                            }
-                                            break;
-                                        default:
-                                            DataRow[] drs = Caches.Select(MemoryCacheType.Goods, "SecCode='" + code.Replace("'", "''") + "'");
-                                            if (drs.Length > 0)
-                                            {
-                                                dr = drs[0];
-                                            }
-                                            break;
+                                        pipeCmdEventArgs.Tag = QuoteCategoryManager.FindGoods("" + dr["exchange"], "" + dr["seccode"]);
+                                        Received(null, pipeCmdEventArgs);
                                     }
-                                }
-                                if (Received != null && dr!=null)
-                                {
-                                    pipeCmdEventArgs.Tag = QuoteCategoryManager.FindGoods("" + dr["exchange"], "" + dr["seccode"]);
-                                    Received(null, pipeCmdEventArgs);
-                                }
                                
-                                break;
+                                    break;
+                            }
                         }
-                    }
-                    else
-                    {
-                        handle.Close();
+                        else
+                        {
+                            handle.Close();
+                        }
                     }
                 }
+                else
+                {
+                    handle.Close();
+                    return;
+                }
+                Thread.Sleep(50);
             }
-            else
-            {
-                handle.Close();
-                return;
-            }
-            Thread.Sleep(50);
-            ReadMessage(handle);
         }
 
         static void SendCommand(PipeCommandEventArgs e)
