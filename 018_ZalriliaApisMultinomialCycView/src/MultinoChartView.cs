@@ -51,9 +51,9 @@ namespace Zalrilia.Apis.MultinomialCycView
         private QuoteGoods m_MainGoods;  
         private GoodsKeyedCollection VilisQuoteGoods; 
         /// <summary>
-        /// This key is shared by all instances and identifies the panel's set in QuoteGoodsManager.
+        /// This key belongs to this panel and identifies its set in QuoteGoodsManager.
         /// </summary>
-        private static Object QuoteViewGoodsKey = new Object(); 
+        private Object QuoteViewGoodsKey = new Object(); 
         private System.ComponentModel.IContainer components = null;
         #endregion
 
@@ -279,7 +279,7 @@ namespace Zalrilia.Apis.MultinomialCycView
             this.PerformLayout();
             if (CurrWindowsModel == WidowsModel.MultiihgStock)
             {
-                for (int i = 0; i < Controls.Count; i++)
+                for (int i = Controls.Count - 1; i >= 0; i--)
                 {
                     QuoteChart chart = Controls[i] as QuoteChart;
                     if (chart != null)
@@ -292,7 +292,7 @@ namespace Zalrilia.Apis.MultinomialCycView
             }
             else if (CurrWindowsModel == WidowsModel.MultinoStock)
             {
-                for (int i = 0; i < Controls.Count; i++)
+                for (int i = Controls.Count - 1; i >= 0; i--)
                 {
                     MultionStockChartView chartview = Controls[i] as MultionStockChartView;
                     if (chartview != null)
@@ -365,6 +365,7 @@ namespace Zalrilia.Apis.MultinomialCycView
                             ColumnStyles.Add(new ColumnStyle(SizeType.Percent, columpPercent));  
                             RowStyles.Add(new RowStyle(SizeType.Percent, rowPercent));
                             Controls.Add(quote, c, r);
+                            quote.GotFocus += new EventHandler(chart1_GotFocus);
                             // Every cell in this mode shows the same MainGoods.
                             quote.Goods = MainGoods; 
                             quote.IsDefaultCycle = false;
@@ -904,9 +905,9 @@ namespace Zalrilia.Apis.MultinomialCycView
             if (type == 1)
             {
                 // Page back. Index is one past the last shown row, so Index 12 with 4 visible
-                // cells and 4 cells per page gives 12 - 4 - 4 + 1 = 5. Any result below the page
+                // cells and 4 cells per page gives 12 - 4 - 4 = 4. Any result below the page
                 // size snaps to the first page at row 0.
-                Index = Index - GetVisibleCount() - delta + 1;
+                Index = Index - GetVisibleCount() - delta;
                 if (Index < GoodsCount)
                 {
                     Index = 0;

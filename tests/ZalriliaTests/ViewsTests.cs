@@ -145,6 +145,15 @@ namespace ZalriliaTests
                 Assert.All(cells, c => Assert.Equal(CycleType.Week, c.CycleType));
                 operate.MovePrevPage();
                 Assert.Same(goodsAt(0), operate.MainGoods);
+
+                // Back from the third page (rows 8 to 11) comes the second, rows 4 to 7.
+                Assert.True(rows.Length >= 12);
+                operate.MoveNextPage();
+                operate.MoveNextPage();
+                Assert.Same(goodsAt(8), operate.MainGoods);
+                operate.MovePrevPage();
+                cells = Charts<MultionStockChartView>(form).Where(c => c.Goods != null).ToList();
+                Assert.Equal(Enumerable.Range(4, 4).Select(goodsAt).ToArray(), cells.Select(c => c.Goods).ToArray());
             }
             finally
             {
