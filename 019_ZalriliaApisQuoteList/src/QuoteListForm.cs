@@ -47,7 +47,7 @@ namespace Zalrilia.Apis.QuoteList
             #region 定时 1Hz ，刷新内容
 
             // This sets the one-second repaint of all visible rows. The timer is started in the
-            // constructor and never stopped in the code shown.
+            // constructor and disposed when the form is disposed.
             TimerRefrush.Interval = 1000;
             TimerRefrush.Tick += new EventHandler(TimerRefrush_Tick);
             TimerRefrush.Start();
@@ -1010,6 +1010,10 @@ namespace Zalrilia.Apis.QuoteList
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                TimerRefrush.Dispose();
             }
             // This unsubscribes again after FormClosed already did. Removing a handler that is not
             // attached has no effect, and keeping both covers a form disposed without closing.
