@@ -46,8 +46,8 @@ namespace Zalrilia.Apis.QuoteScout
         public ConditionVigilanceForm()
         {
             InitializeComponent();
-            // When monitoring is already running, this instance does not subscribe to AlarmEvent,
-            // so it receives no alerts until the button is toggled twice.
+            // When monitoring is already running, this instance subscribes to AlarmEvent and the
+            // button offers to stop it.
             if (false == QuoteScoutOption.IsStartAlarm)
             {
                 if (QuoteScoutOption.IsPredictListNull)
@@ -68,7 +68,8 @@ namespace Zalrilia.Apis.QuoteScout
             }
             else
             {
-                this.btnClose.Text = "开启预警";
+                this.RegionEvent();
+                this.btnClose.Text = "关闭预警";
             }
         }
 
