@@ -404,11 +404,11 @@ namespace Zalrilia.Apis.QuoteScout
                 }
             }
 
-            if (prc.Swing != 0)
+            if (prc.Swing != 0 && goods.Low != 0)
             {
                 // The swing value is the high/low ratio times 100. For example, high 11 and low 10
-                // give 110, so a Swing setting of 105 alarms. A Low of 0 makes the decimal
-                // division throw.
+                // give 110, so a Swing setting of 105 alarms. A Low of 0 skips this
+                // check.
                 decimal sw_val = (goods.High / goods.Low) * 100;
                 if (prc.Swing < sw_val)
                 {
