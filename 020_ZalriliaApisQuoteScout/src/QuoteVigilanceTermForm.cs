@@ -80,9 +80,9 @@ namespace Zalrilia.Apis.QuoteScout
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            // Tab index 1 is the sound settings page. The path is checked here only while that
-            // page is showing and the custom sound is chosen.
-            if (tabControl1.SelectedIndex == 1 && radCustomVoice.Checked)
+            // Tab index 1 is the sound settings page. The path is checked here only while the
+            // custom sound is chosen.
+            if (radCustomVoice.Checked)
             {
                 if (string.IsNullOrEmpty(txtFilePath.Text))
                 {
@@ -285,8 +285,7 @@ namespace Zalrilia.Apis.QuoteScout
 
         /// <summary>
         /// This handler is wired to all three sound radio buttons, so it runs for the button being
-        /// unchecked as well as for the one being checked. Each call flips IsValueChange rather
-        /// than setting it.
+        /// unchecked as well as for the one being checked. Each call sets IsValueChange.
         /// </summary>
         private void radCustomVoice_CheckedChanged(object sender, EventArgs e)
         {
@@ -295,14 +294,7 @@ namespace Zalrilia.Apis.QuoteScout
                 btnChoosePath.Enabled = true;
                 btnTest.Enabled = true;
                 txtFilePath.Enabled = true;
-                if (IsValueChange)
-                {
-                    IsValueChange = false;
-                }
-                else
-                {
-                    IsValueChange = true;
-                }
+                IsValueChange = true;
             
             }
             else
@@ -310,14 +302,7 @@ namespace Zalrilia.Apis.QuoteScout
                 btnChoosePath.Enabled = false;
                 btnTest.Enabled = false;
                 txtFilePath.Enabled = false;
-                if (IsValueChange)
-                {
-                    IsValueChange = false;
-                }
-                else
-                {
-                    IsValueChange = true;
-                }
+                IsValueChange = true;
             }
         }
 
