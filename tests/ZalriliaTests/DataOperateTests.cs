@@ -10,7 +10,7 @@ using static ZalriliaTests.Ui;
 
 namespace ZalriliaTests
 {
-    /// <summary>008 QuoteDataOperate: the windows MainForm opens through DataOperateManager, answered by the stand-in server.</summary>
+    /// <summary>Zalrilia.Apis.QuoteDataOperate: the windows MainForm opens through DataOperateManager, answered by the stand-in server.</summary>
     public class DataOperateTests : IClassFixture<CachedServer>
     {
         private readonly CachedServer fixture;

@@ -14,7 +14,7 @@ using Zalrilia.Stubs.QuoteServer;
 
 namespace ZalriliaTests
 {
-    /// <summary>Export of a goods' history and trade list to .xls through the export dialog (005).</summary>
+    /// <summary>Export of a goods' history and trade list to .xls through the export dialog.</summary>
     public class ExportTests : IClassFixture<CachedServer>
     {
         private const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;

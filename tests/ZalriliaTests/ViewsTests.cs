@@ -15,7 +15,7 @@ using Zalrilia.Apis.QuoteView;
 
 namespace ZalriliaTests
 {
-    /// <summary>The chart views: 多周期图 and 多股同列 (018) and the goods' chart view (028), with history from the server.</summary>
+    /// <summary>The chart views: 多周期图 and 多股同列 and the goods' chart view, with history from the server.</summary>
     public class ViewsTests : IClassFixture<CachedServer>, IDisposable
     {
         private readonly List<ReqViewHisArgs> requests = new List<ReqViewHisArgs>();
