@@ -35,7 +35,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
         }
 
         /// <summary>
-        /// Builds a new item from a search result. value holds GoodsCode, the key IsExitGoods
+        /// Builds a new item from a search result. value holds GoodsCode, the key IsExistGoods
         /// compares.
         /// </summary>
         private void AddWare(QuoteGoods goods)
@@ -66,7 +66,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
                     // Duplicates are found by code, not by item instance. The source list keeps
                     // every item, so the same stock can be picked again and only this check
                     // refuses it.
-                    if (!this.IsExitGoods(selectedItem.value))
+                    if (!this.IsExistGoods(selectedItem.value))
                     {
                         // The same item object now sits in both lists.
                         this.lbSelecedList.Items.Add(selectedItem);
@@ -227,7 +227,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
             base.PerformLayout();
         }
 
-        private bool IsExitGoods(string GoodCode)
+        private bool IsExistGoods(string GoodCode)
         {
             bool flag = false;
             foreach (object obj2 in this.lbSelecedList.Items)
@@ -243,7 +243,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
             return flag;
         }
 
-        private bool IsExitSourceList(string GoodCode)
+        private bool IsExistSourceList(string GoodCode)
         {
             bool flag = false;
             foreach (object obj2 in this.listSource.Items)
@@ -265,7 +265,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
                 comboboxitem selectedItem = (comboboxitem) this.listSource.SelectedItem;
                 if (selectedItem != null)
                 {
-                    if (!this.IsExitGoods(selectedItem.value))
+                    if (!this.IsExistGoods(selectedItem.value))
                     {
                         this.lbSelecedList.Items.Add(selectedItem);
                     }
@@ -326,7 +326,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
                         {
                             if ((goods.Sort == GoodsType.HKGEM) || (goods.Sort == GoodsType.HKMainBoard))
                             {
-                                if (!this.IsExitGoods(goods.GoodsCode))
+                                if (!this.IsExistGoods(goods.GoodsCode))
                                 {
                                     this.AddWare(goods);
                                     return;

@@ -935,7 +935,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
         /// </summary>
         /// <param name="name">自定义指标名称</param>
         /// <returns>返回true存在该自定义指标名称，false则不存在</returns>
-        public static bool IsExitCustomFactorName(string name)
+        public static bool IsExistCustomFactorName(string name)
         {
             bool returnvalue = false;
             foreach (CustomFactor cusname in CustomFactors)

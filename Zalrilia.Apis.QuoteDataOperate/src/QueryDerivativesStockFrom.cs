@@ -1117,7 +1117,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
         private void btnQueryStock_Click(object sender, EventArgs e)
         {
             // where holds conditions on the warrant table and filter holds conditions on the goods
-            // table. They run as separate selects, and IsExitWarart joins the results.
+            // table. They run as separate selects, and IsExistWarrant joins the results.
             string where = "WarrantsSort='" + (this.IsCBBC ? 1 : 3) + "'" + "And";
             string filter = "";
 
@@ -1277,7 +1277,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
                 strGoodsCode = dr["SecCode"].ToString();
                 // A goods row is kept only when the warrant query returned a row with the same
                 // Exchange and GoodsCode. The underlying added by the Or must also pass this test.
-                if (this.IsExitWarart(strexchange, strGoodsCode, drWarrant))
+                if (this.IsExistWarrant(strexchange, strGoodsCode, drWarrant))
                 {
                     vGoods = QuoteCategoryManager.FindGoods(strexchange, strGoodsCode);
                     this.reqQuotes.Add(vGoods);
@@ -1344,7 +1344,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
         /// <returns>
         /// 	<c>true</c> if [is exit warart] [the specified exchange]; otherwise, <c>false</c>.
         /// </returns>
-        private bool IsExitWarart(string exchange, string goodcode, DataRow[] dr)
+        private bool IsExistWarrant(string exchange, string goodcode, DataRow[] dr)
         {
             bool flag = false;
             foreach (DataRow d in dr)

@@ -952,7 +952,7 @@ namespace Zalrilia.Apis.QuoteList
         {
             if (null != MainGoods)
             {
-                if (UserManager.IsExitGoodsPlate(MainGoods))
+                if (UserManager.IsExistGoodsPlate(MainGoods))
                 {
                     UserManager.RemoveCustomGoods(MainGoods, this);
                 }

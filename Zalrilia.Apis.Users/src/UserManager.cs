@@ -1062,7 +1062,7 @@ namespace Zalrilia.Apis.Users
         /// </summary>
         /// <param name="goods">商品对象</param>
         /// <returns>返回判断结果TRUE表示商品已经存在于用户自定义板块中，反之亦然</returns>
-        public static bool IsExitGoodsPlate(QuoteGoods goods)
+        public static bool IsExistGoodsPlate(QuoteGoods goods)
         {
             if (goods == null)
             {
