@@ -1971,7 +1971,7 @@ namespace Zalrilia.Apis.Management
                 row.TotalVolume = (long)tmp;
 
                 // The turnover field is 8 bytes, unlike the 4-byte fields around it.
-                preClose = (decimal)(double)BitConverter.ToDouble(aryData, index + start);
+                preClose = (decimal)BitConverter.ToDouble(aryData, index + start);
                 index += 8;
 
                 row.TotalTurnover = preClose;
@@ -2112,7 +2112,7 @@ namespace Zalrilia.Apis.Management
                 row.TotalVolume = total;
                 index += 8;
 
-                preClose = (decimal)(double)BitConverter.ToDouble(aryData, index + start);
+                preClose = (decimal)BitConverter.ToDouble(aryData, index + start);
                 row.TotalTurnover = preClose;
                 index += 8;
 

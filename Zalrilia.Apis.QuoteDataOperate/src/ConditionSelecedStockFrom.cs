@@ -397,7 +397,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
             }
             else if (this.deExchangeDate.Visible && deExchangeDate.Text != null)
             {
-                queryTime = this.deExchangeDate.Text.ToString().Replace(" ", "").Replace("0:00:00", "");
+                queryTime = this.deExchangeDate.Text.Replace(" ", "").Replace("0:00:00", "");
             }
             // For custom indicators ("zdyzb") the date kind is encoded in the code. ",0}" or ",1}"
             // means a report period and ",2}" or ",3}" means a trading day. This overrides the tag

@@ -293,7 +293,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
             }
             if (!Flage)
             {
-                if (ConditionSelecedManage.IsExistCustomFactorName(txtFactorName.Text.ToString().Trim()))
+                if (ConditionSelecedManage.IsExistCustomFactorName(txtFactorName.Text.Trim()))
                 {
                     MessageDialog.Show(this, "指标名已经存在！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     txtFactorName.Focus();
@@ -416,7 +416,7 @@ namespace Zalrilia.Apis.QuoteDataOperate
             // duplicate-name check is skipped in edit mode so the factor can keep its own name.
             if (!IsEditorState)
             {
-                if (ConditionSelecedManage.IsExistCustomFactorName(txtFactorName.Text.ToString().Trim()))
+                if (ConditionSelecedManage.IsExistCustomFactorName(txtFactorName.Text.Trim()))
                 {
                     MessageDialog.Show(this, "指标名已经存在！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     txtFactorName.Focus();

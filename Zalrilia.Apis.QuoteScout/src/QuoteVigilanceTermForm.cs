@@ -93,7 +93,7 @@ namespace Zalrilia.Apis.QuoteScout
                 // LastIndexOf returns -1 when there is no dot, so the whole text becomes the
                 // suffix. For "D:\sounds\ding.Wav" the suffix is "Wav", which passes after
                 // ToUpper.
-                string fileSuffix = (txtFilePath.Text.ToString().Substring(txtFilePath.Text.ToString().LastIndexOf(".") + 1));
+                string fileSuffix = txtFilePath.Text.Substring(txtFilePath.Text.LastIndexOf(".") + 1);
                 if (fileSuffix.ToUpper() != "WAV")
                 {
                     tabControl1.SelectedIndex = 1;
@@ -252,7 +252,7 @@ namespace Zalrilia.Apis.QuoteScout
 
         private void btnChoosePath_Click(object sender, EventArgs e)
         {
-            openFileDialog1.FileName = txtFilePath.Text.ToString();
+            openFileDialog1.FileName = txtFilePath.Text;
             openFileDialog1.Filter = "wav格式(*.wav)|*.wav";
             // The dialog result is not checked. The text box takes FileName either way, and
             // FileName was prefilled with the current path.
@@ -262,7 +262,7 @@ namespace Zalrilia.Apis.QuoteScout
 
         private void btnTest_Click(object sender, EventArgs e)
         {
-            string fileSuffix = (txtFilePath.Text.ToString().Substring(txtFilePath.Text.ToString().LastIndexOf(".") + 1));
+            string fileSuffix = txtFilePath.Text.Substring(txtFilePath.Text.LastIndexOf(".") + 1);
             if (fileSuffix.ToUpper() == "WAV")
             {
                 // Any exception from playback is caught and reported in a message box instead of
@@ -333,7 +333,7 @@ namespace Zalrilia.Apis.QuoteScout
                             e.Cancel = true;
                             return;
                         }
-                        string fileSuffix = (txtFilePath.Text.ToString().Substring(txtFilePath.Text.ToString().LastIndexOf(".") + 1));
+                        string fileSuffix = txtFilePath.Text.Substring(txtFilePath.Text.LastIndexOf(".") + 1);
                         if (fileSuffix.ToUpper() != "WAV")
                         {
                             MessageDialog.Show(this, "文件格式不正确，你必须选择一个.WAV格式的音频文件！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -389,7 +389,7 @@ namespace Zalrilia.Apis.QuoteScout
                     MessageDialog.Show(this, "你必须选择一个.WAV格式的音频文件！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
-                string fileSuffix = (txtFilePath.Text.ToString().Substring(txtFilePath.Text.ToString().LastIndexOf(".") + 1));
+                string fileSuffix = txtFilePath.Text.Substring(txtFilePath.Text.LastIndexOf(".") + 1);
                 if (fileSuffix.ToUpper() != "WAV")
                 {
                     IsValid = true;

@@ -778,7 +778,7 @@ namespace Zalrilia.Apis.Windows
                         customItem.Tag = menudate;//设置菜单的图标对应用户菜单的数据信息类
                         if (menudate.image != null)
                         {
-                            customItem.Glyph = menudate.image.ToBitmap() as Image;//将图片的字符串转换成图片对象显示在菜单上
+                            customItem.Glyph = menudate.image.ToBitmap();//将图片的字符串转换成图片对象显示在菜单上
                         }
                         if (menudate.Visible)
                         {
@@ -844,7 +844,7 @@ namespace Zalrilia.Apis.Windows
                     }
                     if (son.image != null)
                     {
-                        sonmenu.Glyph = son.image.ToBitmap() as Image;
+                        sonmenu.Glyph = son.image.ToBitmap();
                     }
                     sonmenu.ItemClick += new ItemClickEventHandler(miCustomConfig_ItemClick);
                     menu.AddItem(sonmenu);
