@@ -143,6 +143,8 @@ namespace ZalriliaTests
                 Assert.Equal(new[] { "81 00001", "81 HSI" }, stocks.Items.Cast<comboboxitem>().Select(i => i.value).ToArray());
                 stocks.SelectedIndex = 1;
                 Button query = Field<Button>(form, "btnQueryStock");
+                // As in the derivatives query: CBBCs shown on an earlier class's link (多股同列's pages) are let be stale.
+                foreach (string code in new[] { "67890", "68001" }) Zalrilia.Apis.CommonControl.QuoteCategoryManager.FindGoods("81", code).LocalTime = DateTime.MinValue;
                 query.PerformClick();
                 Assert.Equal(new[] { "81 67890", "81 68001" }, Field<Collection<Zalrilia.Apis.Data.QuoteGoods>>(form, "reqQuotes").Select(g => g.Id).OrderBy(id => id).ToArray());
                 // 认购 chooses the bull certificate, 认沽 the bear one.
