@@ -1490,7 +1490,6 @@ namespace Zalrilia.Apis.Cache
                     row["Nature"] = dr["WrtCharacter"];
                     row["Cbbc"] = dr["Class"];
                     row["ListingDate"] = dr["Wrtlistingdate"];
-                    row["MaturityDate"] = dr["expirydate"];
                     row["Issuer"] = dr["Issuer"];
                     row["IssuerName"] = dr["IssuerSName"];
                     // NOTE:重复窝轮数据不会抛出错误
