@@ -23,6 +23,12 @@ namespace ZalriliaTests
             Zalrilia.Apis.Users.UserManager.LoadUserConfig();
         }
 
+        // A query waits for each goods' snapshot, which a goods updated within 30 s does not ask for.
+        private static void LetBeStale(params string[] hkCodes)
+        {
+            foreach (string code in hkCodes) Zalrilia.Apis.CommonControl.QuoteCategoryManager.FindGoods("81", code).LocalTime = DateTime.MinValue;
+        }
+
         private double Last(string exchange, string code)
         {
             return fixture.Server.Server.Market.Goods[exchange + " " + code].Ticks.Last().Price;
@@ -144,7 +150,7 @@ namespace ZalriliaTests
                 stocks.SelectedIndex = 1;
                 Button query = Field<Button>(form, "btnQueryStock");
                 // As in the derivatives query: CBBCs shown on an earlier class's link (多股同列's pages) are let be stale.
-                foreach (string code in new[] { "67890", "68001" }) Zalrilia.Apis.CommonControl.QuoteCategoryManager.FindGoods("81", code).LocalTime = DateTime.MinValue;
+                LetBeStale("67890", "68001");
                 query.PerformClick();
                 Assert.Equal(new[] { "81 67890", "81 68001" }, Field<Collection<Zalrilia.Apis.Data.QuoteGoods>>(form, "reqQuotes").Select(g => g.Id).OrderBy(id => id).ToArray());
                 // 认购 chooses the bull certificate, 认沽 the bear one.
@@ -184,7 +190,7 @@ namespace ZalriliaTests
                 Button query = Field<Button>(form, "btnQueryStock");
                 // The query waits for each goods' snapshot, which a goods updated within 30 s (on an earlier class's link)
                 // does not ask for, and which this class's new link does not send on subscribing: let them be stale.
-                foreach (string code in new[] { "12345", "00001" }) Zalrilia.Apis.CommonControl.QuoteCategoryManager.FindGoods("81", code).LocalTime = DateTime.MinValue;
+                LetBeStale("12345", "00001");
                 Func<string, string, string, string, string[]> listed = (box, from, to, state) =>
                 {
                     Field<TextBox>(form, box + "Start").Text = from;
