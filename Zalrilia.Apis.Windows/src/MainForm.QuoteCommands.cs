@@ -868,14 +868,16 @@ namespace Zalrilia.Apis.Windows
                 index = temporaryWindow.GoodsIndex;
             }
             // The cache fallback is used when there is no active list window, or when that window
-            // gives no goods or no rows. The index then restarts at 0. Rows can still be null when
-            // the cache holds no goods.
+            // gives no goods or no rows. The index then restarts at 0. When the cache holds no
+            // matching goods either, no view is opened.
             if (goods == null || rows == null)
             {
                 goods = this.GetQuoteGoodsByCaches();
                 rows = this.GetQuoteGoodsDataRowByCaches();
                 index = 0;
             }
+            if (goods == null)
+                return;
             QuoteGoodsEventArgs goodsExt = new QuoteGoodsEventArgs(goods, rows, index);
 
             // A goods without a Config opens with the zero value of CycleType.
