@@ -73,15 +73,15 @@ namespace Zalrilia.Apis.CommonControl
         /// <param name="type">网页类型，-1表示不指定</param>
         public static Uri GetMoreNews(GoodsBase goods, int type)
         {
-            // Without a commodity there are no trade or exchange codes to send, so no address is
-            // built.
-            if (goods == null)
-            {
-                return null;
-            }
             if (ApplicationParamater.InformationRoot == null)
             {
                 return null;
+            }
+            // Without a commodity there are no trade or exchange codes to send: the whole list is
+            // asked for.
+            if (goods == null)
+            {
+                return new Uri(ApplicationParamater.InformationRoot, "/ForClient/MoreListNews.aspx");
             }
             // -1 means no page type, so webType is left out of the query entirely.
             if (type == -1)

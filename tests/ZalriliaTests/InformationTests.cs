@@ -63,6 +63,12 @@ namespace ZalriliaTests
         }
 
         [Fact]
+        public void MoreNewsOfTheOlderSiteWithoutAGoodsIsTheWholeList()
+        {
+            Assert.Equal(new Uri(ApplicationParamater.InformationRoot, "/ForClient/MoreListNews.aspx"), NewsRelevanceExpress.GetMoreNews(0));
+        }
+
+        [Fact]
         public void NavigationPageRaisesItsFunctionLinksInsteadOfFollowingThem()
         {
             SystemFristPageFrom form = InfoManager.OpenNagetive();
