@@ -191,9 +191,9 @@ namespace Zalrilia.Apis.QuoteDataOperate
             {
                 item.Visible = true;
             }
-            // Bands 0 and 1 are never hidden here. The hidden bands run from 2 through Value + 2.
-            // For example, Value 3 hides bands 2 to 5.
-            for (int ii = 2; ii < this.hScrollBar1.Value + 2 + 1; ii++)
+            // Bands 0 and 1 are never hidden here. The hidden bands run from 2 through Value + 1,
+            // and stop at the last band. For example, Value 3 hides bands 2 to 4, and Value 0 none.
+            for (int ii = 2; ii < this.hScrollBar1.Value + 2 && ii < this.advBandedGridView1.Bands.Count; ii++)
             {
                 this.advBandedGridView1.Bands[ii].Visible = false;
             }

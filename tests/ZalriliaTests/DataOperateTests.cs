@@ -115,6 +115,14 @@ namespace ZalriliaTests
                 decimal last1 = (decimal)Last(exchange, code1), last2 = (decimal)Last(exchange, code2);
                 Assert.Equal(new[] { last1, last2 }, rows.Rows.Cast<DataRow>().Select(r => (decimal)r[pid]).ToArray());
 
+                // The scroll bar hides as many bands as its value from the third on: one at 1, none back at 0.
+                var bar = Field<DevExpress.XtraEditors.HScrollBar>(form, "hScrollBar1");
+                var bands = Field<DevExpress.XtraGrid.Views.BandedGrid.AdvBandedGridView>(form, "advBandedGridView1").Bands.Cast<DevExpress.XtraGrid.Views.BandedGrid.GridBand>().ToList();
+                bar.Value = 1;
+                Assert.Equal(new[] { 2 }, bands.Where(band => !band.Visible).Select(band => bands.IndexOf(band)));
+                bar.Value = 0;
+                Assert.All(bands, band => Assert.True(band.Visible));
+
                 Field<Button>(form, "btnStatData").PerformClick();
                 Field<CheckBox>(form, "cbToTal").Checked = true;
                 Field<CheckBox>(form, "cbMax").Checked = true;
