@@ -143,8 +143,8 @@ namespace Zalrilia.Apis.Data
     {
       
         /// <summary>
-        /// Only AddDetail, MergeDetail, ClearGoods and the rebuild take this lock; GetDetail,
-        /// RemoveGoods, ContainGoods and the key-based removals run without it.
+        /// AddDetail, MergeDetail, ClearGoods, the goods-group changes and the rebuild take this
+        /// lock; GetDetail, ContainGoods and the search in the removals by exchange run without it.
         /// </summary>
         private static object syncObj = new object();
         /// <summary>
@@ -267,18 +267,21 @@ namespace Zalrilia.Apis.Data
             // An empty collection is rejected because it would add nothing to track.
             if (goodsIn.Count == 0)
                 throw new ArgumentException("不能添加一个空的商品集合,这将产生一个无意义的操作", "goodsIn");
-            if (m_VisibleGoods.ContainsKey(key))
+            lock (syncObj)
             {
-                if (m_VisibleGoods[key] == goodsIn)
-                    return;
-                m_VisibleGoods[key] = goodsIn;
+                if (m_VisibleGoods.ContainsKey(key))
+                {
+                    if (m_VisibleGoods[key] == goodsIn)
+                        return;
+                    m_VisibleGoods[key] = goodsIn;
+                }
+                else
+                {
+                    m_VisibleGoods.Add(key, goodsIn);
+                    Console.WriteLine("商品明细增加了" + key.GetHashCode() + ":" + goodsIn.Count);
+                }
+                BuildGoodsChangeDirectionary();
             }
-            else
-            {
-                m_VisibleGoods.Add(key, goodsIn);
-                Console.WriteLine("商品明细增加了" + key.GetHashCode() + ":" + goodsIn.Count);
-            }
-            BuildGoodsChangeDirectionary();
         }
 
 
@@ -341,9 +344,14 @@ namespace Zalrilia.Apis.Data
                 throw new ArgumentNullException("goods");
 
 
-            // Clearing first empties the list for any holder that got it from GetDetail.
-            goodsChangeDictionary[goods].Clear();
-            return goodsChangeDictionary.Remove(goods);
+            // Clearing first empties the list for any holder that got it from GetDetail. An
+            // untracked goods gives false.
+            lock (syncObj)
+            {
+                if (goodsChangeDictionary.ContainsKey(goods))
+                    goodsChangeDictionary[goods].Clear();
+                return goodsChangeDictionary.Remove(goods);
+            }
         }
 
         /// <summary>
@@ -407,10 +415,13 @@ namespace Zalrilia.Apis.Data
         /// <param name="key"></param>
         public static void RemoveGoods(object key)
         {
-            if (m_VisibleGoods.ContainsKey(key))
+            lock (syncObj)
             {
-                m_VisibleGoods.Remove(key);
-                BuildGoodsChangeDirectionary();
+                if (m_VisibleGoods.ContainsKey(key))
+                {
+                    m_VisibleGoods.Remove(key);
+                    BuildGoodsChangeDirectionary();
+                }
             }
         }
     }

@@ -75,6 +75,8 @@ namespace ZalriliaTests
                 Assert.Same(form, TradeDetailManager.OpenTradeDetail(other, TradeDetailType.GoodsChange));
                 Assert.Equal("云海电子 即时成交", form.Text);
                 Assert.Equal(Trades(Data(other).Ticks), Trades(WaitForTrades(form, Data(other).Ticks.Count)));
+                // The trade list of a goods no window follows is not there to remove.
+                Assert.False(GoodsChangeManager.RemoveGoods(new QuoteGoods("81", "99999", QuoteCategory.香港股票)));
             }
             finally
             {
