@@ -407,7 +407,8 @@ namespace Zalrilia.Apis.Data
                         // change. On a flat underlying it keeps its previous value.
                         if (Tar.Change != 0)
                             Delta = Change / Tar.Change * 100;
-                        // Delta is on a percent scale, so leverage 20.4 with Delta 50 gives 1,020.
+                        // Delta is on a percent scale, so leverage 20.4 with Delta 50 gives 1,020: the
+                        // effective leverage in percent, as the 实际杠杆(%) boxes of 衍生证查询 take it.
                         RealLeverageRate = LeverageRate * Delta;
                         // The arrow compares the underlying's price against the strike.
                         PriceArrow = CalcWarrantPriceArrow(Direction, tariprice, ExercisePrice);
@@ -549,7 +550,7 @@ namespace Zalrilia.Apis.Data
             set
             {
                 // The stored year high is never below today's High. The year low likewise takes
-                // the smaller of today's Low and the given value.
+                // the smaller of today's Low and the given value, while there is a Low today.
                 if (this.High > value)
                     m_YearHigh = this.High;
                 else
@@ -564,7 +565,7 @@ namespace Zalrilia.Apis.Data
             get { return m_YearLow; }
             set
             {
-                if (this.Low < value)
+                if (this.Low > 0 && this.Low < value)
                     m_YearLow = this.Low;
                 else
                     m_YearLow = value;

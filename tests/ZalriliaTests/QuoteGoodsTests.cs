@@ -73,5 +73,16 @@ namespace ZalriliaTests
             Assert.Equal(60.8m, goods.Last);
             Assert.Equal(10000, goods.TotalVolume);
         }
+
+        [Fact]
+        public void YearLowIsKeptUntilTheDayHasALow()
+        {
+            var goods = new QuoteGoods("17", "00006", QuoteCategory.香港股票);
+            goods.YearLow = 50m;
+            Assert.Equal(50m, goods.YearLow);
+            goods = SnapshotGoods(DateTime.Today);
+            goods.YearLow = 65m;
+            Assert.Equal(60m, goods.YearLow);
+        }
     }
 }
