@@ -354,8 +354,9 @@ namespace Zalrilia.Apis.MultinomialCycView
         }
 
         /// <summary>
-        /// Runs ResView once, 500 ms after activation, and then stops the timer. Once the handle
-        /// exists, the call goes through Invoke so the charts are touched on the UI thread.
+        /// Runs ResView once, 500 ms after activation, and then disposes of the timer that ticked,
+        /// so a timer replaced by a later activation stops too. Once the handle exists, the call
+        /// goes through Invoke so the charts are touched on the UI thread.
         /// </summary>
         void tmr_Tick(object sender, EventArgs e)
         {
@@ -364,7 +365,7 @@ namespace Zalrilia.Apis.MultinomialCycView
             else
                 ResView();
 
-            tmr.Stop();
+            ((Timer)sender).Dispose();
         }
 
         /// <summary>

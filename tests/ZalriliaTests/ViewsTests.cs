@@ -108,6 +108,12 @@ namespace ZalriliaTests
                     Assert.Contains(requests, r => r.ReqType == ((char)QuoteHistoryRequestType.日线).ToString());
                 }
                 Assert.Same(form, CycViewManager.OpenMultionCycView(new QuoteGoodsEventArgs(goods, rows, index)));
+
+                // Activated twice within 500 ms: the first activation's timer stops too once it has ticked.
+                Ui.Call(form, "MultinoCycViewForm_Activated", form, EventArgs.Empty);
+                Timer first = Ui.Field<Timer>(form, "tmr");
+                Ui.Call(form, "MultinoCycViewForm_Activated", form, EventArgs.Empty);
+                Ui.WaitFor(() => !first.Enabled, "the first activation's timer kept running");
             }
             finally
             {
