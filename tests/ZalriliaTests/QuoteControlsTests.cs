@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -42,7 +43,7 @@ namespace ZalriliaTests
         public void QuoteGridShowsPagesSortsAndFollowsTicks()
         {
             DataTable table = Goods();
-            var form = new Form { Size = new Size(600, 400) };
+            var form = new Form { Size = new Size(600, 250) };
             var grid = new QuoteGrid { Dock = DockStyle.Fill };
             form.Controls.Add(grid);
             grid.ColumnSort += (s, e) =>
@@ -65,7 +66,7 @@ namespace ZalriliaTests
                 Application.DoEvents();
 
                 int perPage = grid.VisibleRowCount;
-                Assert.InRange(perPage, 1, 24);
+                Assert.InRange(perPage, 1, 12);
                 Assert.Equal(25, grid.RowCount);
                 Assert.Equal(perPage, grid.VisibleGoods.Count);
                 Assert.Equal("00001", ((QuoteGoods)grid.GetRow(0)).GoodsCode);
@@ -76,6 +77,12 @@ namespace ZalriliaTests
                 Assert.Equal(25 % perPage == 0 ? 25 - perPage : 25 / perPage * perPage, grid.TopRowIndex);
                 grid.MoveFirst();
                 Assert.Equal(0, grid.TopRowIndex);
+                // With a whole number of pages, paging on from the last page wraps to the first.
+                grid.GoodsRows = rows.Take(2 * perPage).ToArray();
+                grid.MoveNextPage();
+                grid.MoveNextPage();
+                Assert.Equal(0, grid.TopRowIndex);
+                grid.GoodsRows = rows;
 
                 // A double-click on the Last header sorts every row by it, highest first.
                 GridColumn last = grid.Columns["Last"];
@@ -143,6 +150,22 @@ namespace ZalriliaTests
             tab.UpdateTik(new UpdateTikQuoteEventArgs(goods, tik, detail));
             Assert.Equal(4, changes.DataSource.Count);
             Assert.Same(detail, shown()[2]);
+
+            // With the relevance page in the price panel, a POption hides it; the next goods shows it again.
+            RelevancePosition position = ApplicationOptions.Default.QuoteView.VisiblePosition;
+            ApplicationOptions.Default.QuoteView.VisiblePosition = RelevancePosition.PricePanelRight;
+            try
+            {
+                DevExpress.XtraTab.XtraTabPage relevance = Field<DevExpress.XtraTab.XtraTabPage>(tab, "PageRelevance");
+                tab.Goods = new QuoteGoods("1", "90001", QuoteCategory.POption);
+                Assert.False(relevance.PageVisible);
+                tab.Goods = goods;
+                Assert.True(relevance.PageVisible);
+            }
+            finally
+            {
+                ApplicationOptions.Default.QuoteView.VisiblePosition = position;
+            }
         }
     }
 }

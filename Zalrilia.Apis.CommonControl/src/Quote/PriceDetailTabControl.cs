@@ -143,9 +143,10 @@ namespace Zalrilia.Apis.CommonControl.Quote
             priceChangeList1.Goods = m_Goods;
             priceVolumeView1.Goods = m_Goods;
             // The relevance list is only kept up while the page can be shown; with the property
-            // window on the right it stays hidden.
+            // window on the right it stays hidden. The page shows again after a POption hid it.
             if (ApplicationOptions.Default.QuoteView.VisiblePosition != PropertyWindowType.Right)
             {
+                PageRelevance.PageVisible = true;
                 comboBox1.Properties.Items.Clear();
                 m_ExpressCollection = QuoteRelevanceExpress.GetRelevanceExpress(m_Goods);
                 foreach (RelevanceExpress item in m_ExpressCollection)

@@ -262,11 +262,11 @@ namespace Zalrilia.Apis.CommonControl.Quote
 			}
 			private set
 			{
-				// Clamps the requested top row. A missing list, a value past the end, or a list
-				// that fits on one page gives 0, so paging forward off the end wraps to the first
-				// page. A negative value goes to the start of the last page: with 250 rows and 100
-				// per page that is 200, and with 200 rows it is 100.
-				if (goodsRows == null || value > goodsRows.Length || goodsRows.Length <= m_VisibleRowCount)
+				// Clamps the requested top row. A missing list, a value at or past the end, or a
+				// list that fits on one page gives 0, so paging forward off the end wraps to the
+				// first page. A negative value goes to the start of the last page: with 250 rows
+				// and 100 per page that is 200, and with 200 rows it is 100.
+				if (goodsRows == null || value >= goodsRows.Length || goodsRows.Length <= m_VisibleRowCount)
 				{
 					value = 0;
 				}
@@ -464,7 +464,7 @@ namespace Zalrilia.Apis.CommonControl.Quote
 					}
 					else
 					{
-						e.Appearance.DrawString(e.Cache, e.Info.DisplayText, r);
+						e.Appearance.DrawString(e.Cache, m_ColumnIndicatorText, r);
 					}
 					e.Handled = true;
 				}
