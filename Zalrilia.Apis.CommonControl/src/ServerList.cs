@@ -131,7 +131,7 @@ namespace Zalrilia.Apis.CommonControl {
                     attName.Value = string.Empty + info.Name;
                     System.Xml.XmlAttribute attLevel = document.CreateAttribute("Level");
                     n.Attributes.Append(attLevel);
-                    attLevel.Value = "1";
+                    attLevel.Value = string.Empty + (int)info.Level;
                     node.AppendChild(n);
                 }
                 else {
@@ -147,7 +147,7 @@ namespace Zalrilia.Apis.CommonControl {
                     attName.Value = string.Empty + info.Name;
                     System.Xml.XmlAttribute attLevel = document.CreateAttribute("Level");
                     n.Attributes.Append(attLevel);
-                    attLevel.Value = "1";
+                    attLevel.Value = string.Empty + (int)info.Level;
                     node.AppendChild(n);
                 }
             }

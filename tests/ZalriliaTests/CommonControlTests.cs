@@ -76,6 +76,13 @@ namespace ZalriliaTests
             Assert.Equal(ProxyUseMode.UserDefine, servers.Proxy.UseMode);
             Assert.Equal((short)1080, servers.Proxy.Port);
             Assert.Equal("u", servers.Proxy.UserName);
+
+            // Saved and read back, each server keeps its level.
+            servers.Save();
+            var saved = new ServerList();
+            saved.Load(file);
+            Assert.All(saved, s => Assert.Equal(ServerLevel.Normal, s.Level));
+            Assert.Equal(7001, saved.Selected.Port);
         }
 
         [Fact]
