@@ -170,7 +170,7 @@ namespace Zalrilia.Apis.Management
         /// <summary>
         /// Fills m_RalateGoods with the goods linked through Tar. This covers stock options, HK
         /// warrants, HK bull/bear certificates, HK index futures and FX futures. A goods whose Tar
-        /// is already set is skipped, so it adds nothing on later rebuilds.
+        /// is already set is not looked up again; its Tar is added as it stands.
         /// </summary>
         static void BuildRalateGoods()
         {
@@ -209,6 +209,10 @@ namespace Zalrilia.Apis.Management
                                 }
                                 break;
                         }
+                    }
+                    else
+                    {
+                        m_RalateGoods.Add(goods.Tar);
                     }
                 }
             }
@@ -503,16 +507,16 @@ namespace Zalrilia.Apis.Management
 
                 dtExtendInfo.Columns.Add("BidBroker", typeof(string));
                 dtExtendInfo.Columns.Add("AskBroker", typeof(string));
-                dtExtendInfo.Columns.Add("BidOrder", typeof(long));
-                dtExtendInfo.Columns.Add("BidOrder2", typeof(long));
-                dtExtendInfo.Columns.Add("BidOrder3", typeof(long));
-                dtExtendInfo.Columns.Add("BidOrder4", typeof(long));
-                dtExtendInfo.Columns.Add("BidOrder5", typeof(long));
-                dtExtendInfo.Columns.Add("AskOrder", typeof(long));
-                dtExtendInfo.Columns.Add("AskOrder2", typeof(long));
-                dtExtendInfo.Columns.Add("AskOrder3", typeof(long));
-                dtExtendInfo.Columns.Add("AskOrder4", typeof(long));
-                dtExtendInfo.Columns.Add("AskOrder5", typeof(long));
+                dtExtendInfo.Columns.Add("BidOrder", typeof(long)).DefaultValue = 0L;
+                dtExtendInfo.Columns.Add("BidOrder2", typeof(long)).DefaultValue = 0L;
+                dtExtendInfo.Columns.Add("BidOrder3", typeof(long)).DefaultValue = 0L;
+                dtExtendInfo.Columns.Add("BidOrder4", typeof(long)).DefaultValue = 0L;
+                dtExtendInfo.Columns.Add("BidOrder5", typeof(long)).DefaultValue = 0L;
+                dtExtendInfo.Columns.Add("AskOrder", typeof(long)).DefaultValue = 0L;
+                dtExtendInfo.Columns.Add("AskOrder2", typeof(long)).DefaultValue = 0L;
+                dtExtendInfo.Columns.Add("AskOrder3", typeof(long)).DefaultValue = 0L;
+                dtExtendInfo.Columns.Add("AskOrder4", typeof(long)).DefaultValue = 0L;
+                dtExtendInfo.Columns.Add("AskOrder5", typeof(long)).DefaultValue = 0L;
                 dtExtendInfo.Columns.Add("LocalTime2", typeof(DateTime));
 
                 dtExtendInfo.Columns.Add("ImpliedVolatility", typeof(decimal));
@@ -809,22 +813,14 @@ namespace Zalrilia.Apis.Management
                 DateTime oldTimeVol = goods.Time;
                 object formerTradeDir = string.Empty;
 
-                // For exchange code 81, the goods is updated only when the push carries no trading
-                // direction. When a direction is present, the quote is left as is and the pushed
-                // direction is carried into the detail.
+                // For exchange code 81, a trading direction that the push carries is taken into the
+                // detail instead of the one worked out from the prices. Every goods is updated.
                 if (goods.ExchangeCode == "81")//期权的买卖方向,先从实时行情推送的买卖方向取,如果没有在根据价格算买卖方向
                 {
                     if (e.TikQuote.TikValue.ContainsKey(QuoteTikPart.TradingDirection))
                         formerTradeDir = e.TikQuote.TikValue[QuoteTikPart.TradingDirection].ToString().Trim();
-                    if (formerTradeDir.ToString() == string.Empty)
-                    {
-                        goods.UpdateTikQuote(e.TikQuote);
-                    }
                 }
-                else
-                {
-                    goods.UpdateTikQuote(e.TikQuote);
-                }
+                goods.UpdateTikQuote(e.TikQuote);
                 GoodsChangeDetail detail = null;
                 bool is_TikDifferent = false;
                 if (goods.HasVolume)
@@ -1157,7 +1153,7 @@ namespace Zalrilia.Apis.Management
                                         // the goods' trade date, the first record's date and time
                                         // are moved forward one day. This lines them up with that
                                         // trade date for the comparisons below.
-                                        if (g.ExchangeCode == "91" && ApplicationParamater.ServerTimeNow < g.Config.TradeDate)
+                                        if (g.ExchangeCode == "91" && g.Config != null && ApplicationParamater.ServerTimeNow < g.Config.TradeDate)
                                         {
                                             dd = dd.AddDays(1);
                                             dtHisLast = dtHisLast.AddDays(1);
@@ -1384,7 +1380,7 @@ namespace Zalrilia.Apis.Management
                                         DateTime dt = moreDetail[0].Time;
                                         DateTime dd = dt.Date;
                                         dtHisLast = dt;
-                                        if (g.ExchangeCode == "91" && ApplicationParamater.ServerTimeNow < g.Config.TradeDate)
+                                        if (g.ExchangeCode == "91" && g.Config != null && ApplicationParamater.ServerTimeNow < g.Config.TradeDate)
                                         {
                                             dd = dd.AddDays(1);
                                             dtHisLast = dtHisLast.AddDays(1);
@@ -1626,8 +1622,7 @@ namespace Zalrilia.Apis.Management
                                 if (g.BidList != null)
                                 {
                                     // Assumes five bid and five ask levels. If the order-count
-                                    // fields were absent, the columns hold DBNull and
-                                    // Convert.ToInt32 throws.
+                                    // fields were absent, the columns hold their default 0.
                                     g.BidList[0].Order = Convert.ToInt32(row1["BidOrder"]);
                                     g.BidList[1].Order = Convert.ToInt32(row1["BidOrder2"]);
                                     g.BidList[2].Order = Convert.ToInt32(row1["BidOrder3"]);
@@ -1810,7 +1805,8 @@ namespace Zalrilia.Apis.Management
                 }
                 else if (t > t2 && t < t3)
                 {
-                    TimeSpan pt = t - t2;
+                    // In the break, the whole first session has elapsed.
+                    TimeSpan pt = t2 - t1;
                     minute = pt.TotalMinutes;
                 }
                 else if (t > t3 && t < t4)
@@ -2356,8 +2352,8 @@ namespace Zalrilia.Apis.Management
                                 {
                                     if (goods.BidList != null)
                                     {
-                                        // Assumes five levels on each side and filled order-count
-                                        // columns. DBNull here makes Convert.ToInt32 throw.
+                                        // Assumes five levels on each side. Order counts never
+                                        // filled hold their default 0.
                                         goods.BidList[0].Order = Convert.ToInt32(row["BidOrder"]);
                                         goods.BidList[1].Order = Convert.ToInt32(row["BidOrder2"]);
                                         goods.BidList[2].Order = Convert.ToInt32(row["BidOrder3"]);

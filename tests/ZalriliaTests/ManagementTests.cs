@@ -70,6 +70,74 @@ namespace ZalriliaTests
         }
 
         [Fact]
+        public void APushedTickOfExchange81ThatCarriesATradingDirectionUpdatesTheGoods()
+        {
+            QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "04201");
+            var visible = new GoodsKeyedCollection(QuoteCategory.Stock);
+            visible.Add(goods);
+            QuoteGoodsManager.AddGoods(this, visible);
+            try
+            {
+                var tik = new TikQuote { Goods = new QuoteGoods("81", "04201", QuoteCategory.香港股票), Time = goods.Time.AddMinutes(1) };
+                tik.TikValue[QuoteTikPart.Last] = goods.Last + 0.5m;
+                tik.TikValue[QuoteTikPart.TradingDirection] = "B";
+                decimal pushed = goods.Last + 0.5m;
+                typeof(QuoteGoodsManager).GetMethod("LinkerManager_TikQuote", BindingFlags.NonPublic | BindingFlags.Static)
+                    .Invoke(null, new object[] { null, new ResponseTikQuoteEventArgs(tik) });
+                Assert.Equal(pushed, goods.Last);
+            }
+            finally
+            {
+                QuoteGoodsManager.Remove(this);
+            }
+        }
+
+        [Fact]
+        public void TheUnderlyingOfAVisibleWarrantStaysRequestedWhenTheVisibleGoodsChangeAgain()
+        {
+            var related = (Collection<QuoteGoods>)typeof(QuoteGoodsManager).GetField("m_RalateGoods", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var warrant = new GoodsKeyedCollection(QuoteCategory.Stock);
+            warrant.Add(QuoteCategoryManager.FindGoods("81", "12345"));
+            var other = new GoodsKeyedCollection(QuoteCategory.Stock);
+            other.Add(QuoteCategoryManager.FindGoods("81", "00939"));
+            object otherKey = new object();
+            QuoteGoodsManager.AddGoods(this, warrant);
+            try
+            {
+                Assert.Contains(QuoteCategoryManager.FindGoods("81", "00001"), related);
+                QuoteGoodsManager.AddGoods(otherKey, other);
+                Assert.Contains(QuoteCategoryManager.FindGoods("81", "00001"), related);
+            }
+            finally
+            {
+                QuoteGoodsManager.Remove(otherKey);
+                QuoteGoodsManager.Remove(this);
+            }
+        }
+
+        [Fact]
+        public void VolumeRatioInTheBreakCountsTheWholeFirstSession()
+        {
+            // The clear time, then 09:30-12:00 and 13:00-16:00, as CacheManager lists an exchange's times.
+            var config = new GoodsGroupConfig("81", GoodsType.HKMainBoard);
+            DateTime day = DateTime.Today;
+            config.Time.Add(new TradeTime(day.AddHours(9), TradeTimeType.Open));
+            config.Time.Add(new TradeTime(day.AddHours(9.5), TradeTimeType.Start));
+            config.Time.Add(new TradeTime(day.AddHours(12), TradeTimeType.Stop));
+            config.Time.Add(new TradeTime(day.AddHours(13), TradeTimeType.Start));
+            config.Time.Add(new TradeTime(day.AddHours(16), TradeTimeType.Stop));
+            var goods = new QuoteGoods("81", "00001", QuoteCategory.香港股票);
+            goods.SetGoodsGroupInfo(config, true);
+            var tik = new TikQuote { Goods = goods, Time = day.AddHours(12.5) };
+            tik.TikValue[QuoteTikPart.TotalVolume] = 6000L;
+            goods.UpdateTikQuote(tik);
+            goods.AvpmFor5Day = 4m;
+            typeof(QuoteGoodsManager).GetMethod("CalcVolumeRatio", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { goods });
+            // 6000 / (4 a minute x the morning's 150 minutes) = 10.
+            Assert.Equal(10m, goods.VolumeRatio);
+        }
+
+        [Fact]
         public void GoodsNewsArriveForTheGoods()
         {
             QuoteGoods goods = QuoteCategoryManager.FindGoods("81", "00001");
