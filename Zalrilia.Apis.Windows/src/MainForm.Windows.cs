@@ -244,8 +244,9 @@ namespace Zalrilia.Apis.Windows
 							break;
 						case FunctionName.QuoteView:
 							openform = null;
-							// Only KLine and Day change cycleType. Any other DefaultCycle keeps
-							// the cycle of the previous QuoteView entry, which starts as Minute.
+							// Only KLine and Day change cycleType. Any other DefaultCycle opens
+							// with Minute, whatever the previous QuoteView entry had.
+							cycleType = CycleType.Minute;
 							switch (formInfo.DefaultCycle)
 							{
 								case CycleType.KLine:

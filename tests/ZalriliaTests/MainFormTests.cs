@@ -348,6 +348,32 @@ namespace ZalriliaTests
         }
 
         [Fact]
+        public void TheCustomLayoutOpensEachChartEntryInItsOwnCycle()
+        {
+            QuoteViewOpenMode mode = ApplicationOptions.Default.QuoteView.OpenMode;
+            ApplicationOptions.Default.QuoteView.OpenMode = QuoteViewOpenMode.NewForm;
+            var layout = SystemFirstPageExtendConfig.FunctionList.ToList();
+            SystemFirstPageExtendConfig.FunctionList.Clear();
+            SystemFirstPageExtendConfig.FunctionList.Add(new FirstPageFrom { FunName = FunctionName.QuoteView, DefaultCycle = CycleType.KLine, Width = 300, Height = 200 });
+            SystemFirstPageExtendConfig.FunctionList.Add(new FirstPageFrom { FunName = FunctionName.QuoteView, DefaultCycle = CycleType.Minute, Width = 300, Height = 200 });
+            Form[] before = f.Form.MdiChildren;
+            try
+            {
+                Click("barckUserCustom");
+                var cycles = f.Form.MdiChildren.Except(before).OfType<IQuoteViewOperate>().Select(v => v.CurrCycleType);
+                Assert.Equal(new[] { CycleType.KLine, CycleType.Minute }, cycles.OrderByDescending(c => c).ToArray());
+            }
+            finally
+            {
+                SystemFirstPageExtendConfig.FunctionList.Clear();
+                SystemFirstPageExtendConfig.FunctionList.AddRange(layout);
+                ApplicationOptions.Default.QuoteView.OpenMode = mode;
+                Click("barCheckItem20");
+                foreach (Form child in f.Form.MdiChildren.Except(before)) Close(child);
+            }
+        }
+
+        [Fact]
         public void ItemsOfAModuleTheUserLacksAreDisabled()
         {
             Assert.Equal(ModuleState.Disable, PremissionHelper.ModuleState);
