@@ -78,10 +78,10 @@ namespace ZalriliaTests
             QuoteGoodsManager.AddGoods(this, visible);
             try
             {
-                var tik = new TikQuote { Goods = new QuoteGoods("81", "04201", QuoteCategory.香港股票), Time = goods.Time.AddMinutes(1) };
-                tik.TikValue[QuoteTikPart.Last] = goods.Last + 0.5m;
-                tik.TikValue[QuoteTikPart.TradingDirection] = "B";
                 decimal pushed = goods.Last + 0.5m;
+                var tik = new TikQuote { Goods = new QuoteGoods("81", "04201", QuoteCategory.香港股票), Time = goods.Time.AddMinutes(1) };
+                tik.TikValue[QuoteTikPart.Last] = pushed;
+                tik.TikValue[QuoteTikPart.TradingDirection] = "B";
                 typeof(QuoteGoodsManager).GetMethod("LinkerManager_TikQuote", BindingFlags.NonPublic | BindingFlags.Static)
                     .Invoke(null, new object[] { null, new ResponseTikQuoteEventArgs(tik) });
                 Assert.Equal(pushed, goods.Last);
