@@ -78,6 +78,15 @@ namespace ZalriliaTests
             QuoteGoodsManager.AddGoods(this, visible);
             try
             {
+                // A snapshot sets the price whatever its time. The link answers in turn, so once a later request
+                // is answered, the answers to AddGoods's requests are in, and the pushed tick below is the last word.
+                QuoteGoods other = QuoteCategoryManager.FindGoods("81", "02801");
+                bool answered = false;
+                EventHandler<UpdateLastTikEventArgs> onAnswer = (s, e) => { if (e.QuoteTiks.Any(t => t.Goods.Equals(other))) answered = true; };
+                QuoteGoodsManager.LastTikUpdate += onAnswer;
+                LinkerManager.RequestTikQuote(new Collection<QuoteGoods> { other }, QuoteHistoryRequestType.ShareHistoryCombinationQuery);
+                WaitFor(() => answered, "the later request was not answered");
+                QuoteGoodsManager.LastTikUpdate -= onAnswer;
                 decimal pushed = goods.Last + 0.5m;
                 var tik = new TikQuote { Goods = new QuoteGoods("81", "04201", QuoteCategory.香港股票), Time = goods.Time.AddMinutes(1) };
                 tik.TikValue[QuoteTikPart.Last] = pushed;
