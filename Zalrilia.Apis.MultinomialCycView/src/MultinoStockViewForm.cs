@@ -93,13 +93,25 @@ namespace Zalrilia.Apis.MultinomialCycView
             }
         }
 
+        /// <summary>
+        /// Ticks arrive on the network thread, so the headers are updated on the window's thread. Before the
+        /// window exists there is none to post to (and InvokeRequired is still false): the Load handler shows
+        /// the goods' values then.
+        /// </summary>
         private void QuoteGoodsManager_LastTikUpdate(object sender, UpdateLastTikEventArgs e)
         {
-            if (IsDisposed || e.QuoteTiks == null) return;
-            if (InvokeRequired)
-                BeginInvoke(new MethodInvoker(() => multinoChartView1.VisGoodChange(new ReadOnlyCollection<LastTikQuote>(e.QuoteTiks))));
-            else
-                multinoChartView1.VisGoodChange(new ReadOnlyCollection<LastTikQuote>(e.QuoteTiks));
+            if (IsDisposed || !IsHandleCreated || e.QuoteTiks == null) return;
+            BeginInvoke(new MethodInvoker(() => multinoChartView1.VisGoodChange(new ReadOnlyCollection<LastTikQuote>(e.QuoteTiks))));
+        }
+
+        private void MultinoStockViewForm_Load(object sender, EventArgs e)
+        {
+            foreach (Control c in multinoChartView1.Controls)
+            {
+                MultionStockChartView chart = c as MultionStockChartView;
+                if (chart != null)
+                    chart.UpdateHeader();
+            }
         }
 
         private void MultinoStockViewForm_KeyUp(object sender, KeyEventArgs e)
@@ -201,6 +213,7 @@ namespace Zalrilia.Apis.MultinomialCycView
             this.Name = "MultinoStockViewForm";
             this.ShowIcon = false;
             this.Text = "MultinoStockView";
+            this.Load += new EventHandler(this.MultinoStockViewForm_Load);
             this.FormClosed += new FormClosedEventHandler(this.MultinoStockViewForm_FormClosed);
             this.KeyPress += new KeyPressEventHandler(this.MultinoStockViewForm_KeyPress);
             this.KeyUp += new KeyEventHandler(this.MultinoStockViewForm_KeyUp);
